@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TitleLevelArt : MonoBehaviour
+{
+    public List<GameObject> LevelArt = new List<GameObject>();
+    public void ChangeArt() {
+        int ranNum = Random.Range(0, LevelArt.Count);
+        int i = 0;
+        foreach (GameObject obj in LevelArt) {
+            if (i == ranNum) {
+                obj.SetActive(true);
+            } else {
+                obj.SetActive(false);
+            }
+            i++;
+        }
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

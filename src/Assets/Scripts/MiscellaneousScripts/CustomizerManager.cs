@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CustomizerManager : MonoBehaviour
+{
+    public CustomizerManager()
+    {
+    }
+    
+
+    public void Customizer(int body)
+    {
+        Debug.Log(body);
+    }
+}
