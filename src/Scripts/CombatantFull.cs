@@ -488,9 +488,9 @@ public class CombatantFull
                 AbilityOrbs = 0;
                 baseAbilities = new List<Ability.ability>()
                 {
-                    new Ability.Scratch()//Level 1
-                    ,new Ability.Bite()//Level 1
-                    ,new Ability.Pounce()//Level 1
+                    new Ability.Scratch(null)//Level 1
+                    ,new Ability.Bite(null)//Level 1
+                    ,new Ability.Pounce(null)//Level 1
                 };
                 EquippedHeadwear = Item.GetItemByName("Nugget's Beret") as Item.item.Headwear;
                 OutputName = "Player";
@@ -524,9 +524,9 @@ public class CombatantFull
                 AbilityOrbs = 0;
                 baseAbilities = new List<Ability.ability>()
                 {
-                    new Ability.Scratch()//Level 1
-                    ,new Ability.Bite()//Level1
-                    ,new Ability.Pounce()
+                    new Ability.Scratch(null)//Level 1
+                    ,new Ability.Bite(null)//Level1
+                    ,new Ability.Pounce(null)
                 };
                 EquippedHeadwear = Item.GetItemByName("Catmando Beret") as Item.item.Headwear;
                 OutputName = "Player";
@@ -663,7 +663,7 @@ public class CombatantFull
             PreferredStance = stance.Reckless;
             abilities = new List<Ability.ability>
 			{
-				new Ability.Scratch()
+				new Ability.Scratch(null)
 			};
         }
     }
@@ -687,9 +687,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.ToothyNip()
-				, new Ability.Charge()
-				, new Ability.BarkingOrders()
+				new Ability.ToothyNip(null)
+				, new Ability.Charge(null)
+				, new Ability.BarkingOrders(null)
 			};
             OutputName = "Lost Dog";
             DefaultAttackSoundEvent = "Battle/Doggos/Attack Doggo";
@@ -718,9 +718,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.ToothyNip()
-				, new Ability.Charge()
-				, new Ability.BarkingOrders()
+				new Ability.ToothyNip(null)
+				, new Ability.Charge(null)
+				, new Ability.BarkingOrders(null)
 			};
             OutputName = "Noisy Dog";
             DefaultAttackSoundEvent = "Battle/Doggos/Attack Doggo";
@@ -749,9 +749,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.ToothyNip()
-				, new Ability.Charge()
-				, new Ability.BarkingOrders()
+				new Ability.ToothyNip(null)
+				, new Ability.Charge(null)
+				, new Ability.BarkingOrders(null)
 			};
             OutputName = "Vicious Mutt";
             DefaultAttackSoundEvent = "Battle/Doggos/Attack Doggo";
@@ -781,11 +781,11 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.BALL()
-				, new Ability.WALK()
-				, new Ability.ChewToy()
-				, new Ability.HowlCourage()
-				, new Ability.HowlDefense()
+				new Ability.BALL(null)
+				, new Ability.WALK(null)
+				, new Ability.ChewToy(null)
+				, new Ability.HowlCourage(null)
+				, new Ability.HowlDefense(null)
 			};
 
             OutputName = "Lab Boss";
@@ -816,11 +816,11 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.GlamourousPose()
-				, new Ability.RazorScarf()
-				, new Ability.GivePaw()
-				, new Ability.HowlCourage()
-				, new Ability.HowlDefense()
+				new Ability.GlamourousPose(null)
+				, new Ability.RazorScarf(null)
+				, new Ability.GivePaw(null)
+				, new Ability.HowlCourage(null)
+				, new Ability.HowlDefense(null)
             };
 
             OutputName = "Lab Boss";
@@ -849,11 +849,11 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
             {
-                new Ability.BALL()
-                , new Ability.WALK()
-                , new Ability.ChewToy()
-                , new Ability.HowlCourage()
-                , new Ability.HowlDefense()
+                new Ability.BALL(null)
+                , new Ability.WALK(null)
+                , new Ability.ChewToy(null)
+                , new Ability.HowlCourage(null)
+                , new Ability.HowlDefense(null)
             };
 
             OutputName = "Lab Boss";
@@ -884,12 +884,12 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
             {
-                new Ability.GlamourousPose()
-                , new Ability.RazorScarf()
-                , new Ability.GivePaw()
-                , new Ability.Scratch()
-                , new Ability.HowlCourage()
-                , new Ability.HowlDefense()
+                new Ability.GlamourousPose(null)
+                , new Ability.RazorScarf(null)
+                , new Ability.GivePaw(null)
+                , new Ability.Scratch(null)
+                , new Ability.HowlCourage(null)
+                , new Ability.HowlDefense(null)
             };
 
             OutputName = "Lab Boss";
@@ -919,7 +919,7 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
             {
-                new Ability.Spark()
+                new Ability.Spark(null)
             };
 
             OutputName = "Barkplug";
@@ -950,9 +950,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.Peck()
-				, new Ability.BeakDive()
-				, new Ability.Swoop()
+				new Ability.Peck(null)
+				, new Ability.BeakDive(null)
+				, new Ability.Swoop(null)
 			};
             OutputName = "Mean Magpie";
             DefaultAttackSoundEvent = "Battle/Magpie/Magpie Attack";
@@ -981,9 +981,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.Peck()
-				, new Ability.BeakDive()
-				, new Ability.Swoop()
+				new Ability.Peck(null)
+				, new Ability.BeakDive(null)
+				, new Ability.Swoop(null)
 			};
             OutputName = "Scavenging Pigeon";
             DefaultAttackSoundEvent = "Battle/Magpie/Magpie Attack";
@@ -1013,9 +1013,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.Peck()
-				, new Ability.BeakDive()
-				, new Ability.Swoop()
+				new Ability.Peck(null)
+				, new Ability.BeakDive(null)
+				, new Ability.Swoop(null)
 			};
             OutputName = "Ornery Owl";
             DefaultAttackSoundEvent = "Battle/Magpie/Magpie Attack";
@@ -1044,9 +1044,9 @@ public class CombatantFull
 
             abilities = new List<Ability.ability>
 			{
-				new Ability.Swipe()
-				, new Ability.DousePaws()
-				,new Ability.Roadkiller()
+				new Ability.Swipe(null)
+				, new Ability.DousePaws(null)
+				,new Ability.Roadkiller(null)
 			};
             OutputName = "Raccoon";
             DefaultAttackSoundEvent = "Battle/Raccoons/Raccoon Attack";

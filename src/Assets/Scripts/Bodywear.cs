@@ -1,5 +1,5 @@
 using UnityEngine;
-using Item;
+using static Item;
 
 public class Bodywear : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using Overworld;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

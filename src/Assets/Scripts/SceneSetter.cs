@@ -38,15 +38,15 @@ public class SceneSetter : MonoBehaviour
         {
             Player = Instantiate(Resources.Load("Player")) as GameObject;
             Player.name = "Player";
-            Player.GetComponent<DisableOnTimeOfDay>().Reset();
-            Player.GetComponent<DisableOnTimeOfDay>().ExecuteDisable();
+            Player.GetComponent<TimeOfDayGate>().Reset();
+            Player.GetComponent<TimeOfDayGate>().RunDisable();
             DontDestroyOnLoad(Player);
         }
         else
         {
             Player = GameObject.Find("Player");
-            Player.GetComponent<DisableOnTimeOfDay>().Reset();
-            Player.GetComponent<DisableOnTimeOfDay>().ExecuteDisable();
+            Player.GetComponent<TimeOfDayGate>().Reset();
+            Player.GetComponent<TimeOfDayGate>().RunDisable();
         }
 
         Player.GetComponent<PlayerPosition>().AssignPosition();

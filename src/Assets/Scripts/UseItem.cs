@@ -34,7 +34,7 @@ public class UseItem : MonoBehaviour
             {
                 Member.SaveToCatSave();
             }
-            characterStats.PopulateStats(Overworld.GeneralFunctions.GetActiveExploreCombatant());
+            characterStats.PopulateStats(GeneralFunctions.GetActiveExploreCombatant());
         }
     }
 

@@ -5,11 +5,11 @@ using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using CombatantFull;
-using Ability;
-using Item;
+using static CombatantFull;
+using static Ability;
+using static Item;
 using FMODUnity;
-using StatusEffect;
+using static StatusEffect;
 
 public class CombatManager : MonoBehaviour
 {
@@ -1220,7 +1220,7 @@ public class CombatManager : MonoBehaviour
         {
             foreach (var combatant in TargetObjects)
             {
-                if (combatant.GetComponent<Combatant>().faction == Combatant._faction.Party)
+                if (combatant.GetComponent<Combatant>().faction == Combatant._faction.Friendly)
                 {
                     allTargets.Add(combatant.GetComponent<Combatant>());
                 }

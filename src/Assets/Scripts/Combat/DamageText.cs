@@ -10,7 +10,7 @@ public class DamageText : MonoBehaviour
 
     public void ApplyEffort()
     {
-        if(CombatManager.initiativeTracker.Current.faction == CombatantFull.faction.party)
+        if(CombatManager.initiativeTracker.Current.faction == Combatant._faction.Friendly)
         {
             CombatManager.initiativeTracker.Current.ApplyEffortIncrease();
         }       

@@ -1,4 +1,4 @@
-using CombatantFull;
+using static CombatantFull;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Linq;
-using Ability;
+using static Ability;
 
 public class BattleMenu: MonoBehaviour
 {
@@ -269,7 +269,7 @@ public class BattleMenu: MonoBehaviour
             {
                 foreach (GameObject target in TargetObjects)
                 {
-                    if (target.GetComponent<Combatant>().faction == Combatant._faction.Player)
+                    if (target.GetComponent<Combatant>().faction == Combatant._faction.Friendly)
                     {
                         pendingTarget = target.GetComponent<Combatant>();
                     }
@@ -278,7 +278,7 @@ public class BattleMenu: MonoBehaviour
         }
         else if (pendingAttack.targets == targets.OneEnemy)
         {
-            if (pendingTarget.faction == Combatant._faction.Player)
+            if (pendingTarget.faction == Combatant._faction.Friendly)
             {
                 foreach (GameObject target in TargetObjects)
                 {
@@ -468,7 +468,7 @@ public class BattleMenu: MonoBehaviour
                         }
                         else if (pendingAttack.targets == targets.AllAlly || pendingAttack.targets == targets.OneAlly)
                         {
-                            if (script.faction == Combatant._faction.Player)
+                            if (script.faction == Combatant._faction.Friendly)
                             {
                                 if (target.name == "ArrowUp")
                                 {

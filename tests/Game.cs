@@ -1,0 +1,17 @@
+// Shared by the tests: each starts the game afresh through the example's host, with saves in a fresh folder.
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Game
+{
+    protected Game()
+    {
+        UnityEngine.Application.persistentDataPath = Directory.CreateTempSubdirectory("catgame").FullName;
+        UnityEngine.Random.InitState(7);
+        Host.Start();
+    }
+
+    protected static string Run(string lines) { return Host.Run(lines); }
+}
