@@ -1,6 +1,7 @@
 // The scenes and prefabs that the scripts look up: Unity assets that are not here, built as plain objects with
 // the components and inspector fields the scripts read. A method marked [Scene(name)] builds (part of) a scene
-// when it loads; one marked [Prefab(path)] builds what Resources.Load(path) returns.
+// when it loads; one marked [Prefab(path)] builds what Resources.Load(path) returns, and one marked so that takes
+// a GameObject adds its part to that prefab once it is built.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -31,9 +32,17 @@ public static partial class World
 
     public static void RegisterPrefabs()
     {
-        foreach (MethodInfo m in Builders())
+        MethodInfo[] builders = Builders();
+        foreach (MethodInfo m in builders)
             foreach (PrefabAttribute p in m.GetCustomAttributes<PrefabAttribute>())
-                Resources.Register(p.Path, () => (UnityEngine.Object)m.Invoke(null, null));
+                if (m.GetParameters().Length == 0)
+                    Resources.Register(p.Path, () =>
+                    {
+                        GameObject prefab = (GameObject)m.Invoke(null, null);
+                        foreach (MethodInfo part in builders.Where(b => b.GetParameters().Length == 1 && b.GetCustomAttributes<PrefabAttribute>().Any(a => a.Path == p.Path)))
+                            part.Invoke(null, new object[] { prefab });
+                        return prefab;
+                    });
     }
 
     public static void BuildScene(string name)
