@@ -100,7 +100,7 @@ public class MusicSingleton : MonoBehaviour
         
         if (FadingMusic)
         {
-            Music.getParameterValue("Parameter 1", out var value, out var finalvalue);
+            Music.getParameterValue("Music Fade", out var value, out var finalvalue);
             if (value < 3f)
             {
                 FadeMusic();

@@ -62,7 +62,8 @@ public class GeneralFunctions : MonoBehaviour {
 		GameObject.Find(name).GetComponent<BoxCollider2D>().enabled = false;
 	}
 
-	public void ChangeExpression(string[] parameters){
+	public void ChangeExpression(string parameter){
+		string[] parameters = ParametersFunction(parameter);
 		GameObject parentObject = GameObject.Find(parameters[0]);
 		GameObject face = null;
 
@@ -77,13 +78,14 @@ public class GeneralFunctions : MonoBehaviour {
 		face.GetComponent<ExpressionHandler>().ChangeExpression(parameters[1]);
 	}
 
-	public void DestroyObject(string[] parameters){
+	public void DestroyObject(string parameter){
+		string[] parameters = ParametersFunction(parameter);
 		foreach(string s in parameters){
 			Destroy(GameObject.Find(s));
 		}
 	}
 
-	public void PopSidekick(string[] parameters){
+	public void PopSidekick(string parameters){
 		GameObject.Find("sidekick").SetActive(false);
 
 		Vector3 playerPosition = GameObject.Find("Player").transform.position;
@@ -139,7 +141,11 @@ public class GeneralFunctions : MonoBehaviour {
 	}
 
 	public void TakeItem(string parameters){
-		Item.item.LoseItem(parameters);
+		string item = ParametersFunction(parameters)[0];
+		int amount = int.Parse(ParametersFunction(parameters)[1]);
+		for (int i = 0; i < amount; i++){
+			Item.item.LoseItem(item);
+		}
 	}
 
 	public void GiveItem(string parameters){

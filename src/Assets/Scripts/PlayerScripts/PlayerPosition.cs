@@ -43,13 +43,13 @@ public class PlayerPosition : MonoBehaviour
                         flipSign = true;
                     }
                     CurrentGameState.PairedExit = null;
+                    if (GameObject.Find("MainCameraPlayerFollow") != null)
+                    {
+                        GameObject.Find("MainCameraPlayerFollow").transform.position = new Vector3(PositionToAssign.x, PositionToAssign.y, GameObject.Find("MainCameraPlayerFollow").transform.position.z);
+                    }
+                    gameObject.transform.position = new Vector3(PositionToAssign.x, PositionToAssign.y, PositionToAssign.z);
                 }
             }
-            if (GameObject.Find("MainCameraPlayerFollow") != null)
-            {
-                GameObject.Find("MainCameraPlayerFollow").transform.position = new Vector3(PositionToAssign.x, PositionToAssign.y, GameObject.Find("MainCameraPlayerFollow").transform.position.z);
-            }
-            gameObject.transform.position = new Vector3(PositionToAssign.x, PositionToAssign.y, PositionToAssign.z);
         }
         if (flipSign == true)
         {

@@ -17,7 +17,7 @@ public class PlayerSFX : MonoBehaviour
             {
                 //first leg sound
                 Object[] Sounds = Resources.LoadAll("Sound/SFX/Grass/Short Walk/");
-                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/" + "Short Walk Grass " + Random.Range(1, Sounds.Length));
+                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/" + "Short Walk Grass " + Random.Range(1, Sounds.Length + 1));
                 leg1Source.clip = leg1Clip;
                 leg1Source.Play();
             }
@@ -25,7 +25,7 @@ public class PlayerSFX : MonoBehaviour
             {
                 //second leg sound
                 Object[] Sounds = Resources.LoadAll("Sound/SFX/Grass/Short Walk/");
-                leg2Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/" + "Short Walk Grass " + Random.Range(1, Sounds.Length));
+                leg2Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/" + "Short Walk Grass " + Random.Range(1, Sounds.Length + 1));
                 leg2Source.clip = leg2Clip;
                 leg2Source.Play();
             }
@@ -33,7 +33,7 @@ public class PlayerSFX : MonoBehaviour
             else if (sound == "run")
             {
                 Object[] Sounds = Resources.LoadAll("Sound/SFX/Grass/Long Walk/");
-                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/" + "Short Walk Grass " + Random.Range(1, Sounds.Length));
+                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Long Walk/" + "Long Walk Grass " + Random.Range(1, Sounds.Length + 1));
                 leg1Source.clip = leg1Clip;
                 leg1Source.Play();
             }
