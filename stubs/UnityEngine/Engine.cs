@@ -247,7 +247,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = f.DeclaringType.Assembly == typeof(Engine).Assembly
+                    bool serialized = f.DeclaringType.Assembly == typeof(Engine).Assembly && !f.IsInitOnly
                         || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly;
                     if (serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
