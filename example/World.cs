@@ -1,7 +1,7 @@
 // The scenes and prefabs that the scripts look up: Unity assets that are not here, built as plain objects with
 // the components and inspector fields the scripts read. A method marked [Scene(name)] builds (part of) a scene
-// when it loads; one marked [Prefab(path)] builds what Resources.Load(path) returns (a prefab, or a sprite or clip,
-// named after the path when it has no name), and one marked so that takes a GameObject adds its part to that prefab.
+// when it loads; one marked [Prefab(path)] builds what Resources.Load(path) returns, and one marked so that takes
+// a GameObject adds its part to that prefab once it is built.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -38,11 +38,10 @@ public static partial class World
                 if (m.GetParameters().Length == 0)
                     Resources.Register(p.Path, () =>
                     {
-                        UnityEngine.Object asset = (UnityEngine.Object)m.Invoke(null, null);
-                        if (asset.name == "") asset.name = p.Path.Substring(p.Path.LastIndexOf('/') + 1);
+                        GameObject prefab = (GameObject)m.Invoke(null, null);
                         foreach (MethodInfo part in builders.Where(b => b.GetParameters().Length == 1 && b.GetCustomAttributes<PrefabAttribute>().Any(a => a.Path == p.Path)))
-                            part.Invoke(null, new object[] { asset });
-                        return asset;
+                            part.Invoke(null, new object[] { prefab });
+                        return prefab;
                     });
     }
 

@@ -23,15 +23,18 @@ public static partial class World
         return music;
     }
 
-    [Prefab("Sprites/Cats/Stray/Stray-body-0")] [Prefab("Sprites/Cats/Stray/Stray-body-1")]
-    [Prefab("Sprites/Cats/Stray/Stray-head-0")] [Prefab("Sprites/Cats/Stray/Stray-head-1")]
-    [Prefab("Sprites/Cats/Expressions/expression-blink-0")]
-    static Sprite CatSprite() { return new Sprite(); }
+    [Prefab("Sprites/Cats/Stray")]
+    static string[] StraySprites() { return new[] { "Stray-body-0", "Stray-body-1", "Stray-head-0", "Stray-head-1" }; }
 
-    [Prefab("Sound/SFX/Grass/Short Walk/Short Walk Grass 1")] [Prefab("Sound/SFX/Grass/Short Walk/Short Walk Grass 2")]
-    [Prefab("Sound/SFX/Grass/Short Walk/Short Walk Grass 3")] [Prefab("Sound/SFX/Grass/Long Walk/Long Walk Grass 1")]
-    [Prefab("Sound/SFX/Grass/Long Walk/Long Walk Grass 2")]
-    static AudioClip Footstep() { return new AudioClip(); }
+    [Prefab("Sprites/Cats/Expressions")]
+    static string[] ExpressionSprites() { return new[] { "expression-default-0", "expression-blink-0" }; }
+
+    // Blank clips, named as PlayerSFX loads them.
+    [Prefab("Sound/SFX/Grass/Short Walk")]
+    static string[] ShortWalkClips() { return new[] { "Short Walk Grass 1", "Short Walk Grass 2", "Short Walk Grass 3" }; }
+
+    [Prefab("Sound/SFX/Grass/Long Walk")]
+    static string[] LongWalkClips() { return new[] { "Long Walk Grass 1", "Long Walk Grass 2" }; }
 
     // The scene's music: an instance of "Tools/MusicPlayer" with the area's event.
     static void Music(string musicEvent)
