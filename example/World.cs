@@ -1,7 +1,8 @@
 // The scenes and prefabs that the scripts look up: Unity assets that are not here, built as plain objects with
 // the components and inspector fields the scripts read. A method marked [Scene(name)] builds (part of) a scene
 // when it loads; one marked [Prefab(path)] builds what Resources.Load(path) returns, and one marked so that takes
-// a GameObject adds its part to that prefab once it is built.
+// a GameObject adds its part to that prefab once it is built. One that returns string[] names the blank sprites of
+// a sheet in the folder path (what Resources.LoadAll finds there).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -35,7 +36,10 @@ public static partial class World
         MethodInfo[] builders = Builders();
         foreach (MethodInfo m in builders)
             foreach (PrefabAttribute p in m.GetCustomAttributes<PrefabAttribute>())
-                if (m.GetParameters().Length == 0)
+                if (m.ReturnType == typeof(string[]))
+                    foreach (string sprite in (string[])m.Invoke(null, null))
+                        Resources.Register(p.Path + "/" + sprite, () => new Sprite { name = sprite });
+                else if (m.GetParameters().Length == 0)
                     Resources.Register(p.Path, () =>
                     {
                         GameObject prefab = (GameObject)m.Invoke(null, null);
