@@ -113,9 +113,26 @@ public static partial class World
         return cat;
     }
 
+    // The player's steps on the surface under them (the body's step events), its depth order, and the sidekick.
+    [Prefab("Player")]
+    static void PlayerSteps(GameObject player)
+    {
+        player.With<StandingOrderMoving>();
+        GameObject body = player.transform.Find("catContainer/cat-full").gameObject;
+        body.With<StudioEventEmitter>(e => e.Event = "event:/SFX/Footsteps");
+        body.With<PlaySoundOnStep>(s => s.ShouldPlay = true);
+        Obj("sidekick", player);
+    }
+
     [Scene("Fort Pawprint")]
     static void FortPawprintOverworld()
     {
+        Obj("Grass").With<BoxCollider2D>(c => { c.isTrigger = true; c.size = new Vector2(100, 100); }).gameObject.With<WalkingSurface>(w => w.SurfaceTag = "Grass");
+        Obj("Stairs").At(0, 6).With<BoxCollider2D>(c => c.isTrigger = true).gameObject.With<LayerTransition>(l => { l.BottomLayer = "Standing"; l.TopLayer = "Standing1"; });
+        GameObject tree = Obj("Tree").At(-2, 2);
+        tree.With<BoxCollider2D>(c => c.offset = new Vector2(0, -0.5f));
+        tree.With<standingOrder>();
+        Obj("Trunk", tree).With<SpriteRenderer>();
         Music("event:/Music/Fort Pawprint");
         Exit("FPtoWW", 20, 0, "Whisker Woods", "WWtoFP", -2);
         Obj("PlayerBed").At(-8, 4);

@@ -34,6 +34,12 @@ public static partial class World
             UIButton("Note-" + key, panel).With<NoteButton>(b => { b.Name = key; b.NoteName = name; b.NoteBody = body; });
 
         Obj("MessageManager").With<MessageManager>();
+        GameObject ambush = Obj("Ambush").At(-10, -8);
+        ambush.With<ChangeChildScale>();
+        GameObject area = Obj("CombatArea", ambush);
+        area.With<BoxCollider2D>(c => c.isTrigger = true);
+        area.With<CombatStarter>(c => c.EncounterName = "Strays");
+        area.SetActive(false);
 
         GameObject truffle = Cat("Truffle", 2, 3);
         truffle.GetComponent<PlayerMobility>().mode = "stop";

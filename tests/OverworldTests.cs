@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class OverworldTests : Game
+{
+    static Animator Anim(string path) { return GameObject.Find(path).GetComponent<Animator>(); }
+    static string[] Music() { return FMODUnity.RuntimeManager.Playing.Where(e => e.StartsWith("event:/Music/")).ToArray(); }
+
+    [Fact]
+    public void HoldingThePointerWalksTheCatThereWithStepsAndCameraAndReleasingStopsIt()
+    {
+        NewGameInFortPawprint();
+        GameObject player = GameObject.Find("Player"), camera = GameObject.Find("MainCameraPlayerFollow");
+        Vector3 start = player.transform.position, cameraStart = camera.transform.position;
+
+        Run("mouse 1000 360\nframes 40");
+        Animator body = Anim("Player/catContainer/cat-full");
+        Assert.True(player.transform.position.x > start.x + 1);
+        Assert.True(camera.transform.position.x > cameraStart.x);
+        Assert.True(body.GetBool("isWalk"));
+        Assert.Equal(1, body.GetInteger("direction"));
+        Assert.InRange(player.GetComponentInChildren<SpriteRenderer>().sortingOrder + player.transform.position.y * 100, -1f, 1f);
+
+        AudioSource leg = GameObject.Find("Player/catContainer/cat-full/legs1").GetComponent<AudioSource>();
+        Run("send catContainer PlaySound footstep1");
+        Assert.StartsWith("Short Walk Grass ", leg.clip.name);
+        Assert.True(leg.isPlaying);
+        Run("send catContainer PlaySound run\nsend Player/catContainer/cat-full CatStep legs1");
+        Assert.StartsWith("Long Walk Grass ", leg.clip.name);
+        Assert.Equal("event:/SFX/Footsteps", FMODUnity.RuntimeManager.History.Last());
+
+        Run("mouse up\nframes 60");
+        Vector3 stopped = player.transform.position;
+        Run("frames 10");
+        Assert.Equal(stopped, player.transform.position);
+        Assert.False(body.GetBool("isWalk"));
+    }
+
+    [Fact]
+    public void ANearbyCatComesToThePlayerAndAStrayChasesIt()
+    {
+        NewGameInFortPawprint();
+        GameObject gardener = GameObject.Find("Gardener");
+        Run("frames 5");
+        Assert.Equal("randomTether", gardener.GetComponent<PlayerMobility>().mode);
+        GameObject.Find("Player").transform.position = gardener.transform.position + new Vector3(2, 0, 0);
+        Run("frames 30");
+        Assert.Equal("ToPlayer", gardener.GetComponent<PlayerMobility>().mode);
+        Assert.True(gardener.GetComponent<Rigidbody2D>().velocity.x > 0);
+    }
+
+    [Fact]
+    public void AnExitLeadsToWhiskerWoodsAndItsExitBackLandingAtThePairedExits()
+    {
+        NewGameInFortPawprint();
+        Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 2");
+        Assert.Equal("Whisker Woods", SceneManager.GetActiveScene().name);
+        Assert.Equal(new Vector3(-18, 0, 0), GameObject.Find("Player").transform.position);
+        Assert.Equal(new[] { "event:/Music/Whisker Woods" }, Music());
+
+        Run("send Fader Destroy\nframes 1\ntouch WWtoFP Player\nframes 2\nsend Fader ChangeScene\nframes 2");
+        Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
+        Assert.Equal(new Vector3(18, 0, 0), GameObject.Find("Player").transform.position);
+        Assert.Equal(18, GameObject.Find("MainCameraPlayerFollow").transform.position.x, 1);
+        Assert.Equal(new[] { "event:/Music/Fort Pawprint" }, Music());
+    }
+
+    [Fact]
+    public void ANapAtNightHealsReloadsTheSceneAndShowsTheNight()
+    {
+        NewGameInFortPawprint();
+        CurrentGameState.combatants[0].Health = 5;
+        Run("send Truffle TakeNap Night\nframes 1\nsend Sleep FullRecovery\nsend Sleep PlaySound\nframes 1\nsend Sleep RefreshScene\nframes 40\nsend Sleep LoadNewScene\nframes 2");
+        Assert.Equal(CurrentGameState.combatants[0].MaxHealth, CurrentGameState.combatants[0].Health);
+        Assert.Equal("Night", CurrentGameState.TimeOfDay);
+        Assert.Null(GameObject.Find("Gardener"));
+        Assert.NotNull(GameObject.Find("NightWatch"));
+        Assert.Equal(new Color(0.32f, 0.4f, 0.85f), RenderSettings.ambientLight);
+        Assert.Equal(new[] { "event:/Music/Fort Pawprint Night" }, Music());
+        Run("send Sleep DestroyParent\nframes 1");
+        Assert.Null(GameObject.Find("Sleep"));
+    }
+
+    [Fact]
+    public void TheMusicFadeStopsWhenMusicFadeReachesItsTop()
+    {
+        NewGameInFortPawprint();
+        MusicSingleton music = GameObject.Find("MusicPlayer").GetComponent<MusicSingleton>();
+        music.FadingMusic = true;
+        Run("frames 40");
+        Assert.False(music.FadingMusic);
+        Assert.InRange(music.Music["Music Fade"], 3f, 3.2f);
+    }
+
+    [Fact]
+    public void AnUnknownPairedExitLeavesThePlayerWhereItStands()
+    {
+        NewGameInFortPawprint();
+        GameObject player = GameObject.Find("Player");
+        Vector3 before = player.transform.position;
+        CurrentGameState.PairedExit = "Nowhere";
+        player.GetComponent<PlayerPosition>().AssignPosition();
+        Assert.Equal(before, player.transform.position);
+    }
+
+    [Fact]
+    public void EveryFootstepClipIsPlayed()
+    {
+        NewGameInFortPawprint();
+        AudioSource leg = GameObject.Find("legs2").GetComponent<AudioSource>();
+        var names = Enumerable.Range(0, 30).Select(_ => { Run("send catContainer PlaySound footstep2"); return leg.clip.name; }).Distinct().OrderBy(n => n);
+        Assert.Equal(new[] { "Short Walk Grass 1", "Short Walk Grass 2", "Short Walk Grass 3" }, names);
+    }
+
+    [Fact]
+    public void TheWoodsWaterWindGrassAndCatFacesMove()
+    {
+        NewGameInFortPawprint();
+        Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 60");
+        Assert.InRange(GameObject.Find("Wind").transform.position.x, -74f, 75f);
+        Run("frames 160");
+        Assert.Contains("start", Anim("Water").triggers);
+        Run("touch TallGrass Player");
+        Assert.True(Anim("TallGrass").GetBool("Disrupted"));
+        Run("leave TallGrass Player");
+        Assert.False(Anim("TallGrass").GetBool("Disrupted"));
+
+        GameObject stray = GameObject.Find("Stray");
+        stray.GetComponent<PlayerMobility>().changeDirection("left");
+        Run("frames 1");
+        Assert.Equal("Stray-body-0", stray.transform.Find("cat-full/body").GetComponent<SpriteRenderer>().sprite.name);
+        GameObject.Find("Player").transform.position = stray.transform.position + new Vector3(3, 0, 0);
+        Run("frames 2");
+        Assert.Equal("ChasePlayer", stray.GetComponent<PlayerMobility>().mode);
+        Run("frames 2");
+        Assert.Equal("Stray-body-1", stray.transform.Find("cat-full/body").GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void ACatFaceBlinksAndChangesExpression()
+    {
+        NewGameInFortPawprint();
+        GameObject face = GameObject.Find("Truffle").transform.Find("catContainer/cat-full/headContainer/face").gameObject;
+        Run("frames 260");
+        Assert.Contains("sleep", face.GetComponent<Animator>().triggers);
+        Assert.Equal("expression-blink-0", face.GetComponent<SpriteRenderer>().sprite.name);
+        Run("send Truffle ChangeExpression Truffle#happy");
+        Assert.Equal("happy", face.GetComponent<Animator>().triggers.Last());
+    }
+
+    // A new game from the title: the cat maker saves, its Fader's events load Fort Pawprint.
+    public static void NewGameInFortPawprint()
+    {
+        Run("click Button-NewGame\nframes 1\nclick Button-Body\nsend EditCanvas partSelectorSwitchPart\nclick Button-Save\nsend Fader ChangeScene\nframes 1\nsend Fader Destroy\nframes 2");
+    }
+}
