@@ -23,6 +23,10 @@ public class OverworldTests : Game
         Assert.Equal(1, body.GetInteger("direction"));
         Assert.InRange(player.GetComponentInChildren<SpriteRenderer>().sortingOrder + player.transform.position.y * 100, -1f, 1f);
 
+        Assert.Equal(-150, GameObject.Find("Tree/Trunk").GetComponent<SpriteRenderer>().sortingOrder);
+        Run("leave Stairs Player");
+        Assert.Equal("Standing1", player.GetComponentInChildren<SpriteRenderer>().sortingLayerName);
+
         AudioSource leg = GameObject.Find("Player/catContainer/cat-full/legs1").GetComponent<AudioSource>();
         Run("send catContainer PlaySound footstep1");
         Assert.StartsWith("Short Walk Grass ", leg.clip.name);
@@ -36,6 +40,16 @@ public class OverworldTests : Game
         Run("frames 10");
         Assert.Equal(stopped, player.transform.position);
         Assert.False(body.GetBool("isWalk"));
+    }
+
+    [Fact]
+    public void TheCatHeadsForThePointerEvenWhenTheCameraLagsBehindIt()
+    {
+        NewGameInFortPawprint();
+        Run("mouse 1000 360\nframes 40\nmouse 700 360\nframes 1");
+        GameObject player = GameObject.Find("Player");
+        Assert.True(Camera.main.WorldToScreenPoint(player.transform.position).x > 700);
+        Assert.True(player.GetComponent<PlayerMobility>().inputHorizontal < 0);
     }
 
     [Fact]

@@ -86,6 +86,10 @@ public class PickupTests : Game
         Assert.True(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
         Assert.Null(GameObject.Find("TempConvoFocus"));
         Assert.Same(GameObject.Find("Player").transform, GameObject.Find("MainCameraPlayerFollow").GetComponent<UnityStandardAssets._2D.Camera2DFollow>().target);
+
+        Run("click Truffle/TalkButton");
+        Assert.Equal("event:/UI/Click", FMODUnity.RuntimeManager.History.Last());
+        Assert.NotNull(GameObject.Find("TempConvoFocus"));
     }
 
     [Fact]

@@ -128,7 +128,8 @@ public static partial class World
     static void FortPawprintOverworld()
     {
         Obj("Grass").With<BoxCollider2D>(c => { c.isTrigger = true; c.size = new Vector2(100, 100); }).gameObject.With<WalkingSurface>(w => w.SurfaceTag = "Grass");
-        Obj("Stairs").At(0, 6).With<BoxCollider2D>(c => c.isTrigger = true).gameObject.With<LayerTransition>(l => { l.BottomLayer = "Standing"; l.TopLayer = "Standing1"; });
+        GameObject.Find("MainCameraPlayerFollow").With<ControllingCameraAspect>();
+        Obj("Stairs").At(6, -4).With<BoxCollider2D>(c => c.isTrigger = true).gameObject.With<LayerTransition>(l => { l.BottomLayer = "Standing"; l.TopLayer = "Standing1"; });
         GameObject tree = Obj("Tree").At(-2, 2);
         tree.With<BoxCollider2D>(c => c.offset = new Vector2(0, -0.5f));
         tree.With<standingOrder>();

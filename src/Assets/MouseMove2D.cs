@@ -53,10 +53,10 @@ public class MouseMove2D : MonoBehaviour
                 playerPosition.x -= Screen.width / 2;
                 playerPosition.y -= Screen.height / 2;
                 
-                if(mousePosition.magnitude - playerPosition.magnitude > 1f)
+                if((mousePosition - playerPosition).magnitude > 1f)
                 {
-                    mobility.inputVertical = Vector2.ClampMagnitude((playerPosition+mousePosition)/10f, 35f).y;
-                    mobility.inputHorizontal = Vector2.ClampMagnitude((playerPosition+mousePosition)/10f, 35f).x;
+                    mobility.inputVertical = Vector2.ClampMagnitude((mousePosition-playerPosition)/10f, 35f).y;
+                    mobility.inputHorizontal = Vector2.ClampMagnitude((mousePosition-playerPosition)/10f, 35f).x;
                 }
             }
         }
