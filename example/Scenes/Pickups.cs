@@ -19,7 +19,6 @@ public static partial class World
     [Scene("Fort Pawprint")]
     static void FortPawprintPickups()
     {
-        Obj("NotificationCanvas").With<Canvas>();
         Obj("Stick").At(3, -2).With<BoxCollider2D>().gameObject.With<ItemPickup>(p => p.ItemName = "Stick");
         Obj("Strawberry").At(-3, -2).With<BoxCollider2D>().gameObject.With<strawberry>();
         Handout("Basket", 5, -3, "item-fp-3", p => { p.GivesItemName = "Tasty Fish"; p.GivesItemCount = 2; });
