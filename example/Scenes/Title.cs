@@ -1,4 +1,5 @@
 // "Title Screen": GeneralManager's buttons, the credits and the title art.
+using System.Linq;
 using UnityEngine;
 
 public static partial class World
@@ -14,5 +15,7 @@ public static partial class World
         GameObject credits = Obj("CreditsCanvas");
         credits.With<Canvas>(c => c.enabled = false);
         UIButton("Button-CloseCredits", credits, general, "OpenCredits", false);
+        GameObject art = Obj("TitleLevelArt");
+        art.With<TitleLevelArt>(t => t.LevelArt = new[] { "FortPawprint", "WhiskerWoods", "WhiskerWoodsCave" }.Select(a => Obj("LevelArt-" + a, art)).ToList());
     }
 }
