@@ -98,7 +98,7 @@ public class OverworldTests : Game
     }
 
     [Fact]
-    public void TheMusicFadeStopsWhenMusicFadeReachesItsTop()
+    public void TheMusicFadeStopsWhenMusicFadeReachesItsTopAndTheIntroParameterIsSet()
     {
         NewGameInFortPawprint();
         MusicSingleton music = GameObject.Find("MusicPlayer").GetComponent<MusicSingleton>();
@@ -106,6 +106,8 @@ public class OverworldTests : Game
         Run("frames 40");
         Assert.False(music.FadingMusic);
         Assert.InRange(music.Music["Music Fade"], 3f, 3.2f);
+        Run("send Truffle RaiseMusicIntroParam");
+        Assert.Equal(1f, music.Music["Area Introduction"]);
     }
 
     [Fact]
