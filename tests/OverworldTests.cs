@@ -53,7 +53,7 @@ public class OverworldTests : Game
     }
 
     [Fact]
-    public void ANearbyCatComesToThePlayerAndAStrayChasesIt()
+    public void ANearbyCatLeavesItsWanderToComeToThePlayer()
     {
         NewGameInFortPawprint();
         GameObject gardener = GameObject.Find("Gardener");
