@@ -41,7 +41,7 @@ public static class Host
     /// <summary>Runs one host action; returns what it prints.</summary>
     public static string Do(string line)
     {
-        int hash = line.IndexOf('#');
+        int hash = line.TrimStart().StartsWith("#") ? 0 : line.IndexOf(" #", StringComparison.Ordinal);
         string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return "";
         string output = "";

@@ -21,12 +21,13 @@ public class GameState
     public string DialogueSaveData;
     public List<int> catSnaps = new List<int>();
     public int shinies;
-    public UserPreferences Preferences; 
+    [NonSerialized] public UserPreferences Preferences; 
     public Dictionary<INote, bool> Notes = new Dictionary<INote, bool>();
     public string TimeOfDay;
     public Dictionary<string, Dictionary<Item.item, int>> shops = new Dictionary<string, Dictionary<Item.item, int>>();
     public Dictionary<string, Dictionary<Item.item, int>> restock = new Dictionary<string, Dictionary<Item.item, int>>();
     public Dictionary<string, Dictionary<Item.item, int>> shopspspecial = new Dictionary<string, Dictionary<Item.item, int>>();
+    public Dictionary<string, Dictionary<Item.item, int>> restockspecial = new Dictionary<string, Dictionary<Item.item, int>>();
     public List<CombatantFull.CatSave> combatants = new List<CombatantFull.CatSave>();
     public string ActiveCharacter;
     public string ActiveSidekick;
@@ -246,6 +247,8 @@ public class GameState
             gameState.GeneralChanges = CurrentGameState.GeneralChanges;
             gameState.shops = CurrentGameState.Shops;
             gameState.restock = CurrentGameState.Restock;
+            gameState.shopspspecial = CurrentGameState.ShopsSpecial;
+            gameState.restockspecial = CurrentGameState.ShopsSpecialRestock;
             gameState.Notes = CurrentGameState.Notes;
             gameState.ActiveCharacter = CurrentGameState.ActiveCharacter;
             gameState.ActiveSidekick = CurrentGameState.ActiveSidekick;
@@ -313,6 +316,8 @@ public class GameState
         CurrentGameState.GeneralChanges = gameState.GeneralChanges;
         CurrentGameState.Shops = gameState.shops;
         CurrentGameState.Restock = gameState.restock;
+        CurrentGameState.ShopsSpecial = gameState.shopspspecial;
+        CurrentGameState.ShopsSpecialRestock = gameState.restockspecial;
         CurrentGameState.GameStats = gameState.GameStats;
         CurrentGameState.Notes = gameState.Notes;
         CurrentGameState.ActiveCharacter = gameState.ActiveCharacter;

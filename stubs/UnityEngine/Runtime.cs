@@ -32,7 +32,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CatGame");
+        static string dataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CatGame");
+        /// <summary>The save folder; like Unity's, it exists when read.</summary>
+        public static string persistentDataPath { get { System.IO.Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
     }
 
     public enum KeyCode { None, A }

@@ -62,9 +62,10 @@ public class Ability
     {
     }
 
+    [System.Serializable]
     public abstract class ability
     {
-        protected Combatant me;
+        [NonSerialized] protected Combatant me;
         public bool CanMiss;
         public int accuracy;
         public int effortCost;
