@@ -1,0 +1,80 @@
+using System.IO;
+using System.Linq;
+using PixelCrushers.DialogueSystem;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SaveTests : Game
+{
+    // A new game in Fort Pawprint, the player walked off the TStoFP start point.
+    const string NewGame = @"click Button-NewGame
+        frames 1
+        click Button-Save
+        send Fader ChangeScene
+        frames 1
+        send Fader Destroy
+        frames 2
+        mouse 900 200
+        frames 20
+        mouse up
+        frames 5";
+
+    static string SavePath(string file) { return Path.Combine(Application.persistentDataPath, file); }
+
+    [Fact]
+    public void SaveResetAndLoadFromTheTitleBringsTheGameBack()
+    {
+        Run(NewGame);
+        Item.item.AddItem("Planks", 2);
+        CurrentGameState.shinies = 4321;
+        CurrentGameState.GeneralChanges["item-fp-3"] = true;
+        INote note = CurrentGameState.Notes.Keys.First(n => n.getName() == new ConcreteNote().GetNote("FightLikeACat").getName());
+        CurrentGameState.Notes[note] = true;
+        CombatantFull.CatSave nugget = CurrentGameState.combatants[0];
+        nugget.Health = 40;
+        nugget.Level = 3;
+        nugget.EquippedCollar = (Item.item.Collar)Item.GetItemByName("Nugget's Worn Collar");
+        CurrentGameState.TimeOfDay = "Night";
+        CurrentGameState.Shops["PromoShop1"][CurrentGameState.Shops["PromoShop1"].Keys.First(i => i.Name == "Stick")] = 7;
+        DialogueLua.SetVariable("MetPromo", true);
+        Vector3 place = GameObject.Find("Player").transform.position;
+        string saved = Host.State();
+
+        Run("send SaveGraphic SaveGame\nsend SaveGraphic Saved\nclick Button-ResetGame\nframes 1");
+        Assert.Empty(CurrentGameState.combatants);
+        CurrentGameState.TimeOfDay = "Day"; // ResetGame leaves the time of day as it was
+        DialogueLua.SetVariable("MetPromo", false);
+        Run("click Button-Load\nframes 2");
+
+        Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
+        Assert.Equal(place, GameObject.Find("Player").transform.position);
+        Assert.Equal(saved, Host.State());
+        Assert.Contains("time: Night", saved);
+        Assert.Contains("changes: item-fp-3", saved);
+        Assert.Contains("level 3, HP 40/97", saved);
+        Assert.Contains("collar Nugget's Worn Collar", saved);
+        Assert.Contains("notes: " + note.getName(), saved);
+        Assert.Equal(2, CurrentGameState.inventory[Item.GetItemByName("Planks")]);
+        Assert.Equal(40, CurrentGameState.combatants[0].Health);
+        Assert.Equal(7, CurrentGameState.Shops["PromoShop1"].First(p => p.Key.Name == "Stick").Value);
+        Assert.Equal("True", DialogueLua.GetVariable("MetPromo"));
+        Assert.Equal(1, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Player"));
+        new PromoShop1();
+        Assert.Single(CurrentGameState.ShopsSpecial["PromoShop1"]);
+    }
+
+    [Fact]
+    public void AnotherSaveWaitsForTheSaveGraphicAndKeepsTheLastOneAsBackup()
+    {
+        Run(NewGame);
+        Run("send SaveGraphic SaveGame");
+        Assert.Contains("Saved", GameObject.Find("SaveGraphic").GetComponent<Animator>().triggers);
+        CurrentGameState.shinies = 1;
+        Run("send SaveGraphic SaveGame");
+        Assert.Equal(10000, GameState.LoadState().shinies);
+        Run("send SaveGraphic Saved\nsend SaveGraphic SaveGame");
+        Assert.Equal(1, GameState.LoadState().shinies);
+        Assert.True(File.Exists(SavePath("SaveGameBackup.cat")));
+    }
+}
