@@ -43,6 +43,8 @@ public class NewGameTests : Game
     {
         Run(MakeCat);
         Assert.Equal("CustomizeCat", SceneManager.GetActiveScene().name);
+        Assert.Contains("down", GameObject.Find("GreetingsCanvas").GetComponent<Animator>().triggers);
+        Assert.Equal(new[] { "up", "switchColour" }, GameObject.Find("EditCanvas").GetComponent<Animator>().triggers);
         cat specs = CurrentGameState.catSpecs;
         Assert.Equal(1, specs.PartType["body"]);
         Assert.Equal("Fat", specs.BodyType);
