@@ -1,5 +1,5 @@
 // The host's part: scene and prefab building (World), frames, and the host actions of the design
-// (frames, click, hold, send, touch, leave, mouse, key, show, state).
+// (frames, click, hold, send, touch, leave, mouse, key, type, show, state).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -62,6 +62,7 @@ public static class Host
                 }
                 break;
             case "key": Input.PressKey(words[1]); break;
+            case "type": Type(Find(words[1]), string.Join(" ", words.Skip(2))); break;
             case "show": output = Show(line.Substring(line.IndexOf("show", StringComparison.Ordinal) + 4).Trim()); break;
             case "state": output = State(); break;
             default: throw new ArgumentException("unknown host action: " + words[0]);
@@ -100,12 +101,27 @@ public static class Host
             button.OnPointerUp(data);
             if (button.interactable && button.isActiveAndEnabled) button.onClick.Invoke();
         }
+        else if (go.GetComponent<Toggle>() != null)
+        {
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle.interactable && toggle.isActiveAndEnabled) toggle.isOn = toggle.group == null ? !toggle.isOn : true;
+        }
         else
         {
             go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
             if (hold) Frames(15);
             go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         }
+    }
+
+    // Typing into an InputField, or choosing an option of a Dropdown (its caption, the child Text, shows the choice).
+    static void Type(GameObject go, string text)
+    {
+        Dropdown dropdown = go.GetComponent<Dropdown>();
+        if (dropdown == null) { go.GetComponent<InputField>().text = text; return; }
+        dropdown.value = dropdown.options.FindIndex(o => o.text == text);
+        if (dropdown.value < 0) throw new ArgumentException(go.name + " has no option " + text);
+        dropdown.GetComponentInChildren<Text>().text = text;
     }
 
     static void Touch(string name, string otherName, bool enter)

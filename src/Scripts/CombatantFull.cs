@@ -151,7 +151,7 @@ public class CombatantFull
                     if (ability == currAbility)
                     {
                         canLearn.Remove(currAbility);
-                        abilities.Add(ability);
+                        baseAbilities.Add(ability);
                         break;
                     }
 
@@ -323,6 +323,8 @@ public class CombatantFull
                     player.GetComponentInChildren<Headwear>().SetHeadwearNoGet();
                     if (playerPanel != null)
                     {
+                        playerPanel.GetComponentInChildren<Headwear>(true).EquippedHeadwear = headWearName;
+                        playerPanel.GetComponentInChildren<Headwear>(true).SetHeadwearNoGet();
                     }
                 }
 
@@ -368,6 +370,8 @@ public class CombatantFull
                     player.GetComponentInChildren<Bodywear>().SetBodyNoGet();
                     if (playerPanel != null)
                     {
+                        playerPanel.GetComponentInChildren<Bodywear>(true).EquippedBodywear = bodywearName;
+                        playerPanel.GetComponentInChildren<Bodywear>(true).SetBodyNoGet();
                     }
                 }
 

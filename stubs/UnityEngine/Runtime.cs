@@ -40,24 +40,26 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        static readonly bool[] mouse = new bool[3];
+        static readonly bool[] mouse = new bool[3], mouseDown = new bool[3];
         static readonly HashSet<string> keysDown = new HashSet<string>(), keysUp = new HashSet<string>();
         static readonly HashSet<string> keys = new HashSet<string>();
         static int pressedFrame = -1;
 
         /// <summary>Host: holds or releases a mouse button.</summary>
-        public static void SetMouseButton(int button, bool down) { mouse[button] = down; }
+        public static void SetMouseButton(int button, bool down) { mouseDown[button] = down && !mouse[button]; mouse[button] = down; }
         /// <summary>Host: a key goes down now and up on the next frame.</summary>
         public static void PressKey(string key) { keys.Add(key); keysDown.Add(key); }
         /// <summary>Host: called after each frame; keys pressed in the frame before are released.</summary>
         public static void EndFrame()
         {
             keysUp.Clear();
+            System.Array.Clear(mouseDown, 0, mouseDown.Length);
             if (keysDown.Count == 0 && keys.Count > 0) { keysUp.UnionWith(keys); keys.Clear(); }
             keysDown.Clear();
         }
 
         public static bool GetMouseButton(int button) { return mouse[button]; }
+        public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
         public static bool GetKeyDown(string key) { return keysDown.Contains(key); }
         public static bool GetKeyUp(string key) { return keysUp.Contains(key); }
     }

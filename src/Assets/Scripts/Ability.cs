@@ -749,7 +749,10 @@ public class Ability
             else
             {
                 Debug.Log("in item apply");
-                target.IncreaseHealth(action.power);
+                if (action.itemUse == itemUse.Boost)
+                    target.StatsPermaBoost[target.getStat(TheItem.StatAffected)] += action.power;
+                else
+                    target.IncreaseHealth(action.power);
             }
         }
     }

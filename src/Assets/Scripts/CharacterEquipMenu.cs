@@ -22,6 +22,11 @@ public class CharacterEquipMenu : MonoBehaviour
                     removedItem = character.EquippedHeadwear;
                     character.SetHeadwear = EventSystem.current.currentSelectedGameObject.GetComponent<ItemButton>().ButtonItem as Item.item.Headwear;
                 }
+                else if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Body")
+                {
+                    removedItem = character.EquippedBody;
+                    character.SetBody = EventSystem.current.currentSelectedGameObject.GetComponent<ItemButton>().ButtonItem as Item.item.Body;
+                }
                 else if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Collar")
                 {
                     removedItem = character.EquippedCollar;
@@ -113,13 +118,6 @@ public class CharacterEquipMenu : MonoBehaviour
             }
 
         }
-        if (character.EquippedCollar != null)
-        {
-            character.EquippedCollar.Slot1 = null;
-            character.EquippedCollar.Slot2 = null;
-            character.EquippedCollar.Slot3 = null;
-        }
-
         return CollarToRemove;
 
     }
@@ -137,6 +135,11 @@ public class CharacterEquipMenu : MonoBehaviour
                 {
                     removedItem = character.EquippedHeadwear;
                     character.SetHeadwear = null;
+                }
+                else if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Body")
+                {
+                    removedItem = character.EquippedBody;
+                    character.SetBody = null;
                 }
                 else if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Collar")
                 {
@@ -181,7 +184,8 @@ public class CharacterEquipMenu : MonoBehaviour
         CharCanvas.GetComponent<CharacterMenu>().populateCurrent();
         GeneralFunctions.RefreshPanelCat(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name);
 
-        ChangeSprite(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name, string.Empty);
+        if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Headwear")
+            ChangeSprite(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name, string.Empty);
 
 
         gameObject.GetComponent<Animator>().SetTrigger("down");
@@ -241,7 +245,7 @@ public class CharacterEquipMenu : MonoBehaviour
                 }
             }
         }
-        else if (EquipType.Substring(0,4) == "Slot")
+        else if (EquipType.StartsWith("Slot"))
         {
             if (EquipType.Substring(4) == "1")
             {
@@ -294,19 +298,19 @@ public class CharacterEquipMenu : MonoBehaviour
                 }
             }
         }
-        else if (EquipType == "Headwear")
+        else if (EquipType == "Headwear" || EquipType == "Body")
         {
 
             //This if statement decides if we show the remove button or not
             //If nothing is equiped there should be no removing
-            if (CharCanvas.GetComponent<CharacterMenu>().currentPlayer.EquippedHeadwear == null)
+            if ((EquipType == "Headwear" ? (Item.item)CharCanvas.GetComponent<CharacterMenu>().currentPlayer.EquippedHeadwear : CharCanvas.GetComponent<CharacterMenu>().currentPlayer.EquippedBody) == null)
             {
                 RemoveButton = false;
             }
             //This will go through what is in the inventory and find the headwear
             foreach (var item in CurrentGameState.inventory)
             {
-                if (item.Key is Item.item.Headwear && item.Value > 0)
+                if ((EquipType == "Headwear" ? item.Key is Item.item.Headwear : item.Key is Item.item.Body) && item.Value > 0)
                 {
                     //we're going to start by instantiating the prefab
                     GameObject AbilityButton = (GameObject)Instantiate(Resources.Load("UI Prefabs/Button-EquipInScroll"));

@@ -8,22 +8,25 @@ public class Unequip : MonoBehaviour
     public void UnequipItem()
     {
         CombatantFull.CatSave currentPlayer = CharacterMenu.GetComponent<CharacterMenu>().currentPlayer;
-        if (transform.parent.name == "Text-CurrentCollarE")
-            currentPlayer.EquippedCollar = null;
+        Item.item removedItem = null;
+        if (transform.parent.name == "Text-CollarE")
+        { removedItem = currentPlayer.EquippedCollar; currentPlayer.EquippedCollar = null; }
         else if (transform.parent.name == "Text-Slot1E")
-            currentPlayer.EquippedCollar.Slot1 = null;
+        { removedItem = currentPlayer.EquippedCollar.Slot1; currentPlayer.EquippedCollar.Slot1 = null; }
         else if (transform.parent.name == "Text-Slot2E")
-            currentPlayer.EquippedCollar.Slot2 = null;
+        { removedItem = currentPlayer.EquippedCollar.Slot2; currentPlayer.EquippedCollar.Slot2 = null; }
         else if (transform.parent.name == "Text-Slot3E")
-            currentPlayer.EquippedCollar.Slot3 = null;
+        { removedItem = currentPlayer.EquippedCollar.Slot3; currentPlayer.EquippedCollar.Slot3 = null; }
         else if (transform.parent.name == "Text-HeadwearE")
-            currentPlayer.SetHeadwear = null;
+        { removedItem = currentPlayer.EquippedHeadwear; currentPlayer.SetHeadwear = null; }
+        if (removedItem != null)
+            CurrentGameState.inventory[removedItem] += 1;
         CharacterMenu.GetComponent<CharacterMenu>().EquipStatsBoost(currentPlayer);
         CharacterMenu.GetComponent<CharacterMenu>().characterChanger(currentPlayer.Name);
     }
     void Start()
     {
-        CharacterMenu = GameObject.Find("CharacterMenu");
+        CharacterMenu = GameObject.Find("CharCanvas");
         GetComponent<Button>().onClick.AddListener(UnequipItem);
     }
 

@@ -92,6 +92,24 @@ public class CharacterMenu : MonoBehaviour
                 }
                 j = j + 40;
             }
+            foreach (Ability.ability i in currentPlayer.canLearn)
+            {
+                GameObject TextUI = (GameObject)Instantiate(Resources.Load("UI Prefabs/Button-AbilityInScroll"));
+                TextUI.transform.SetParent(GameObject.Find("Content-Learn").transform, false);
+                TextUI.name = i.name;
+                TextUI.GetComponent<Button>().onClick.AddListener(SelectAbility);
+                foreach (Transform child in TextUI.transform)
+                {
+                    if (child.name == "AbilityName")
+                    {
+                        child.GetComponent<Text>().text = "  " + i.name;
+                    }
+                    else if (child.name == "AbilityCost")
+                    {
+                        child.GetComponent<Text>().text = i.abilityOrbCost.ToString();
+                    }
+                }
+            }
         }
     }
 

@@ -43,5 +43,9 @@ public class CloseOnTapAway : MonoBehaviour
     }
     private void Update()
     {
+        if (MenuOut && Input.GetMouseButtonDown(0) && GeneralFunctions.HideIfClickedOutsideResult(TransformsInGroup))
+        {
+            Close();
+        }
     }
 }
