@@ -48,9 +48,12 @@ public static class Host
         switch (words[0])
         {
             case "frames": Frames(int.Parse(words[1])); break;
-            case "click": Tap(Find(words[1]), false); break;
-            case "hold": Tap(Find(words[1]), true); break;
-            case "send": Find(words[1]).SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
+            case "click": Tap(Find(string.Join(" ", words.Skip(1))), false); break;
+            case "hold": Tap(Find(string.Join(" ", words.Skip(1))), true); break;
+            case "send":
+                if (words.Length > 3) Find(words[1]).SendMessage(words[2], string.Join(" ", words.Skip(3)));
+                else Find(words[1]).SendMessage(words[2]);
+                break;
             case "touch": Touch(words[1], words[2], true); break;
             case "leave": Touch(words[1], words[2], false); break;
             case "mouse":

@@ -8,22 +8,21 @@ public static partial class World
     [Scene("Fort Pawprint")]
     static void FortPawprintMenus()
     {
-        GameObject menus = Obj("Menus");
-        Obj("MenuHolder", menus);
-        Obj("MenuHolderC", menus);
         GameObject top = Obj("TopMenu");
         top.With<Animator>();
 
         GameObject inv = Obj("InvCanvas");
         inv.With<InventoryMenu>();
         CloseOnTapAway tapAway = inv.With<CloseOnTapAway>(c => c.transformsToClose.AddRange(new[] { "BackgroundPanel", "ShiniesContainer", "ItemInfoContainer", "InvBackButton" }));
-        GameObject background = Panel("BackgroundPanel", inv, 0, 0, 400, 600);
+        GameObject background = Panel("BackgroundPanel", inv, -3, 0, 400, 600);
         ToggleGroup group = background.With<ToggleGroup>();
         foreach (string tab in new[] { "Button-Usable", "Button-Accessories", "Button-Key" })
             Obj(tab, background).With<Toggle>(t => t.group = group);
         Obj("Content-Items", background).With<RectTransform>();
-        UIText("Text-Shinies", Panel("ShiniesContainer", inv, 0, 300, 0, 0));
-        GameObject info = Panel("ItemInfoContainer", inv, 400, 0, 300, 600);
+        GameObject shinies = Obj("ShiniesContainer", inv);
+        shinies.With<Animator>();
+        UIText("Text-Shinies", shinies);
+        GameObject info = Panel("ItemInfoContainer", inv, 3, 0, 300, 600);
         UIText("Text-ItemName", info);
         UIText("Text-ItemDescription", info);
         UIButton("InvBackButton", inv, tapAway, "Close").With<Animator>();
@@ -100,6 +99,7 @@ public static partial class World
         MenuButton("Button-Debug", top, "DebugMenu", null);
     }
 
+    // A part of a menu that a tap may land on without closing it: where it is in the world, and its size on the screen.
     static GameObject Panel(string name, GameObject parent, float x, float y, float width, float height)
     {
         GameObject panel = Obj(name, parent);
@@ -161,7 +161,8 @@ public static partial class World
     static GameObject AbilityInScroll()
     {
         GameObject button = Obj("Button-AbilityInScroll");
-        button.With<Button>().onClick.AddPersistentListener(button.With<AbilityButton>(), "PopUp");
+        button.With<Button>();
+        UIButton("Button-Info", button, button.With<AbilityButton>(), "PopUp");
         UIText("AbilityName", button);
         UIText("AbilityCost", button);
         return button;
