@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -50,10 +51,7 @@ public static class Host
             case "frames": Frames(int.Parse(words[1])); break;
             case "click": Tap(Find(string.Join(" ", words.Skip(1))), false); break;
             case "hold": Tap(Find(string.Join(" ", words.Skip(1))), true); break;
-            case "send":
-                if (words.Length > 3) Find(words[1]).SendMessage(words[2], string.Join(" ", words.Skip(3)));
-                else Find(words[1]).SendMessage(words[2]);
-                break;
+            case "send": Send(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
             case "touch": Touch(words[1], words[2], true); break;
             case "leave": Touch(words[1], words[2], false); break;
             case "mouse":
@@ -65,7 +63,7 @@ public static class Host
                 }
                 break;
             case "key": Input.PressKey(words[1]); break;
-            case "type": Type(Find(words[1]), string.Join(" ", words.Skip(2))); break;
+            case "type": TypeInto(Find(words[1]), string.Join(" ", words.Skip(2))); break;
             case "show": output = Show(line.Substring(line.IndexOf("show", StringComparison.Ordinal) + 4).Trim()); break;
             case "state": output = State(); break;
             default: throw new ArgumentException("unknown host action: " + words[0]);
@@ -117,8 +115,16 @@ public static class Host
         }
     }
 
+    // An event without an argument goes to a method without parameters where there is one (an overload).
+    static void Send(GameObject go, string method, string arg)
+    {
+        if (arg == null && go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null))
+            go.SendMessage(method);
+        else go.SendMessage(method, arg);
+    }
+
     // Typing into an InputField, or choosing an option of a Dropdown (its caption, the child Text, shows the choice).
-    static void Type(GameObject go, string text)
+    static void TypeInto(GameObject go, string text)
     {
         Dropdown dropdown = go.GetComponent<Dropdown>();
         if (dropdown == null) { go.GetComponent<InputField>().text = text; return; }
