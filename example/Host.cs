@@ -168,7 +168,7 @@ public static class Host
                 + ", collar " + (cat.EquippedCollar?.Name ?? "-"));
         s.AppendLine("changes: " + string.Join(", ", CurrentGameState.GeneralChanges.Where(p => p.Value).Select(p => p.Key)));
         s.AppendLine("notes: " + string.Join(", ", CurrentGameState.Notes.Where(p => p.Value).Select(p => p.Key.getName())));
-        s.Append("music: " + string.Join(", ", FMODUnity.RuntimeManager.Playing));
+        s.Append("music: " + (MusicSingleton.Instance != null && MusicSingleton.Instance.Music.isPlaying ? MusicSingleton.Instance.Music.path : ""));
         return s.ToString();
     }
 }
