@@ -20,7 +20,6 @@ public static class Host
     {
         Engine.Reset();
         CurrentGameState.ResetGame();
-        CurrentGameState.TimeOfDay = "Day";
         CurrentGameState.ActiveCharacter = "Player";
         Input.SetMouseButton(0, false);
         World.RegisterPrefabs();
@@ -138,9 +137,12 @@ public static class Host
         GameObject go = Find(name), other = Find(otherName);
         Collider2D collider = other.GetComponent<Collider2D>();
         if (collider == null) throw new ArgumentException(otherName + " has no collider");
-        bool trigger = collider.isTrigger || (go.GetComponent<Collider2D>()?.isTrigger ?? false);
-        if (enter && !trigger) go.SendMessage("OnCollisionEnter2D", new Collision2D(collider), SendMessageOptions.DontRequireReceiver);
-        else go.SendMessage(enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", collider, SendMessageOptions.DontRequireReceiver);
+        // A trigger collider on either side reports a trigger; solid colliders on both sides report a collision.
+        Collider2D[] own = go.GetComponents<Collider2D>();
+        if (collider.isTrigger || own.Any(c => c.isTrigger))
+            go.SendMessage(enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", collider, SendMessageOptions.DontRequireReceiver);
+        if (enter && !collider.isTrigger && own.Any(c => !c.isTrigger))
+            go.SendMessage("OnCollisionEnter2D", new Collision2D(collider), SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>The texts of NAME and its active children, one a line, with what drew on the screen last frame.</summary>

@@ -95,6 +95,7 @@ public class NewGameTests : Game
         Run(MakeCat + "\n" + EnterWorld);
         CurrentGameState.shinies = 5;
         CurrentGameState.combatants[0].Health = 1;
+        CurrentGameState.TimeOfDay = "Night";
         Run("click Button-ResetGame\nframes 1");
         Assert.Equal("Title Screen", SceneManager.GetActiveScene().name);
         Assert.Equal(0, Count("Player") + Count("Dialogue Manager"));
@@ -105,5 +106,6 @@ public class NewGameTests : Game
         Assert.Equal(10000, CurrentGameState.shinies);
         Assert.Equal(3, CurrentGameState.inventory[Item.GetItemByName("Old Fish")]);
         Assert.All(CurrentGameState.combatants, c => Assert.Equal(c.MaxHealth, c.Health));
+        Assert.Equal("Day", CurrentGameState.TimeOfDay);
     }
 }

@@ -43,7 +43,6 @@ public class SaveTests : Game
 
         Run("send SaveGraphic SaveGame\nsend SaveGraphic Saved\nclick Button-ResetGame\nframes 1");
         Assert.Empty(CurrentGameState.combatants);
-        CurrentGameState.TimeOfDay = "Day"; // ResetGame leaves the time of day as it was
         DialogueLua.SetVariable("MetPromo", false);
         Run("click Button-Load\nframes 2");
 

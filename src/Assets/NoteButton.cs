@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,21 +15,25 @@ public class NoteButton : MonoBehaviour
         INote note = new ConcreteNote().GetNote(Name);
         NoteName.text = note.getName();
         NoteBody.text = note.getBody();
+        ListNote();
     }
 
     // lists the note once it has been received
+    void ListNote()
+    {
+        string name = new ConcreteNote().GetNote(Name).getName();
+        bool received = CurrentGameState.Notes.Any(pair => pair.Value && pair.Key.getName() == name);
+        GetComponentInChildren<Text>().text = received ? name : "???";
+        GetComponent<Button>().interactable = received;
+    }
+
+    void OnEnable()
+    {
+        ListNote();
+    }
+
     void Start()
     {
-        bool received = false;
-        foreach (var pair in CurrentGameState.Notes)
-        {
-            if (pair.Key.getName() == new ConcreteNote().GetNote(Name).getName())
-            {
-                received = pair.Value;
-            }
-        }
-        GetComponentInChildren<Text>().text = received ? new ConcreteNote().GetNote(Name).getName() : "???";
-        GetComponent<Button>().interactable = received;
         GetComponent<Button>().onClick.AddListener(SelectNote);
     }
 }

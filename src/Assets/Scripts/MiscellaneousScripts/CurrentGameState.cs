@@ -60,6 +60,7 @@ public class CurrentGameState
 
         PairedExit = string.Empty;
         SpawnType = string.Empty;
+        TimeOfDay = "Day";
         LoadSceneTrigger = string.Empty;
 
         inConvo = false;
