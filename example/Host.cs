@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -42,7 +43,8 @@ public static class Host
     public static string Do(string line)
     {
         int hash = line.IndexOf('#');
-        string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        // a name with spaces is written in double quotes
+        string[] words = Regex.Matches(hash >= 0 ? line.Substring(0, hash) : line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
         if (words.Length == 0) return "";
         string output = "";
         switch (words[0])

@@ -229,7 +229,7 @@ public class Combatant : MonoBehaviour
         health = c.Health;
         effort = c.Effort;
         level = c.Level;
-        Name = c.Name;
+        this.Name = c.Name;
         Weaknesses = c.Weaknesses;
         StatusEffects = c.statusEffects;
 
