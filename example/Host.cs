@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -43,18 +42,17 @@ public static class Host
     public static string Do(string line)
     {
         int hash = line.IndexOf('#');
-        // a name with spaces is written in double quotes
-        string[] words = Regex.Matches(hash >= 0 ? line.Substring(0, hash) : line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
+        string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return "";
         string output = "";
         switch (words[0])
         {
             case "frames": Frames(int.Parse(words[1])); break;
-            case "click": Tap(Find(words[1]), false); break;
-            case "hold": Tap(Find(words[1]), true); break;
+            case "click": Tap(Find(string.Join(" ", words.Skip(1))), false); break;
+            case "hold": Tap(Find(string.Join(" ", words.Skip(1))), true); break;
             case "send": Find(words[1]).SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
-            case "touch": Touch(words[1], words[2], true); break;
-            case "leave": Touch(words[1], words[2], false); break;
+            case "touch": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), true); break;
+            case "leave": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), false); break;
             case "mouse":
                 if (words[1] == "up") Input.SetMouseButton(0, false);
                 else

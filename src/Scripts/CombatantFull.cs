@@ -465,7 +465,7 @@ public class CombatantFull
                 Type = animalType.Cat;
                 StatsBase = new int[] { 30, 7, 10, 10, 10, 10 };
                 StatIncreaseConstant = new int[] { 18, 3, 10, 25, 15, 30 };
-                StatsCurrent = StatsBase;
+                StatsCurrent = (int[])StatsBase.Clone();
                 Exposure = 0;
                 Sturdiness = 0;
                 ExposureBonus = 1;
@@ -501,7 +501,7 @@ public class CombatantFull
                 Type = animalType.Cat;
                 StatsBase = new int[] { 30, 5, 10, 10, 10, 10 };
                 StatIncreaseConstant = new int[] { 25, 1, 10, 25, 15, 30 };
-                StatsCurrent = StatsBase;
+                StatsCurrent = (int[])StatsBase.Clone();
                 Exposure = 0;
                 Sturdiness = 0;
                 ExposureBonus = 1;

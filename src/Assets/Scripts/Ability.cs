@@ -490,8 +490,8 @@ public class Ability
 
         bool checkHit(Combatant target)
         {
-            int kittenSpeed = me.getStat(Combatant._stat.Speed);
-            int targetSpeed = target.getStat(Combatant._stat.Speed);
+            int kittenSpeed = me.StatsCurrent[me.getStat(Combatant._stat.Speed)];
+            int targetSpeed = target.StatsCurrent[target.getStat(Combatant._stat.Speed)];
             int hitChance = (int)((double)kittenSpeed / (double)targetSpeed * accuracy);
 
             if (!target.Player)
@@ -773,7 +773,7 @@ public class Ability
                 if (enemy.Health > 0)
                 {
                     totalEnemies++;
-                    if (enemy.getStat(Combatant._stat.Speed) < (UnityEngine.Random.Range(.5f, 1.5f) * me.getStat(Combatant._stat.Speed)))
+                    if (enemy.StatsCurrent[enemy.getStat(Combatant._stat.Speed)] < (UnityEngine.Random.Range(.5f, 1.5f) * me.StatsCurrent[me.getStat(Combatant._stat.Speed)]))
                     {
                         enemiesStrong++;
                     }
@@ -1852,6 +1852,7 @@ public class Ability
             this.type = abilityType.Damage;
             this.abilityOrbCost = 50;
             this.element = element.Electric;
+            this.targets = targets.OneEnemy;
         }
 
     }
@@ -1928,6 +1929,7 @@ public class Ability
             this.abilityAnimation = "MewgicGeneric";
             this.targetAnimation = string.Empty;
             this.type = abilityType.None;
+            this.targets = targets.Self;
             CanMiss = false;
         }
     }

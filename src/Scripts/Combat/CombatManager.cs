@@ -539,8 +539,8 @@ public class CombatManager : MonoBehaviour
             BGMPlayer.name = "MusicPlayer";
 
             BGMPlayer.GetComponent<FMODUnity.StudioEventEmitter>().Event = LevelMusic;
-            ClearBattleVariables();
             ClearBattleStatus();
+            ClearBattleVariables();
             player.transform.position = new Vector3(CurrentCombatArea.transform.position.x, CurrentCombatArea.transform.position.y, 0);
             player.GetComponent<PlayerMobility>().enabled = true;
             GameObject.Find("MainCameraContainer").GetComponent<Animator>().SetBool("ZoomOut", true);

@@ -62,7 +62,7 @@ public class selectAttack
 
         StanceChange(); // this occurs before the enemy specific turn logic
         // character specific Boss choices
-        if (CurrentEnemy.name == "Labradolt") 
+        if (CurrentEnemy.Name == "Labradolt") 
         {
             if (ChosenAbility is Ability.ChewToy)
             {  
@@ -97,7 +97,7 @@ public class selectAttack
             }
 
 
-        } else if(CurrentEnemy.name == "Fabrador") 
+        } else if(CurrentEnemy.Name == "Fabrador") 
         {
             if (ChosenAbility is Ability.GivePaw)
             {

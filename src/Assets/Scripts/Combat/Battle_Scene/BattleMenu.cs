@@ -385,6 +385,7 @@ public class BattleMenu: MonoBehaviour
     }
     public static void PrepareTargets()
     {
+        TargetObjects.Clear();
         foreach (GameObject enemy in Enemies)
         {
             StatusEffect.statusEffect down = enemy.GetComponent<Combatant>().StatusEffects.SingleOrDefault(r => r is StatusEffect.Down);
@@ -408,7 +409,7 @@ public class BattleMenu: MonoBehaviour
                     List<GameObject> toRemove = new List<GameObject>();
                     foreach (GameObject target in TargetObjects)
                     {
-                        if (status.NoTarget== target)
+                        if (status.NoTarget.gameObject == target)
                         {
                             toRemove.Add(target);
                         }
