@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class Object
+    [Serializable] public class Object
     {
         string objectName = "";
         internal bool destroyed;
@@ -190,7 +190,7 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public class Component : Object
+    [Serializable] public class Component : Object
     {
         internal GameObject owner;
         public GameObject gameObject { get { return owner; } }
@@ -218,7 +218,7 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
     }
 
-    public class Behaviour : Component
+    [Serializable] public class Behaviour : Component
     {
         internal bool enabledValue = true;
         public bool enabled
@@ -234,7 +234,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled { get { return enabledValue && owner.activeInHierarchy; } }
     }
 
-    public class MonoBehaviour : Behaviour
+    [Serializable] public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
 

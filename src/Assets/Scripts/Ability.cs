@@ -62,6 +62,7 @@ public class Ability
     {
     }
 
+    [System.Serializable]
     public abstract class ability
     {
         protected Combatant me;
