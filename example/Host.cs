@@ -1,9 +1,10 @@
 // The host's part: scene and prefab building (World), frames, and the host actions of the design
-// (frames, click, hold, send, touch, leave, mouse, key, show, state).
+// (frames, click, hold, send, touch, leave, mouse, key, type, show, state).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -50,7 +51,7 @@ public static class Host
             case "frames": Frames(int.Parse(words[1])); break;
             case "click": Tap(Find(string.Join(" ", words.Skip(1))), false); break;
             case "hold": Tap(Find(string.Join(" ", words.Skip(1))), true); break;
-            case "send": Find(words[1]).SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
+            case "send": Send(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
             case "touch": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), true); break;
             case "leave": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), false); break;
             case "mouse":
@@ -62,6 +63,7 @@ public static class Host
                 }
                 break;
             case "key": Input.PressKey(words[1]); break;
+            case "type": TypeInto(Find(words[1]), string.Join(" ", words.Skip(2))); break;
             case "show": output = Show(line.Substring(line.IndexOf("show", StringComparison.Ordinal) + 4).Trim()); break;
             case "state": output = State(); break;
             default: throw new ArgumentException("unknown host action: " + words[0]);
@@ -100,12 +102,35 @@ public static class Host
             button.OnPointerUp(data);
             if (button.interactable && button.isActiveAndEnabled) button.onClick.Invoke();
         }
+        else if (go.GetComponent<Toggle>() != null)
+        {
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle.interactable && toggle.isActiveAndEnabled) toggle.isOn = toggle.group == null ? !toggle.isOn : true;
+        }
         else
         {
             go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
             if (hold) Frames(15);
             go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         }
+    }
+
+    // An event without an argument goes to a method without parameters where there is one (an overload).
+    static void Send(GameObject go, string method, string arg)
+    {
+        if (arg == null && go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null))
+            go.SendMessage(method);
+        else go.SendMessage(method, arg);
+    }
+
+    // Typing into an InputField, or choosing an option of a Dropdown (its caption, the child Text, shows the choice).
+    static void TypeInto(GameObject go, string text)
+    {
+        Dropdown dropdown = go.GetComponent<Dropdown>();
+        if (dropdown == null) { go.GetComponent<InputField>().text = text; return; }
+        dropdown.value = dropdown.options.FindIndex(o => o.text == text);
+        if (dropdown.value < 0) throw new ArgumentException(go.name + " has no option " + text);
+        dropdown.GetComponentInChildren<Text>().text = text;
     }
 
     static void Touch(string name, string otherName, bool enter)
