@@ -164,10 +164,10 @@ public static partial class World
     static GameObject BattleOutputText() { return UIText("Text", null).gameObject; }
 
     [Prefab("UI Prefabs/Button-AbilityInScrollBattle")]
-    static GameObject AbilityInScroll() { return BattleScrollButton("AbilityName", "AbilityCost"); }
+    static GameObject BattleAbilityInScroll() { return BattleScrollButton("AbilityName", "AbilityCost"); }
 
     [Prefab("UI Prefabs/Button-ItemInScrollBattle")]
-    static GameObject ItemInScroll() { return BattleScrollButton("ItemName", "ItemCost"); }
+    static GameObject BattleItemInScroll() { return BattleScrollButton("ItemName", "ItemCost"); }
 
     static GameObject BattleScrollButton(string name, string cost)
     {
