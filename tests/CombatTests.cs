@@ -90,4 +90,52 @@ public class CombatTests : Game
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
         Assert.Null(GameObject.Find("CombatAnimation-Scratch(Clone)"));
     }
+
+    [Fact]
+    public void OnItsTurnTheDogPicksAnAttackAndHitsACat()
+    {
+        Run(StartBattle + "\n" + NextTurn + "\n" + Scratch("CombatPlayer") + "\n" + NextTurn + "\n" + Scratch("CombatSidekick") + "\nsend TurnCycle NextCombatant");
+        Assert.Equal("Noisy Dog", Current.Name);
+        int handedOn = GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Count;
+        Random.InitState(3);
+        Run("send TurnCycle StatusDisplay\nclick " + Menu + "Guard\nsend Enemy1 ApplyDamage\nframes 1");
+
+        Assert.Contains("DefenseUp", GameObject.Find("Battle Menu").GetComponent<Animator>().triggers);
+        Combatant hit = CombatManager.party.Single(c => c.Health < c.MaxHealth);
+        Assert.Contains("Noisy Dog uses " + CombatManager.enemyAttack.Attack.name + " on " + hit.Name + "!", Output);
+        Assert.True(CombatManager.enemyAttack.Attack is Ability.meleeAttack);
+        Assert.Equal(hit.Health + " / " + hit.MaxHealth, hit.transform.Find("HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { "Next" }, GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(handedOn));
+    }
+
+    [Fact]
+    public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
+    {
+        Run(StartBattle);
+        Cat("Nugget").StatusEffects.Add(new StatusEffect.Poison());
+        Run("send TurnCycle NextCombatant\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay");
+
+        Assert.Equal(97 - 9, Cat("Nugget").Health);
+        Assert.Equal(1, Cat("Nugget").StatusEffects.Single(e => e is StatusEffect.Poison).RoundTicker);
+        Assert.Contains(CombatManager.BattleOutputs, o => o.EndsWith("is Poisoned!"));
+        Assert.DoesNotContain("PlayerTurnUp", GameObject.Find("Battle Menu").GetComponent<Animator>().triggers);
+        Run("send TurnCycle StatusDisplay");
+        Assert.Contains("PlayerTurnUp", GameObject.Find("Battle Menu").GetComponent<Animator>().triggers);
+        Assert.False(GameObject.Find("TurnCycle").GetComponent<Animator>().GetBool("Status"));
+    }
+
+    [Fact]
+    public void AnOldFishHealsAHurtCatByItsSizeAndIsUsedUp()
+    {
+        Run(StartBattle);
+        Cat("Sausage").ReduceHealth(60);
+        Run(NextTurn + "\nclick " + Menu + "Item\nclick " + Menu + "ItemMewgic/ItemMenu/Content-BattleItems/Old Fish"
+            + "\nclick CombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1");
+
+        Assert.Equal(60 + 20, Cat("Sausage").Health);
+        Assert.Equal(2, CurrentGameState.inventory[Item.GetItemByName("Old Fish")]);
+        Assert.Equal("Old Fish", Cat("Nugget").LastItemUsed.Name);
+        Assert.Equal("80 / 120", GameObject.Find("CombatArea/SidekickPosition/CombatSidekick/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
+    }
 }
