@@ -38,13 +38,18 @@ public class CombatTests : Game
     // the cat whose turn it is scratches the dog; the attack's animation event lands it, its combat animation plays a frame later
     static string Scratch(string fighter) { return "click " + Menu + "Scratch\nclick " + DogTarget + "\nsend " + fighter + " ApplyDamage\nframes 1"; }
 
-    // plays turns, the cats scratching and the dog guarded against, until the battle is over
+    static Animator TurnCycle { get { return GameObject.Find("TurnCycle").GetComponent<Animator>(); } }
+    static bool Over { get { return CombatManager.running || !CombatManager.enemies.Any(e => e.Health > 0) || !CombatManager.party.Any(c => c.Health > 0); } }
+
+    // plays turns, the cats scratching and the dog guarded against, until the battle is over: TurnCycle's "Next"
+    // comes again at the end of a round and for a fighter who is down, and "Status" loops until the turn starts
     static void FightToTheEnd()
     {
-        for (int turn = 0; turn < 40 && CurrentGameState.mode == "combat" && !CombatManager.running && CombatManager.enemies.Any(e => e.Health > 0)
-            && CombatManager.party.Any(c => c.Health > 0); turn++)
+        for (int turn = 0; turn < 40 && !Over; turn++)
         {
-            Run(NextTurn);
+            for (int i = 0; i < 4 && !TurnCycle.GetBool("Status"); i++) Run("send TurnCycle NextCombatant");
+            for (int i = 0; i < 4 && TurnCycle.GetBool("Status"); i++) Run("send TurnCycle StatusDisplay");
+            Run("frames 1");
             if (Current.Player) Run(Scratch(Current.gameObject.name));
             else Run("click " + Menu + "Guard\nsend Enemy1 ApplyDamage\nframes 1");
         }
@@ -137,5 +142,40 @@ public class CombatTests : Game
         Assert.Equal("Old Fish", Cat("Nugget").LastItemUsed.Name);
         Assert.Equal("80 / 120", GameObject.Find("CombatArea/SidekickPosition/CombatSidekick/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
+    }
+
+    [Fact]
+    public void WinningGivesExperienceShiniesAndTheDropLevelsTheCatsUpAndReturnsToTheOverworld()
+    {
+        Run(StartBattle);
+        FightToTheEnd();
+        Assert.Equal(0, Dog.Health);
+        Assert.Contains("event:/Music/Battle", FMODUnity.RuntimeManager.History.Skip(1));
+        Assert.Contains("up", GameObject.Find("RewardsCanvas").GetComponent<Animator>().triggers);
+        Assert.Equal("10", GameObject.Find("ShiniesText").GetComponent<UnityEngine.UI.Text>().text);
+        Run("frames 60");
+
+        // 25 experience each: past the 20 that level 2 asks, so both cats go up, each stat by its own constant
+        CombatantFull.CatSave nugget = CurrentGameState.combatants[0];
+        Assert.Equal("25 XP", GameObject.Find("NuggetExperienceNumber").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { 25, 25 }, CurrentGameState.combatants.Select(c => c.Experience));
+        Assert.Equal(new[] { 2, 2 }, CurrentGameState.combatants.Select(c => c.Level));
+        Assert.Equal("Nugget reached level 2!", GameObject.Find("LevelUp(Clone)").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(10 + 25 / 19, nugget.StatsCurrent[3]);
+        Assert.Equal(10, nugget.StatsBase[3]);
+        Assert.Equal(10010, CurrentGameState.shinies);
+        Assert.Equal(1, CurrentGameState.inventory[Item.GetItemByName("Tasty Fish")]);
+
+        Run("click ContinueButton\nsend RewardsCanvas DestroyCombat\nframes 1");
+        Assert.Equal("explore", CurrentGameState.mode);
+        Assert.Null(GameObject.Find("CombatArea"));
+        Assert.Null(GameObject.Find("Noisy Dog"));
+        Assert.Null(GameObject.Find("CombatBits(Clone)"));
+        Assert.Null(GameObject.Find("CombatPlayer"));
+        Assert.True(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
+        Assert.Equal(new Vector3(6, 2, 0), GameObject.Find("Player").transform.position);
+        Assert.Equal(new[] { "event:/Music/Fort Pawprint" }, FMODUnity.RuntimeManager.Playing.Where(m => m.StartsWith("event:/Music")));
+        Assert.All(CurrentGameState.combatants, c => Assert.DoesNotContain(c.statusEffects, e => !e.PostBattle));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame.cat")));
     }
 }
