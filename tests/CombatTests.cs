@@ -178,4 +178,44 @@ public class CombatTests : Game
         Assert.All(CurrentGameState.combatants, c => Assert.DoesNotContain(c.statusEffects, e => !e.PostBattle));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame.cat")));
     }
+
+    // Nugget runs, on himself as the Run's target; the run's roll is the first of its animation event
+    const string RunAway = "click " + Menu + "Run\nclick CombatArea/PlayerPosition/CombatPlayer/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1";
+
+    [Fact]
+    public void RunningAwayFromASlowerDogEndsTheBattleWithoutRewardsAndLeavesNoBattleStatus()
+    {
+        Run(StartBattle);
+        Cat("Nugget").StatusEffects.Add(new StatusEffect.Poison());
+        Run(NextTurn + "\nsend TurnCycle StatusDisplay");
+        Random.InitState(2); // the dog's Speed 10 against 1.27 x Nugget's 10
+        Run(RunAway + "\nsend TurnCycle NextCombatant");
+
+        Assert.Contains("Nugget manages to run!", Output);
+        Assert.Contains("run", GameObject.Find("DefeatFader").GetComponent<Animator>().triggers);
+        Run("send DefeatFader RunEnd\nsend DefeatFader RunDestroy\nframes 1");
+        Assert.Equal("explore", CurrentGameState.mode);
+        Assert.Null(GameObject.Find("CombatBits(Clone)"));
+        Assert.Null(GameObject.Find("Noisy Dog"));
+        Assert.Equal(new[] { 0, 0 }, CurrentGameState.combatants.Select(c => c.Experience));
+        Assert.Equal(10000, CurrentGameState.shinies);
+        Assert.Equal(97 - 9, CurrentGameState.combatants[0].Health);
+        Assert.Empty(CurrentGameState.combatants[0].statusEffects);
+        Assert.True(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
+    }
+
+    [Fact]
+    public void ARunRolledBelowTheDogsSpeedFailsAndHandsTheTurnOn()
+    {
+        Run(StartBattle + "\n" + NextTurn);
+        Random.InitState(1); // 0.75 x Nugget's Speed 10 does not pass the dog's 10
+        Run(RunAway);
+
+        Assert.Contains("Nugget fails to run!", Output);
+        Assert.False(CombatManager.running);
+        Assert.Contains("Next", TurnCycle.triggers.Skip(1));
+        Run(NextTurn);
+        Assert.Equal("Sausage", Current.Name);
+        Assert.Equal("combat", CurrentGameState.mode);
+    }
 }
