@@ -218,4 +218,23 @@ public class CombatTests : Game
         Assert.Equal("Sausage", Current.Name);
         Assert.Equal("combat", CurrentGameState.mode);
     }
+
+    [Fact]
+    public void LosingHealsThePartyAndBringsThePlayerBackToFortPawprint()
+    {
+        Run(StartBattle);
+        Cat("Nugget").ReduceHealth(97);
+        Cat("Sausage").ReduceHealth(119);
+        FightToTheEnd();
+
+        Assert.Contains("Transition", GameObject.Find("DefeatFader").GetComponent<Animator>().triggers);
+        Assert.Equal(new[] { 97, 120 }, CurrentGameState.combatants.Select(c => c.Health));
+        Run("send DefeatFader EndBattle\nframes 2\nsend DefeatFader Destroy\nframes 2");
+        Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
+        Assert.Equal("explore", CurrentGameState.mode);
+        Assert.Null(GameObject.Find("CombatBits(Clone)"));
+        Assert.Equal(GameObject.Find("TStoFP/Entrance/StartPoint").transform.position, GameObject.Find("Player").transform.position);
+        Assert.NotNull(GameObject.Find("Noisy Dog"));
+        Assert.All(CurrentGameState.combatants, c => Assert.Empty(c.statusEffects));
+    }
 }
