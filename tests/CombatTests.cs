@@ -12,13 +12,14 @@ public class CombatTests : Game
     const string DogTarget = "CombatArea/EnemyPosition1/Enemy1/TargetCanvas/Target";
 
     // a new game, into Fort Pawprint; the dog runs into the player, the transition places the fighters and the banner starts the turns
-    const string StartBattle = @"click Button-NewGame
+    const string NewGame = @"click Button-NewGame
         frames 1
         click Button-Save
         send Fader ChangeScene
         frames 1
         send Fader Destroy
-        frames 2
+        frames 2";
+    const string StartBattle = NewGame + @"
         touch Noisy Dog Player
         send BattleTransition(Clone) BattleTransition
         frames 2
@@ -147,7 +148,9 @@ public class CombatTests : Game
     [Fact]
     public void WinningGivesExperienceShiniesAndTheDropLevelsTheCatsUpAndReturnsToTheOverworld()
     {
-        Run(StartBattle);
+        Run(NewGame);
+        GameObject.Find("CombatArea").GetComponent<CombatStarter>().QuestEntryOnWin = new[] { "Strays#1#success" };
+        Run(StartBattle.Substring(NewGame.Length));
         FightToTheEnd();
         Assert.Equal(0, Dog.Health);
         Assert.Contains("event:/Music/Battle", FMODUnity.RuntimeManager.History.Skip(1));
@@ -168,6 +171,7 @@ public class CombatTests : Game
 
         Run("click ContinueButton\nsend RewardsCanvas DestroyCombat\nframes 1");
         Assert.Equal("explore", CurrentGameState.mode);
+        Assert.Equal("success", PixelCrushers.DialogueSystem.QuestLog.GetQuestEntryState("Strays", 1));
         Assert.Null(GameObject.Find("CombatArea"));
         Assert.Null(GameObject.Find("Noisy Dog"));
         Assert.Null(GameObject.Find("CombatBits(Clone)"));
