@@ -95,6 +95,9 @@ public class CombatTests : Game
         Assert.Equal(Dog.Health + " / 90", GameObject.Find("CombatArea/EnemyPosition1/Enemy1/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
         Assert.Null(GameObject.Find("CombatAnimation-Scratch(Clone)"));
+        // the hit exposes the dog by (0.4 x 0.95)^2 x 32 / sqrt(level 4 x Defense 4 x Finesse 7) / Sturdiness 1.5; the bar shows it
+        Assert.Equal(0.38 * 0.38 * 32 / System.Math.Sqrt(4 * 4 * 7) / 1.5, Dog.Exposure, 6);
+        Assert.Equal((float)Dog.Exposure, GameObject.Find("CombatArea/EnemyPosition1/Enemy1/ExposureBar/Fill").transform.localScale.x);
     }
 
     [Fact]
