@@ -101,6 +101,27 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void ChoosingAnAttackMarksTheDogCancelUnmarksItAndMewgicSpendsEffortOnAllEnemies()
+    {
+        Run(StartBattle + "\n" + NextTurn + "\nclick " + Menu + "Scratch");
+        Assert.True(GameObject.Find("CombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(GameObject.Find("CombatArea/PlayerPosition/CombatPlayer/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal("Scratch", GameObject.Find(Menu + "AbilityInfoHolder/AbilityInfo/Title").GetComponent<UnityEngine.UI.Text>().text);
+
+        Run("click " + Menu + "Cancel");
+        Assert.False(GameObject.Find("CombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
+
+        // the mewgic list holds the beret's abilities with their effort costs; Enslashen strikes all enemies for 9 effort
+        Run("click " + Menu + "Mewgic");
+        Assert.Equal("9", GameObject.Find(Menu + "ItemMewgic/MewgicMenu/Content-BattleAbilities/Enslashen/AbilityCost").GetComponent<UnityEngine.UI.Text>().text);
+        Run("click " + Menu + "ItemMewgic/MewgicMenu/Content-BattleAbilities/Enslashen\nclick " + DogTarget + "\nsend CombatPlayer ApplyDamage\nframes 1");
+        Assert.Equal(20 - 9, Cat("Nugget").Effort);
+        Assert.Contains("Enslashen", Output);
+    }
+
+    [Fact]
     public void OnItsTurnTheDogPicksAnAttackAndHitsACat()
     {
         Run(StartBattle + "\n" + NextTurn + "\n" + Scratch("CombatPlayer") + "\n" + NextTurn + "\n" + Scratch("CombatSidekick") + "\nsend TurnCycle NextCombatant");
