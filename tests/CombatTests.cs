@@ -9,7 +9,7 @@ using Xunit;
 public class CombatTests : Game
 {
     const string Menu = "CombatBits(Clone)/Battle Menu/";
-    const string DogTarget = "CombatArea/EnemyPosition1/Enemy1/TargetCanvas/Target";
+    const string DogTarget = "DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/Target";
 
     // a new game, into Fort Pawprint; the dog runs into the player, the transition places the fighters and the banner starts the turns
     const string NewGame = @"click Button-NewGame
@@ -66,7 +66,7 @@ public class CombatTests : Game
         Assert.Equal(new[] { "Nugget", "Sausage" }, CombatManager.party.Select(c => c.Name));
         Assert.Equal("Noisy Dog", Dog.Name);
         Assert.Equal(90, Dog.Health);
-        Assert.Equal(GameObject.Find("CombatArea"), CombatManager.CurrentCombatArea);
+        Assert.Equal(GameObject.Find("DogCombatArea"), CombatManager.CurrentCombatArea);
         Assert.Equal(GameObject.Find("PlayerPosition").transform, GameObject.Find("CombatPlayer").transform.parent);
         Assert.Equal(GameObject.Find("CombatantContainer").transform, GameObject.Find("Noisy Dog").transform.parent);
         Assert.Null(GameObject.Find("EnemyPosition2"));
@@ -77,7 +77,7 @@ public class CombatTests : Game
         Assert.Equal(new[] { "Nugget", "Sausage", "Noisy Dog" }, CombatManager.initiativeOrder.Select(c => c.Name));
         Assert.Equal("Nugget", Current.Name);
         Assert.Contains("PlayerTurnUp", GameObject.Find("Battle Menu").GetComponent<Animator>().triggers);
-        Assert.Equal("90 / 90", GameObject.Find("CombatArea/EnemyPosition1/Enemy1/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("90 / 90", GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Fact]
@@ -92,25 +92,25 @@ public class CombatTests : Game
         Assert.Contains("Nugget uses Scratch on Noisy Dog!", Output);
         Assert.DoesNotContain("Critical", Output);
         Assert.InRange(90 - Dog.Health, (int)(hit * 0.9), (int)(hit * 1.1));
-        Assert.Equal(Dog.Health + " / 90", GameObject.Find("CombatArea/EnemyPosition1/Enemy1/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(Dog.Health + " / 90", GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
         Assert.Null(GameObject.Find("CombatAnimation-Scratch(Clone)"));
         // the hit exposes the dog by (0.4 x 0.95)^2 x 32 / sqrt(level 4 x Defense 4 x Finesse 7) / Sturdiness 1.5; the bar shows it
         Assert.Equal(0.38 * 0.38 * 32 / System.Math.Sqrt(4 * 4 * 7) / 1.5, Dog.Exposure, 6);
-        Assert.Equal((float)Dog.Exposure, GameObject.Find("CombatArea/EnemyPosition1/Enemy1/ExposureBar/Fill").transform.localScale.x);
+        Assert.Equal((float)Dog.Exposure, GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/ExposureBar/Fill").transform.localScale.x);
     }
 
     [Fact]
     public void ChoosingAnAttackMarksTheDogCancelUnmarksItAndMewgicSpendsEffortOnAllEnemies()
     {
         Run(StartBattle + "\n" + NextTurn + "\nclick " + Menu + "Scratch");
-        Assert.True(GameObject.Find("CombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
         Assert.True(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
-        Assert.False(GameObject.Find("CombatArea/PlayerPosition/CombatPlayer/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find("DogCombatArea/PlayerPosition/CombatPlayer/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
         Assert.Equal("Scratch", GameObject.Find(Menu + "AbilityInfoHolder/AbilityInfo/Title").GetComponent<UnityEngine.UI.Text>().text);
 
         Run("click " + Menu + "Cancel");
-        Assert.False(GameObject.Find("CombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
         Assert.False(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
 
         // the mewgic list holds the beret's abilities with their effort costs; Enslashen strikes all enemies for 9 effort
@@ -160,12 +160,12 @@ public class CombatTests : Game
         Run(StartBattle);
         Cat("Sausage").ReduceHealth(60);
         Run(NextTurn + "\nclick " + Menu + "Item\nclick " + Menu + "ItemMewgic/ItemMenu/Content-BattleItems/Old Fish"
-            + "\nclick CombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1");
+            + "\nclick DogCombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1");
 
         Assert.Equal(60 + 20, Cat("Sausage").Health);
         Assert.Equal(2, CurrentGameState.inventory[Item.GetItemByName("Old Fish")]);
         Assert.Equal("Old Fish", Cat("Nugget").LastItemUsed.Name);
-        Assert.Equal("80 / 120", GameObject.Find("CombatArea/SidekickPosition/CombatSidekick/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("80 / 120", GameObject.Find("DogCombatArea/SidekickPosition/CombatSidekick/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
     }
 
@@ -173,7 +173,7 @@ public class CombatTests : Game
     public void WinningGivesExperienceShiniesAndTheDropLevelsTheCatsUpAndReturnsToTheOverworld()
     {
         Run(NewGame);
-        GameObject.Find("CombatArea").GetComponent<CombatStarter>().QuestEntryOnWin = new[] { "Strays#1#success" };
+        GameObject.Find("DogCombatArea").GetComponent<CombatStarter>().QuestEntryOnWin = new[] { "Strays#1#success" };
         Run(StartBattle.Substring(NewGame.Length));
         FightToTheEnd();
         Assert.Equal(0, Dog.Health);
@@ -196,7 +196,7 @@ public class CombatTests : Game
         Run("click ContinueButton\nsend RewardsCanvas DestroyCombat\nframes 1");
         Assert.Equal("explore", CurrentGameState.mode);
         Assert.Equal("success", PixelCrushers.DialogueSystem.QuestLog.GetQuestEntryState("Strays", 1));
-        Assert.Null(GameObject.Find("CombatArea"));
+        Assert.Null(GameObject.Find("DogCombatArea"));
         Assert.Null(GameObject.Find("Noisy Dog"));
         Assert.Null(GameObject.Find("CombatBits(Clone)"));
         Assert.Null(GameObject.Find("CombatPlayer"));
@@ -208,7 +208,7 @@ public class CombatTests : Game
     }
 
     // Nugget runs, on himself as the Run's target; the run's roll is the first of its animation event
-    const string RunAway = "click " + Menu + "Run\nclick CombatArea/PlayerPosition/CombatPlayer/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1";
+    const string RunAway = "click " + Menu + "Run\nclick DogCombatArea/PlayerPosition/CombatPlayer/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1";
 
     [Fact]
     public void RunningAwayFromASlowerDogEndsTheBattleWithoutRewardsAndLeavesNoBattleStatus()

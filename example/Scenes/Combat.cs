@@ -10,7 +10,7 @@ public static partial class World
     [Scene("Fort Pawprint")]
     static void FortPawprintCombatArea()
     {
-        GameObject area = Obj("CombatArea").At(6, 2);
+        GameObject area = Obj("DogCombatArea").At(6, 2);
         CombatStarter starter = area.With<CombatStarter>(s => s.EncounterName = "Noisy Dog");
         starter.EnemyField = Obj("EnemyField", area);
         GameObject dog = Obj("Noisy Dog", starter.EnemyField).At(1, 0);
