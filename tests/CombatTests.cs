@@ -155,6 +155,20 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void SleepSkipsTheTurnAndRestoresSomeEffort()
+    {
+        Run(StartBattle);
+        Cat("Nugget").ReduceEffort(10);
+        Cat("Nugget").StatusEffects.Add(new StatusEffect.Sleep());
+        Run("send TurnCycle NextCombatant\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay");
+
+        Assert.Equal(10 + 3, Cat("Nugget").Effort);
+        Assert.Equal("Sausage", Current.Name);
+        Assert.DoesNotContain("PlayerTurnUp", GameObject.Find("Battle Menu").GetComponent<Animator>().triggers);
+        Assert.True(TurnCycle.GetBool("Status"));
+    }
+
+    [Fact]
     public void AnOldFishHealsAHurtCatByItsSizeAndIsUsedUp()
     {
         Run(StartBattle);
