@@ -51,8 +51,8 @@ public static class Host
             case "click": Tap(Find(string.Join(" ", words.Skip(1))), false); break;
             case "hold": Tap(Find(string.Join(" ", words.Skip(1))), true); break;
             case "send": Send(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
-            case "touch": Touch(words[1], words[2], true); break;
-            case "leave": Touch(words[1], words[2], false); break;
+            case "touch": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), true); break;
+            case "leave": Touch(string.Join(" ", words.Skip(1).SkipLast(1)), words.Last(), false); break;
             case "mouse":
                 if (words[1] == "up") Input.SetMouseButton(0, false);
                 else
