@@ -45,7 +45,6 @@ namespace UnityEngine
         static readonly bool[] mouse = new bool[3], mouseDown = new bool[3];
         static readonly HashSet<string> keysDown = new HashSet<string>(), keysUp = new HashSet<string>();
         static readonly HashSet<string> keys = new HashSet<string>();
-        static int pressedFrame = -1;
 
         /// <summary>Host: holds or releases a mouse button.</summary>
         public static void SetMouseButton(int button, bool down) { mouseDown[button] = down && !mouse[button]; mouse[button] = down; }
