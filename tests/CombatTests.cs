@@ -12,13 +12,6 @@ public class CombatTests : Game
     const string DogTarget = "DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/Target";
 
     // a new game, into Fort Pawprint; the dog runs into the player, the transition places the fighters and the banner starts the turns
-    const string NewGame = @"click Button-NewGame
-        frames 1
-        click Button-Save
-        send Fader ChangeScene
-        frames 1
-        send Fader Destroy
-        frames 2";
     const string StartBattle = NewGame + @"
         touch Noisy Dog Player
         send BattleTransition(Clone) BattleTransition

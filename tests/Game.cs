@@ -14,4 +14,7 @@ public abstract class Game
     }
 
     protected static string Run(string lines) { return Host.Run(lines); }
+
+    // A new game from the title: the cat maker saves, its Fader's events load Fort Pawprint.
+    protected const string NewGame = "click Button-NewGame\nframes 1\nclick Button-Save\nsend Fader ChangeScene\nframes 1\nsend Fader Destroy\nframes 2";
 }

@@ -13,7 +13,7 @@ public class MenuTests : Game
     const string E = "CharacterMenu/CharCanvas/EquippedPanel/Content-Equipment/";
     static bool PlayerMoves() { return GameObject.Find("Player").GetComponent<MouseMove2D>().MovementAllowed; }
 
-    public MenuTests() { Run(ShopTests.ToFortPawprint); }
+    public MenuTests() { Run(NewGame); }
 
     [Fact]
     public void AMenuOpensIntoTheHolderStopsThePlayerAndItsCancelLetsHimMoveAndSaves()

@@ -11,7 +11,7 @@ public class OverworldTests : Game
     [Fact]
     public void HoldingThePointerWalksTheCatThereWithStepsAndCameraAndReleasingStopsIt()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         GameObject player = GameObject.Find("Player"), camera = GameObject.Find("MainCameraPlayerFollow");
         Vector3 start = player.transform.position, cameraStart = camera.transform.position;
 
@@ -45,7 +45,7 @@ public class OverworldTests : Game
     [Fact]
     public void TheCatHeadsForThePointerEvenWhenTheCameraLagsBehindIt()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         Run("mouse 1000 360\nframes 40\nmouse 700 360\nframes 1");
         GameObject player = GameObject.Find("Player");
         Assert.True(Camera.main.WorldToScreenPoint(player.transform.position).x > 700);
@@ -55,7 +55,7 @@ public class OverworldTests : Game
     [Fact]
     public void ANearbyCatLeavesItsWanderToComeToThePlayer()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         GameObject gardener = GameObject.Find("Gardener");
         Run("frames 5");
         Assert.Equal("randomTether", gardener.GetComponent<PlayerMobility>().mode);
@@ -68,7 +68,7 @@ public class OverworldTests : Game
     [Fact]
     public void AnExitLeadsToWhiskerWoodsAndItsExitBackLandingAtThePairedExits()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 2");
         Assert.Equal("Whisker Woods", SceneManager.GetActiveScene().name);
         Assert.Equal(new Vector3(-18, 0, 0), GameObject.Find("Player").transform.position);
@@ -84,7 +84,7 @@ public class OverworldTests : Game
     [Fact]
     public void ANapAtNightHealsReloadsTheSceneAndShowsTheNight()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         CurrentGameState.combatants[0].Health = 5;
         Run("send Truffle TakeNap Night\nframes 1\nsend Sleep FullRecovery\nsend Sleep PlaySound\nframes 1\nsend Sleep RefreshScene\nframes 40\nsend Sleep LoadNewScene\nframes 2");
         Assert.Equal(CurrentGameState.combatants[0].MaxHealth, CurrentGameState.combatants[0].Health);
@@ -100,7 +100,7 @@ public class OverworldTests : Game
     [Fact]
     public void TheMusicFadeStopsWhenMusicFadeReachesItsTopAndTheIntroParameterIsSet()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         MusicSingleton music = GameObject.Find("MusicPlayer").GetComponent<MusicSingleton>();
         music.FadingMusic = true;
         Run("frames 40");
@@ -113,7 +113,7 @@ public class OverworldTests : Game
     [Fact]
     public void AnUnknownPairedExitLeavesThePlayerWhereItStands()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         GameObject player = GameObject.Find("Player");
         Vector3 before = player.transform.position;
         CurrentGameState.PairedExit = "Nowhere";
@@ -124,7 +124,7 @@ public class OverworldTests : Game
     [Fact]
     public void EveryFootstepClipIsPlayed()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         AudioSource leg = GameObject.Find("legs2").GetComponent<AudioSource>();
         var names = Enumerable.Range(0, 30).Select(_ => { Run("send catContainer PlaySound footstep2"); return leg.clip.name; }).Distinct().OrderBy(n => n);
         Assert.Equal(new[] { "Short Walk Grass 1", "Short Walk Grass 2", "Short Walk Grass 3" }, names);
@@ -133,7 +133,7 @@ public class OverworldTests : Game
     [Fact]
     public void TheWoodsWaterWindGrassAndCatFacesMove()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 60");
         Assert.InRange(GameObject.Find("Wind").transform.position.x, -74f, 75f);
         Run("frames 160");
@@ -157,18 +157,12 @@ public class OverworldTests : Game
     [Fact]
     public void ACatFaceBlinksAndChangesExpression()
     {
-        NewGameInFortPawprint();
+        Run(NewGame);
         GameObject face = GameObject.Find("Truffle").transform.Find("catContainer/cat-full/headContainer/face").gameObject;
         Run("frames 260");
         Assert.Contains("sleep", face.GetComponent<Animator>().triggers);
         Assert.Equal("expression-blink-0", face.GetComponent<SpriteRenderer>().sprite.name);
         Run("send Truffle ChangeExpression Truffle#happy");
         Assert.Equal("happy", face.GetComponent<Animator>().triggers.Last());
-    }
-
-    // A new game from the title: the cat maker saves, its Fader's events load Fort Pawprint.
-    public static void NewGameInFortPawprint()
-    {
-        Run("click Button-NewGame\nframes 1\nclick Button-Body\nsend EditCanvas partSelectorSwitchPart\nclick Button-Save\nsend Fader ChangeScene\nframes 1\nsend Fader Destroy\nframes 2");
     }
 }

@@ -12,7 +12,7 @@ public class PickupTests : Game
     [Fact]
     public void PickingUpAddsToTheInventoryAndWhatWasTakenStaysGone()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         CurrentGameState.combatants[0].Health = 50;
         Run("click Stick\nclick Strawberry\nclick Basket\nframes 1");
         Assert.Equal(1, Count("Stick"));
@@ -36,7 +36,7 @@ public class PickupTests : Game
     [Fact]
     public void AReceivedNoteIsMarkedShownAndListed()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         Run("click Orders\nframes 1\nsend Orders ReceiveItem\nframes 1");
         Assert.True(CurrentGameState.Notes.Single(n => n.Key.getName() == "Fort Pawprint Orders").Value);
         Assert.Equal("up", Anim("NotesCanvas").triggers.Last());
@@ -54,7 +54,7 @@ public class PickupTests : Game
     [Fact]
     public void TheBridgeIsPlacedWithPlanksAndStaysPlaced()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 2\nsend Fader Destroy\ntouch BridgeTrigger Player");
         Assert.False(Anim("Bridge/TalkButton").GetBool("TalkUp"));
         Run("leave BridgeTrigger Player\nclick Planks\ntouch BridgeTrigger Player");
@@ -71,7 +71,7 @@ public class PickupTests : Game
     [Fact]
     public void TalkingToACatStopsThePlayerAndFocusesTheCameraBetweenThem()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         Run("touch Truffle/TalkTrigger Player");
         Assert.True(Anim("Truffle/TalkButton").GetBool("TalkUp"));
         Run("click Truffle\nframes 2");
@@ -95,7 +95,7 @@ public class PickupTests : Game
     [Fact]
     public void TheConversationsMessagesDoTheirWork()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         Vector3 player = GameObject.Find("Player").transform.position;
         Run("send Truffle GiveItem Stick#3\nsend Truffle TakeItem Stick#2\nsend Truffle TakeItem Old Fish#3");
         Assert.Equal(1, Count("Stick"));
@@ -131,7 +131,7 @@ public class PickupTests : Game
     [Fact]
     public void TheMessageBoxStepsThroughItsLinesWithTheKeyA()
     {
-        OverworldTests.NewGameInFortPawprint();
+        Run(NewGame);
         Assert.DoesNotContain("label", Run("frames 1\nshow MessageManager"));
         Assert.Contains("label: Truffle\nlabel: The wealth of those societies", Run("key a\nframes 3\nshow MessageManager"));
         Assert.Contains("label: A commodity is", Run("key a\nframes 3\nshow MessageManager"));

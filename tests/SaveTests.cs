@@ -8,24 +8,14 @@ using Xunit;
 public class SaveTests : Game
 {
     // A new game in Fort Pawprint, the player walked off the TStoFP start point.
-    const string NewGame = @"click Button-NewGame
-        frames 1
-        click Button-Save
-        send Fader ChangeScene
-        frames 1
-        send Fader Destroy
-        frames 2
-        mouse 900 200
-        frames 20
-        mouse up
-        frames 5";
+    const string NewGameAndWalk = NewGame + "\nmouse 900 200\nframes 20\nmouse up\nframes 5";
 
     static string SavePath(string file) { return Path.Combine(Application.persistentDataPath, file); }
 
     [Fact]
     public void SaveResetAndLoadFromTheTitleBringsTheGameBack()
     {
-        Run(NewGame);
+        Run(NewGameAndWalk);
         Item.item.AddItem("Planks", 2);
         CurrentGameState.shinies = 4321;
         CurrentGameState.GeneralChanges["item-fp-3"] = true;
@@ -67,7 +57,7 @@ public class SaveTests : Game
     [Fact]
     public void AnotherSaveWaitsForTheSaveGraphicAndKeepsTheLastOneAsBackup()
     {
-        Run(NewGame);
+        Run(NewGameAndWalk);
         Run("send SaveGraphic SaveGame");
         Assert.Contains("Saved", GameObject.Find("SaveGraphic").GetComponent<Animator>().triggers);
         CurrentGameState.shinies = 1;

@@ -7,7 +7,6 @@ using Xunit;
 public class ShopTests : Game
 {
     // A new game from the title screen, ending in "Fort Pawprint".
-    public const string ToFortPawprint = "click Button-NewGame\nframes 2\nclick Button-Save\nsend Fader ChangeScene\nframes 3";
 
     static int Count(string item) { return CurrentGameState.inventory[Item.GetItemByName(item)]; }
     static int Stock(string item) { return Item.item.GetItemCountGeneral(item, CurrentGameState.Shops["PromoShop1"]); }
@@ -15,7 +14,7 @@ public class ShopTests : Game
 
     public ShopTests()
     {
-        Run(ToFortPawprint);
+        Run(NewGame);
         CurrentGameState.GameStats.ShopsLastRestocked = DateTime.Now;
         Run("click Promo\nframes 1");
     }
