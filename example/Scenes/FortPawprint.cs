@@ -9,13 +9,7 @@ public static partial class World
     static void FortPawprint()
     {
         Obj("SceneSetter").With<SceneSetter>();
-        GameObject cameraContainer = Obj("MainCameraContainer");
-        cameraContainer.With<Animator>();
-        GameObject follow = Obj("MainCameraPlayerFollow", cameraContainer);
-        follow.tag = "MainCamera";
-        follow.transform.localPosition = new Vector3(0, 0, -10);
-        follow.With<Camera>();
-        follow.With<Camera2DFollow>(c => c.target = cameraContainer.transform);
+        FollowCamera();
         Obj("Main Camera").With<Camera>();
 
         GameObject exit = Obj("TStoFP").At(4, -2);
@@ -31,5 +25,18 @@ public static partial class World
         saveGraphic.With<Animator>();
         saveGraphic.With<GeneralFunctions>();
         UIButton("Button-ResetGame", menus).With<ResetGame>();
+    }
+
+    // the camera that follows the player (SceneSetter points it, ControllingCameraAspect fits its view)
+    static void FollowCamera()
+    {
+        GameObject container = Obj("MainCameraContainer");
+        container.With<Animator>();
+        GameObject follow = Obj("MainCameraPlayerFollow", container);
+        follow.tag = "MainCamera";
+        follow.transform.localPosition = new Vector3(0, 0, -10);
+        follow.With<Camera>();
+        follow.With<Camera2DFollow>(c => c.target = container.transform);
+        follow.With<ControllingCameraAspect>();
     }
 }

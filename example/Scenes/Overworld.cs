@@ -128,7 +128,6 @@ public static partial class World
     static void FortPawprintOverworld()
     {
         Obj("Grass").With<BoxCollider2D>(c => { c.isTrigger = true; c.size = new Vector2(100, 100); }).gameObject.With<WalkingSurface>(w => w.SurfaceTag = "Grass");
-        GameObject.Find("MainCameraPlayerFollow").With<ControllingCameraAspect>();
         Obj("Stairs").At(6, -4).With<BoxCollider2D>(c => c.isTrigger = true).gameObject.With<LayerTransition>(l => { l.BottomLayer = "Standing"; l.TopLayer = "Standing1"; });
         GameObject tree = Obj("Tree").At(-2, 2);
         tree.With<BoxCollider2D>(c => c.offset = new Vector2(0, -0.5f));
@@ -146,13 +145,7 @@ public static partial class World
     static void WhiskerWoods()
     {
         Obj("SceneSetter").With<SceneSetter>();
-        GameObject container = Obj("MainCameraContainer");
-        container.With<Animator>();
-        GameObject follow = Obj("MainCameraPlayerFollow", container);
-        follow.tag = "MainCamera";
-        follow.With<Camera>();
-        follow.With<UnityStandardAssets._2D.Camera2DFollow>();
-        follow.With<ControllingCameraAspect>();
+        FollowCamera();
         Music("event:/Music/Whisker Woods");
         Exit("WWtoFP", -20, 0, "Fort Pawprint", "FPtoWW", 2);
         Sprite wave = new Sprite { name = "water-0" };
