@@ -1,5 +1,5 @@
-// Stand-in for the Unity player loop: the scene's object list, Awake/OnEnable/Start/Update/LateUpdate, coroutines,
-// Invoke, deferred Destroy, scene loading and Instantiate's copy. Not Unity: the host (example/) drives it with Frame().
+// Stand-in for the Unity player loop: the scene's object list, Awake/OnEnable/Start/Update/LateUpdate, deferred
+// Destroy, scene loading and Instantiate's copy. Not Unity: the host (example/) drives it with Frame().
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,8 +13,6 @@ namespace UnityEngine
     {
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<(Object target, float at)> destroyQueue = new List<(Object, float)>();
-        static readonly List<Routine> routines = new List<Routine>();
-        static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static List<MonoBehaviour> pendingAwake;
         static int assetDepth;
@@ -45,8 +43,6 @@ namespace UnityEngine
             foreach (GameObject go in SceneObjects().Where(g => g.transform.parentValue == null)) DestroyNow(go);
             scene.Clear();
             destroyQueue.Clear();
-            routines.Clear();
-            invocations.Clear();
             pendingScene = null;
             Time.Restart();
         }
@@ -81,10 +77,7 @@ namespace UnityEngine
         internal static void Deactivated(GameObject go)
         {
             foreach (MonoBehaviour m in go.GetComponentsInChildren<MonoBehaviour>(true))
-            {
-                routines.RemoveAll(r => r.owner == m);
                 if (m.awoken && m.enabledValue) Call(m, "OnDisable");
-            }
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
@@ -101,10 +94,8 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(c.GetType(), name, args.Length);
             if (m == null) return false;
-            object result;
-            try { result = m.Invoke(c, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-            if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+            try { m.Invoke(c, args); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
             return true;
         }
 
@@ -127,7 +118,7 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>Runs one frame: Start where due, FixedUpdate and physics, Update, coroutines and Invoke, LateUpdate, end of frame.</summary>
+        /// <summary>Runs one frame: Start where due, FixedUpdate and physics, Update, LateUpdate, OnGUI, end of frame.</summary>
         public static void Frame()
         {
             Time.Advance();
@@ -135,17 +126,9 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Live()) if (m.started && m.isActiveAndEnabled) Call(m, "FixedUpdate");
             foreach (GameObject go in SceneObjects()) if (go.activeInHierarchy) foreach (Rigidbody2D rb in go.GetComponents<Rigidbody2D>()) rb.Step(Time.deltaTime);
             foreach (MonoBehaviour m in Live()) if (m.started && m.isActiveAndEnabled) Call(m, "Update");
-            foreach (Invocation i in invocations.ToList())
-            {
-                if (i.at > Time.time || !invocations.Contains(i)) continue;
-                if (i.repeat < 0) invocations.Remove(i); else i.at += Math.Max(i.repeat, Time.deltaTime);
-                if (!i.owner.destroyed) Call(i.owner, i.method);
-            }
-            StepRoutines(false);
             foreach (MonoBehaviour m in Live()) if (m.started && m.isActiveAndEnabled) Call(m, "LateUpdate");
             GUI.labels.Clear();
             foreach (MonoBehaviour m in Live()) if (m.started && m.isActiveAndEnabled) Call(m, "OnGUI");
-            StepRoutines(true);
             EndOfFrame();
         }
 
@@ -203,8 +186,6 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour m)
             {
-                routines.RemoveAll(r => r.owner == m);
-                invocations.RemoveAll(i => i.owner == m);
                 if (m.awoken && m.enabledValue && m.gameObject.activeInHierarchy) Call(m, "OnDisable");
                 if (m.awoken) Call(m, "OnDestroy");
             }
@@ -272,94 +253,9 @@ namespace UnityEngine
             }
             return value;
         }
-
-        // ---- coroutines and Invoke ----
-
-        class Routine
-        {
-            public MonoBehaviour owner;
-            public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            public Coroutine handle;
-            public IEnumerator first;
-            public float until;
-            public bool endOfFrame;
-            public Coroutine waitFor;
-        }
-
-        class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float at, repeat;
-        }
-
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Routine r = new Routine { owner = owner, handle = new Coroutine(), first = routine };
-            r.stack.Push(routine);
-            routines.Add(r);
-            Step(r);
-            return r.handle;
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, object which)
-        {
-            foreach (Routine r in routines.Where(r => r.owner == owner && (which == null || which == r.handle || which == r.first)).ToList())
-            {
-                routines.Remove(r);
-                r.handle.done = true;
-            }
-        }
-
-        static void StepRoutines(bool endOfFrame)
-        {
-            foreach (Routine r in routines.ToList())
-            {
-                if (!routines.Contains(r) || r.endOfFrame != endOfFrame) continue;
-                if (r.waitFor != null && !r.waitFor.done) continue;
-                if (r.until > Time.time) continue;
-                Step(r);
-            }
-        }
-
-        static void Step(Routine r)
-        {
-            r.until = 0; r.endOfFrame = false; r.waitFor = null;
-            while (r.stack.Count > 0)
-            {
-                if (r.owner.destroyed) { routines.Remove(r); r.handle.done = true; return; }
-                IEnumerator top = r.stack.Peek();
-                if (!top.MoveNext()) { r.stack.Pop(); continue; }
-                object current = top.Current;
-                if (current is IEnumerator nested) { r.stack.Push(nested); continue; }
-                if (current is Coroutine c) { if (c.done) continue; r.waitFor = c; return; }
-                if (current is WaitForSeconds w) { r.until = Time.time + w.seconds - 0.0001f; return; }
-                if (current is WaitForEndOfFrame) { r.endOfFrame = true; return; }
-                return;
-            }
-            routines.Remove(r);
-            r.handle.done = true;
-        }
-
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method) { invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invocations.Any(i => i.owner == owner && i.method == method); }
     }
 
     internal interface IRemappable { object Remap(Dictionary<Object, Object> map); }
-
-    public sealed class Coroutine { internal bool done; }
-
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

@@ -5,19 +5,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         public float drag;
-        public float gravityScale;
         Vector2 force;
         public void AddForce(Vector2 f) { force += f; }
         internal void Step(float dt)
         {
-            velocity += force / mass * dt;
+            velocity += force * dt;
             force = Vector2.zero;
             velocity *= 1f / (1f + dt * drag);
             transform.position += (Vector3)(velocity * dt);

@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
         /// <summary>A blank sprite is one unit square: the bounds are the object's scale.</summary>
         public Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
     }
@@ -38,11 +37,6 @@ namespace UnityEngine
         {
             Vector3 d = p - transform.position, s = Scale();
             return new Vector3(Screen.width / 2f + d.x * s.x, Screen.height / 2f + d.y * s.y, p.z - transform.position.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 p)
-        {
-            Vector3 s = Scale();
-            return new Vector3(transform.position.x + (p.x - Screen.width / 2f) / s.x, transform.position.y + (p.y - Screen.height / 2f) / s.y, transform.position.z + p.z);
         }
     }
 
@@ -65,21 +59,16 @@ namespace UnityEngine
         /// <summary>The triggers set, in order, for the host and the tests to read.</summary>
         public readonly List<string> triggers = new List<string>();
         public void SetTrigger(string name) { parameters[name] = true; triggers.Add(name); }
-        public void ResetTrigger(string name) { parameters[name] = false; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
     }
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
     }
 
@@ -36,8 +35,6 @@ namespace UnityEngine
         /// <summary>The save folder; like Unity's, it exists when read.</summary>
         public static string persistentDataPath { get { System.IO.Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
     }
-
-    public enum KeyCode { None, A }
 
     public static class Input
     {
