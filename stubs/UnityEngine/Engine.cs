@@ -229,7 +229,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = f.DeclaringType.Assembly == typeof(Engine).Assembly && !f.IsInitOnly
-                        || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly;
+                        || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
                     if (serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
