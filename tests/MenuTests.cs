@@ -151,7 +151,7 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void DebugMenuGivesItemsHealsAndAddsExperience()
+    public void DebugMenuGivesItemsHealsAddsExperienceSavesAndLoads()
     {
         Run("click Button-Debug\nframes 1\ntype AddItemDropdown Tasty Fish\ntype ItemCountToAdd 4\nclick Button-AddItem\n"
             + "type HealthToChange -50\nclick Button-HealthChange\ntype ExperienceToChange 10\nclick Button-ExperienceToChange\nclick Button-Save");
@@ -159,5 +159,11 @@ public class MenuTests : Game
         Assert.Equal(Cat("Nugget").MaxHealth - Cat("Nugget").MaxHealth / 2, Cat("Nugget").Health);
         Assert.Equal(10, Cat("Sausage").Experience);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame.cat")));
+
+        CurrentGameState.shinies = 1;
+        Run("click Button-Load\nframes 2");
+        Assert.Equal(10000, CurrentGameState.shinies);
+        Assert.Equal(4, Count("Tasty Fish"));
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Player");
     }
 }
