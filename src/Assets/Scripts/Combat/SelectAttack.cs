@@ -30,7 +30,7 @@ public class selectAttack
 
 
         // choose (random) target from whatever the enemy is made to/allowed to target on that turn
-        if (ChosenAbility.targets == Ability.targets.OneEnemy || ChosenAbility.targets == Ability.targets.OneEnemy)
+        if (ChosenAbility.targets == Ability.targets.OneEnemy)
         {
             allTargets.Add(RandomTarget(PlayerParty));
         }
