@@ -228,8 +228,8 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = f.DeclaringType.Assembly == typeof(Engine).Assembly && !f.IsInitOnly
-                        || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
+                    bool serialized = !f.IsInitOnly && (f.DeclaringType.Assembly == typeof(Engine).Assembly
+                        || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false));
                     if (serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
