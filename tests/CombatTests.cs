@@ -129,6 +129,12 @@ public class CombatTests : Game
         Assert.True(CombatManager.enemyAttack.Attack is Ability.meleeAttack);
         Assert.Equal(hit.Health + " / " + hit.MaxHealth, hit.transform.Find("HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(new[] { "Next" }, GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(handedOn));
+
+        // the guard shut the other defences for that turn; the next round offers all three again
+        Assert.False(GameObject.Find(Menu + "Dodge").GetComponent<UnityEngine.UI.Button>().interactable);
+        Run("send TurnCycle NextCombatant\n" + NextTurn);
+        Assert.Equal("Nugget", Current.Name);
+        Assert.All(new[] { "Dodge", "Guard", "Parry" }, d => Assert.True(GameObject.Find(Menu + d).GetComponent<UnityEngine.UI.Button>().interactable));
     }
 
     [Fact]
@@ -214,6 +220,19 @@ public class CombatTests : Game
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame.cat")));
     }
 
+    [Fact]
+    public void ACatDownedAtTheVictoryTakesNoExperience()
+    {
+        Run(StartBattle);
+        Cat("Sausage").ReduceHealth(120);
+        FightToTheEnd();
+        Run("frames 60");
+
+        Assert.Equal("0 XP", GameObject.Find("SausageExperienceNumber").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { 25, 0 }, CurrentGameState.combatants.Select(c => c.Experience));
+        Assert.Equal(new[] { 2, 1 }, CurrentGameState.combatants.Select(c => c.Level));
+    }
+
     // Nugget runs, on himself as the Run's target; the run's roll is the first of its animation event
     const string RunAway = "click " + Menu + "Run\nclick DogCombatArea/PlayerPosition/CombatPlayer/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1";
 
@@ -228,6 +247,7 @@ public class CombatTests : Game
 
         Assert.Contains("Nugget manages to run!", Output);
         Assert.Contains("run", GameObject.Find("DefeatFader").GetComponent<Animator>().triggers);
+        Assert.Equal("explore", GameState.LoadState().Mode);
         Run("send DefeatFader RunEnd\nsend DefeatFader RunDestroy\nframes 1");
         Assert.Equal("explore", CurrentGameState.mode);
         Assert.Null(GameObject.Find("CombatBits(Clone)"));
@@ -264,6 +284,7 @@ public class CombatTests : Game
 
         Assert.Contains("Transition", GameObject.Find("DefeatFader").GetComponent<Animator>().triggers);
         Assert.Equal(new[] { 97, 120 }, CurrentGameState.combatants.Select(c => c.Health));
+        Assert.Equal("explore", GameState.LoadState().Mode);
         Run("send DefeatFader EndBattle\nframes 2\nsend DefeatFader Destroy\nframes 2");
         Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
         Assert.Equal("explore", CurrentGameState.mode);

@@ -1,6 +1,6 @@
 // Combat: the combat area of "Fort Pawprint" (CombatStarter, its enemy and the fighters' places), the battle's
-// objects brought when a battle starts ("Tools/CombatBits": TurnCycle, the banner, the two cats, "Battle Menu",
-// the output, rewards and fader canvases) and the prefabs the battle loads.
+// objects brought when a battle starts ("Tools/CombatBits": CombatManager, TurnCycle, the banner, the two cats,
+// "Battle Menu", the output, rewards and fader canvases) and the prefabs the battle loads.
 using FMODUnity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,13 +11,19 @@ public static partial class World
     static void FortPawprintCombatArea()
     {
         GameObject area = Obj("DogCombatArea").At(6, 2);
-        CombatStarter starter = area.With<CombatStarter>(s => s.EncounterName = "Noisy Dog");
+        CombatPlaces(area.With<CombatStarter>(s => s.EncounterName = "Noisy Dog"), "Noisy Dog");
+    }
+
+    // a combat area's enemy (named as CombatantFull.ProduceCombatant knows it) and the places of the fighters
+    static void CombatPlaces(CombatStarter starter, string enemy)
+    {
+        GameObject area = starter.gameObject;
         starter.EnemyField = Obj("EnemyField", area);
-        GameObject dog = Obj("Noisy Dog", starter.EnemyField).At(1, 0);
-        dog.With<Animator>();
-        dog.With<PlayerMobility>();
-        dog.With<HitPlayer>();
-        dog.With<CircleCollider2D>();
+        GameObject foe = Obj(enemy, starter.EnemyField).At(1, 0);
+        foe.With<Animator>();
+        foe.With<PlayerMobility>();
+        foe.With<HitPlayer>();
+        foe.With<CircleCollider2D>();
         starter.PlayerPosition = Obj("PlayerPosition", area).At(-2, 0);
         starter.SidekickPosition = Obj("SidekickPosition", area).At(-3, -1);
         for (int i = 0; i < 3; i++)
@@ -61,6 +67,7 @@ public static partial class World
     static GameObject CombatBits()
     {
         GameObject bits = Obj("CombatBits");
+        Obj("CombatManager", bits).With<CombatManager>();
         Obj("TurnCycle", bits).With<TurnCycle>().gameObject.With<Animator>();
         GameObject title = Obj("EncounterTitle", bits);
         title.With<EncounterTitle>(e => e.Text = UIText("EncounterText", title).gameObject);
@@ -124,8 +131,11 @@ public static partial class World
     }
 
     // the music a battle brings: each replaces the music that plays
-    [Prefab("Tools/BattleMusic"), Prefab("Tools/BattleMusic Night"), Prefab("Tools/MinibossMusic"), Prefab("Tools/VictoryMusic"), Prefab("Tools/VictoryMusicMiniBoss")]
-    static GameObject BattleMusic() { return BattleMusicPlayer("event:/Music/Battle"); }
+    [Prefab("Tools/BattleMusic")] static GameObject BattleMusic() { return BattleMusicPlayer("event:/Music/Battle"); }
+    [Prefab("Tools/BattleMusic Night")] static GameObject BattleMusicNight() { return BattleMusicPlayer("event:/Music/Night Battle"); }
+    [Prefab("Tools/MinibossMusic")] static GameObject MinibossMusic() { return BattleMusicPlayer("event:/Music/Miniboss"); }
+    [Prefab("Tools/VictoryMusic")] static GameObject VictoryMusic() { return BattleMusicPlayer("event:/Music/Victory"); }
+    [Prefab("Tools/VictoryMusicMiniBoss")] static GameObject VictoryMusicMiniBoss() { return BattleMusicPlayer("event:/Music/Victory Miniboss"); }
 
     static GameObject BattleMusicPlayer(string music)
     {
@@ -135,10 +145,32 @@ public static partial class World
         return player;
     }
 
-    [Prefab("Tools/CombatAnimations/CombatAnimation-Default"), Prefab("Tools/CombatAnimations/CombatAnimation-Scratch"), Prefab("Tools/CombatAnimations/CombatAnimation-Bite"),
-     Prefab("Tools/CombatAnimations/CombatAnimation-Pounce"), Prefab("Tools/CombatAnimations/CombatAnimation-Enslashen"), Prefab("Tools/CombatAnimations/CombatAnimation-Sink Teeth"),
-     Prefab("Tools/CombatAnimations/CombatAnimation-Body Smash"), Prefab("Tools/CombatAnimations/CombatAnimation-Group Pound"), Prefab("Tools/CombatAnimations/CombatAnimation-Toothy Nip"),
-     Prefab("Tools/CombatAnimations/CombatAnimation-Charge"), Prefab("Tools/CombatAnimations/CombatAnimation-Barking Orders")]
+    // every ability's effect (Ability.cs names them), and the one of a hit without its own
+    [Prefab("Tools/CombatAnimations/CombatAnimation-Default"), Prefab("Tools/CombatAnimations/CombatAnimation-Pounce"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Bite"), Prefab("Tools/CombatAnimations/CombatAnimation-Scratch"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Healing Lick"), Prefab("Tools/CombatAnimations/CombatAnimation-War Meow"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Tactical Meow"), Prefab("Tools/CombatAnimations/CombatAnimation-Impatient Meow"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Cautious Meow"), Prefab("Tools/CombatAnimations/CombatAnimation-Sultry Meow"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Brave Meow"), Prefab("Tools/CombatAnimations/CombatAnimation-SleepySong"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Gross Lick"), Prefab("Tools/CombatAnimations/CombatAnimation-Poison Nick"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Enslashen"), Prefab("Tools/CombatAnimations/CombatAnimation-Lacerate"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Lacerating Poke"), Prefab("Tools/CombatAnimations/CombatAnimation-Envenomate"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Precision Strike"), Prefab("Tools/CombatAnimations/CombatAnimation-Savage Slash"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Sink Teeth"), Prefab("Tools/CombatAnimations/CombatAnimation-Body Smash"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Group Pound"), Prefab("Tools/CombatAnimations/CombatAnimation-Fang Flash"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Self Care"), Prefab("Tools/CombatAnimations/CombatAnimation-Inspire"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Devastating Mockery"), Prefab("Tools/CombatAnimations/CombatAnimation-Renewing Groom"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-CreepyFace"), Prefab("Tools/CombatAnimations/CombatAnimation-Om Nom Nom"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Swat"), Prefab("Tools/CombatAnimations/CombatAnimation-Bat"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Notwithstanding Claws"), Prefab("Tools/CombatAnimations/CombatAnimation-Peck"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Toothy Nip"), Prefab("Tools/CombatAnimations/CombatAnimation-Charge"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Swipe"), Prefab("Tools/CombatAnimations/CombatAnimation-Beak Dive"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Swoop"), Prefab("Tools/CombatAnimations/CombatAnimation-Barking Orders"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Roadkiller"), Prefab("Tools/CombatAnimations/CombatAnimation-Douse Paws"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Glamourous Pose"), Prefab("Tools/CombatAnimations/CombatAnimation-Razor Scarf"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-Give Paw"), Prefab("Tools/CombatAnimations/CombatAnimation-Chew Toy"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-BALL"), Prefab("Tools/CombatAnimations/CombatAnimation-WALK"),
+     Prefab("Tools/CombatAnimations/CombatAnimation-HowlC"), Prefab("Tools/CombatAnimations/CombatAnimation-HowlD")]
     static GameObject CombatAnimations() { return Obj("CombatAnimation").With<CombatAnimation>().gameObject; }
 
     [Prefab("Tools/CombatAnimations/CombatAnimation-Status")]

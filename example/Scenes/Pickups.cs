@@ -37,7 +37,7 @@ public static partial class World
         ambush.With<ChangeChildScale>();
         GameObject area = Obj("CombatArea", ambush);
         area.With<BoxCollider2D>(c => c.isTrigger = true);
-        area.With<CombatStarter>(c => c.EncounterName = "Strays");
+        CombatPlaces(area.With<CombatStarter>(c => c.EncounterName = "Strays"), "Lost Dog");
         area.SetActive(false);
 
         GameObject truffle = Cat("Truffle", 2, 3);

@@ -119,9 +119,9 @@ public class CombatManager : MonoBehaviour
 
 
 
-            ClearBattleHealth();
             getReward();
             DisplayRewards();
+            ClearBattleHealth();
 
         }
         else if (checkBattleState() == BattleState.Defeat)
@@ -149,7 +149,7 @@ public class CombatManager : MonoBehaviour
     public static void Running()
     {
         GameObject.Find("CombatOutputCanvas").GetComponent<Animator>().SetTrigger("in");
-        GameObject.Find("DefeatFader").GetComponent<Animator>().SetTrigger("run"); GameState.SaveGame(); ;
+        GameObject.Find("DefeatFader").GetComponent<Animator>().SetTrigger("run"); CurrentGameState.mode = "explore"; GameState.SaveGame(); ;
     }
 
     public static void Defeated()
@@ -175,7 +175,7 @@ public class CombatManager : MonoBehaviour
         GameObject.Find("MainCameraContainer").GetComponent<Animator>().SetBool("CombatCamera", false);
         GameObject.Find("MainCameraPlayerFollow").GetComponent<UnityStandardAssets._2D.Camera2DFollow>().target = player.transform;
 
-        GameObject.Find("DefeatFader").GetComponent<Animator>().SetTrigger("Transition"); GameState.SaveGame();
+        GameObject.Find("DefeatFader").GetComponent<Animator>().SetTrigger("Transition"); CurrentGameState.mode = "explore"; GameState.SaveGame();
     }
 
     public static void DisplayRewards()

@@ -214,7 +214,7 @@ public class BattleMenu: MonoBehaviour
             {
                 continue;
             }
-                
+            button.GetComponent<Button>().interactable = true;
         }
         if (CurrentPlayer.LastTarget == null)
         {
