@@ -28,6 +28,12 @@ public class MenuTests : Game
         Assert.Contains("down", debug.GetComponent<Animator>().triggers);
         Assert.True(PlayerMoves());
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame.cat")));
+
+        // the closed menu no longer takes a tap inside another menu for a tap away
+        Run("click Button-Inventory\nframes 1\nsend InvCanvas SetOpen");
+        Vector3 info = Camera.main.WorldToScreenPoint(GameObject.Find("ItemInfoContainer").GetComponent<RectTransform>().position);
+        Run("mouse " + (int)info.x + " " + (int)info.y + "\nframes 1\nmouse up");
+        Assert.False(PlayerMoves());
     }
 
     [Fact]
@@ -151,6 +157,43 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void UnequippingACollarReturnsItsCharmsWithIt()
+    {
+        CurrentGameState.inventory[Item.GetItemByName("Shark Charm")] = 1;
+        Run("click Button-Character\nframes 1\nclick Button-Collar\nframes 1\nclick " + E + "Nugget's Worn Collar\nframes 1\nclick Button-Slot1\nframes 1\nclick " + E + "Shark Charm\nframes 1\nclick Button-UnequipCollar");
+        Assert.Null(Cat("Nugget").EquippedCollar);
+        Assert.Equal(1, Count("Nugget's Worn Collar"));
+        Assert.Equal(1, Count("Shark Charm"));
+    }
+
+    [Fact]
+    public void TheSidekicksOutfitGoesOnHisOwnRig()
+    {
+        CurrentGameState.inventory[Item.GetItemByName("Red Bow")] = 1;
+        CurrentGameState.inventory[Item.GetItemByName("Banana Suit")] = 1;
+        Run("click Button-Character\nframes 1\nclick ChangeChar\nsend ChangeChar SwitchCharacter\nframes 1\nclick Button-Headwear\nframes 1\nclick " + E + "Red Bow\nframes 1"
+            + "\nclick Button-Body\nframes 1\nclick " + E + "Banana Suit\nframes 1");
+        Assert.Equal("Red Bow", Cat("Sausage").EquippedHeadwear.Name);
+        Assert.Equal(1, Count("Catmando Beret"));
+        Assert.Equal("Red Bow-0", GameObject.Find("sidekick").GetComponentInChildren<Headwear>().GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Banana Suit", GameObject.Find("sidekick").GetComponentInChildren<Bodywear>().GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Nugget's Beret-0", GameObject.Find("Player").GetComponentInChildren<Headwear>().GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void DebugMenuResetGoesBackToTheTitleFromWhichANewGameStartsAfresh()
+    {
+        Run("click Button-Debug\nframes 1\nclick Button-Reset\nframes 2");
+        Assert.Equal("Title Screen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Null(GameObject.Find("Player"));
+        Assert.Empty(CurrentGameState.combatants);
+
+        Run(NewGame);
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Player");
+        Assert.Equal(10000, CurrentGameState.shinies);
+    }
+
+    [Fact]
     public void DebugMenuGivesItemsHealsAddsExperienceSavesAndLoads()
     {
         Run("click Button-Debug\nframes 1\ntype AddItemDropdown Tasty Fish\ntype ItemCountToAdd 4\nclick Button-AddItem\n"
@@ -165,5 +208,13 @@ public class MenuTests : Game
         Assert.Equal(10000, CurrentGameState.shinies);
         Assert.Equal(4, Count("Tasty Fish"));
         Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Player");
+
+        // with no save to read, the game goes on as it was
+        File.Delete(Path.Combine(Application.persistentDataPath, "SaveGame.cat"));
+        Run("click Button-Debug\nframes 1");
+        Assert.Throws<FileNotFoundException>(() => Run("click Button-Load"));
+        Run("frames 2");
+        Assert.NotNull(GameObject.Find("Player"));
+        Assert.Equal(4, Count("Tasty Fish"));
     }
 }

@@ -44,8 +44,13 @@ public class PickupTests : Game
         Assert.Equal("Fort Pawprint Orders", GameObject.Find("NoteName").GetComponent<UnityEngine.UI.Text>().text);
         Assert.StartsWith("\nFrom the Pen of the Irresistable Queen Clawdia", GameObject.Find("NoteBody").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Null(GameObject.Find("Orders"));
+        Assert.False(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
+        Run("click Button-CloseNotes");
+        Assert.Equal("down", Anim("NotesCanvas").triggers.Last());
+        Assert.True(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
 
-        Run("send Truffle TakeNap Day\nframes 1\nsend Sleep LoadNewScene\nframes 2\nclick Note-FightLikeACat\nclick Note-FortPawprintOrders");
+        Run("send Truffle TakeNap Day\nframes 1\nsend Sleep LoadNewScene\nframes 2\nclick Button-Notes\nclick Note-FightLikeACat\nclick Note-FortPawprintOrders");
+        Assert.Equal("up", Anim("NotesCanvas").triggers.Last());
         Assert.Equal("Fort Pawprint Orders", GameObject.Find("NotesCanvas/NotesSelectPanel/Note-FortPawprintOrders/Text").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal("???", GameObject.Find("NotesCanvas/NotesSelectPanel/Note-FightLikeACat/Text").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal("Fort Pawprint Orders", GameObject.Find("NoteName").GetComponent<UnityEngine.UI.Text>().text);
@@ -97,9 +102,9 @@ public class PickupTests : Game
     {
         Run(NewGame);
         Vector3 player = GameObject.Find("Player").transform.position;
-        Run("send Truffle GiveItem Stick#3\nsend Truffle TakeItem Stick#2\nsend Truffle TakeItem Old Fish#3");
-        Assert.Equal(1, Count("Stick"));
-        Assert.Equal(0, Count("Old Fish"));
+        Run("send Truffle GiveItem Stick#3\nsend Truffle TakeItem Stick\nsend Truffle TakeItem Old Fish");
+        Assert.Equal(2, Count("Stick"));
+        Assert.Equal(2, Count("Old Fish"));
         Assert.Contains("Stick x3", Run("show NotificationCanvas"));
 
         Run("send Truffle PlaceCharacterRelativeToPlayer Gardener#1#2#0\nsend Truffle PlaceCharacterRelativeToSelf Gardener#1#0#0");

@@ -1,10 +1,13 @@
 // The menus of "Fort Pawprint": the holders and the top menu, the inventory (InvCanvas), the character screen
-// (CharCanvas: stats, equipment, abilities, the cat panels) and the prefabs they fill or open.
+// (CharCanvas: stats, equipment, abilities, the cat panels), the notes (NotesCanvas) and the prefabs they fill or open.
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class World
 {
+    static readonly string[] NoteKeys = { "FortPawprintOrders", "FightLikeACat", "CoriandersBlend", "ShopScript", "ReginaldsDreamDiary",
+        "FetchNotesPage1", "FetchNotesPage2", "FetchNotesPage3", "FetchNotesPage4", "FetchNotesPage5", "BarkplugsPlans", "TheCorvidCommonwealth" };
+
     [Scene("Fort Pawprint")]
     static void FortPawprintMenus()
     {
@@ -96,7 +99,18 @@ public static partial class World
 
         MenuButton("Button-Inventory", top, "InvMenu", null);
         MenuButton("Button-Character", top, "", chr);
+        GameObject notes = Obj("NotesCanvas");
+        notes.With<Canvas>();
+        notes.With<Animator>();
+        Text name = UIText("NoteName", notes), body = UIText("NoteBody", notes);
+        GameObject panel = Obj("NotesSelectPanel", notes);
+        foreach (string key in NoteKeys)
+            UIButton("Note-" + key, panel).With<NoteButton>(b => { b.Name = key; b.NoteName = name; b.NoteBody = body; });
+        GameObject close = Obj("Button-CloseNotes", Obj("Window", notes));
+        close.With<Button>().onClick.AddPersistentListener(close.With<CloseParentCanvas>(), "Close", true);
+
         MenuButton("Button-Debug", top, "DebugMenu", null);
+        MenuButton("Button-Notes", top, "", notes);
     }
 
     // A part of a menu that a tap may land on without closing it: where it is in the world, and its size on the screen.
@@ -123,7 +137,7 @@ public static partial class World
         Obj("Text", button).With<Text>();
     }
 
-    // A cat as the menu panels show it: the equipment sprites sit five levels below the panel.
+    // A cat as the menu panels and the sidekick show it: the equipment sprites sit five levels below the panel.
     static void CatPanel(string name, GameObject parent)
     {
         GameObject cat = Obj("cat", Obj(name, parent));

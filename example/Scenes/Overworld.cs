@@ -1,6 +1,6 @@
-// Walking, changing area, nap and day/night, music and the world's small scripts: Fort Pawprint's parts for them,
-// "Whisker Woods" (behind Fort Pawprint's east exit, whose own exit leads back), the music players, the sleep canvas
-// and the plain NPC cat ("Sprites/cat prefabs/NormalCat") that the scenes and PopSidekick place.
+// Walking, changing area, nap and day/night, music and the world's small scripts: Fort Pawprint's parts for them
+// and its sidekick, "Whisker Woods" (behind Fort Pawprint's east exit, whose own exit leads back), the music players,
+// the sleep canvas and the plain NPC cat ("Sprites/cat prefabs/NormalCat") that the scenes and PopSidekick place.
 using FMODUnity;
 using UnityEngine;
 
@@ -113,7 +113,7 @@ public static partial class World
         return cat;
     }
 
-    // The player's steps on the surface under them (the body's step events), its depth order, and the sidekick.
+    // The player's steps on the surface under them (the body's step events) and its depth order.
     [Prefab("Player")]
     static void PlayerSteps(GameObject player)
     {
@@ -121,7 +121,6 @@ public static partial class World
         GameObject body = player.transform.Find("catContainer/cat-full").gameObject;
         body.With<StudioEventEmitter>(e => e.Event = "event:/SFX/Footsteps");
         body.With<PlaySoundOnStep>(s => s.ShouldPlay = true);
-        Obj("sidekick", player);
     }
 
     [Scene("Fort Pawprint")]
@@ -133,6 +132,7 @@ public static partial class World
         tree.With<BoxCollider2D>(c => c.offset = new Vector2(0, -0.5f));
         tree.With<standingOrder>();
         Obj("Trunk", tree).With<SpriteRenderer>();
+        CatPanel("sidekick", null);
         Music("event:/Music/Fort Pawprint");
         Exit("FPtoWW", 20, 0, "Whisker Woods", "WWtoFP", -2);
         Obj("PlayerBed").At(-8, 4);

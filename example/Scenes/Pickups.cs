@@ -1,13 +1,10 @@
-// Picking things up, notes, the bridge and talking: Fort Pawprint's pickups, its notes canvas, the cat Truffle who
+// Picking things up, notes, the bridge and talking: Fort Pawprint's pickups, the cat Truffle who
 // talks (and on whom the conversation's sequencer messages land), MessageManager's box; the bridge over in Whisker Woods.
 using FMODUnity;
 using UnityEngine;
 
 public static partial class World
 {
-    static readonly string[] NoteKeys = { "FortPawprintOrders", "FightLikeACat", "CoriandersBlend", "ShopScript", "ReginaldsDreamDiary",
-        "FetchNotesPage1", "FetchNotesPage2", "FetchNotesPage3", "FetchNotesPage4", "FetchNotesPage5", "BarkplugsPlans", "TheCorvidCommonwealth" };
-
     [Prefab("Tools/NotificationText")]
     static GameObject NotificationText()
     {
@@ -24,13 +21,6 @@ public static partial class World
         Handout("Basket", 5, -3, "item-fp-3", p => { p.GivesItemName = "Tasty Fish"; p.GivesItemCount = 2; });
         Handout("Orders", -5, -3, "note-fp-1", p => { p.GivesNote = "Fort Pawprint Orders"; p.SetsVariableTrue = "ReadOrders"; });
 
-        GameObject notes = Obj("NotesCanvas");
-        notes.With<Canvas>();
-        notes.With<Animator>();
-        UnityEngine.UI.Text name = UIText("NoteName", notes), body = UIText("NoteBody", notes);
-        GameObject panel = Obj("NotesSelectPanel", notes);
-        foreach (string key in NoteKeys)
-            UIButton("Note-" + key, panel).With<NoteButton>(b => { b.Name = key; b.NoteName = name; b.NoteBody = body; });
 
         Obj("MessageManager").With<MessageManager>();
         GameObject ambush = Obj("Ambush").At(-10, -8);

@@ -141,11 +141,7 @@ public class GeneralFunctions : MonoBehaviour {
 	}
 
 	public void TakeItem(string parameters){
-		string item = ParametersFunction(parameters)[0];
-		int amount = int.Parse(ParametersFunction(parameters)[1]);
-		for (int i = 0; i < amount; i++){
-			Item.item.LoseItem(item);
-		}
+		Item.item.LoseItem(parameters);
 	}
 
 	public void GiveItem(string parameters){

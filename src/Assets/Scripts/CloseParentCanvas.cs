@@ -7,6 +7,7 @@ public class CloseParentCanvas : MonoBehaviour {
     public void Close(bool enableMove)
     {
         transform.parent.transform.parent.gameObject.GetComponent<Animator>().SetTrigger("down");
+        foreach (CloseOnTapAway menu in transform.parent.parent.GetComponents<CloseOnTapAway>()) menu.MenuOut = false;
         GeneralFunctions.PlayerCatMove(enableMove);
         GameState.SaveGame();
     }
@@ -14,6 +15,7 @@ public class CloseParentCanvas : MonoBehaviour {
     public void Close()
     {
         transform.parent.transform.parent.gameObject.GetComponent<Animator>().SetTrigger("down");
+        foreach (CloseOnTapAway menu in transform.parent.parent.GetComponents<CloseOnTapAway>()) menu.MenuOut = false;
         GameState.SaveGame();
     }
 

@@ -12,7 +12,7 @@ public class DebugMenu : MonoBehaviour {
         ItemDropdown = GameObject.Find("AddItemDropdown").GetComponent<Dropdown>();
         QuestDropdown = GameObject.Find("Dropdown-Quests").GetComponent<Dropdown>();
         GameObject.Find("Button-Save").GetComponent<Button>().onClick.AddListener(delegate { GameState.SaveGame(); });
-        GameObject.Find("Button-Load").GetComponent<Button>().onClick.AddListener(delegate { CurrentGameState.ResetGame(); GameState.LoadGame(); });
+        GameObject.Find("Button-Load").GetComponent<Button>().onClick.AddListener(delegate { GameState.LoadState(); CurrentGameState.ResetGame(); GameState.LoadGame(); });
         GameObject.Find("Button-Reset").GetComponent<Button>().onClick.AddListener(Reset);
         GameObject.Find("Button-AddItem").GetComponent<Button>().onClick.AddListener(AddItemChange);
         GameObject.Find("Button-AddItems").GetComponent<Button>().onClick.AddListener(AddItemsChange);
@@ -24,7 +24,7 @@ public class DebugMenu : MonoBehaviour {
 
     public void Reset()
     {
-        SceneManager.LoadScene("Title Screen");
+        ResetGame.Reset();
     }
 
     public void HealthChange()

@@ -20,7 +20,11 @@ public class Unequip : MonoBehaviour
         else if (transform.parent.name == "Text-HeadwearE")
         { removedItem = currentPlayer.EquippedHeadwear; currentPlayer.SetHeadwear = null; }
         if (removedItem != null)
+        {
+            if (removedItem is Item.item.Collar)
+                removedItem = CharacterMenu.GetComponentInChildren<CharacterEquipMenu>().EmptyCollar(removedItem as Item.item.Collar, currentPlayer);
             CurrentGameState.inventory[removedItem] += 1;
+        }
         CharacterMenu.GetComponent<CharacterMenu>().EquipStatsBoost(currentPlayer);
         CharacterMenu.GetComponent<CharacterMenu>().characterChanger(currentPlayer.Name);
     }
