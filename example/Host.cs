@@ -63,7 +63,7 @@ public static class Host
                 break;
             case "key": Input.PressKey(words[1]); break;
             case "type": TypeInto(Find(words[1]), string.Join(" ", words.Skip(2))); break;
-            case "show": output = Show(line.Substring(line.IndexOf("show", StringComparison.Ordinal) + 4).Trim()); break;
+            case "show": output = Show(string.Join(" ", words.Skip(1))); break;
             case "state": output = State(); break;
             default: throw new ArgumentException("unknown host action: " + words[0]);
         }

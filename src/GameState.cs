@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary; //This allows variables to be serialized
 using System.IO;
 using UnityEngine.SceneManagement;
@@ -263,6 +264,7 @@ public class GameState
                 FileStream fStreamTemp = new FileStream(savePath,
                        FileMode.Open);
                 BinaryFormatter bFormatterTemp = new BinaryFormatter();
+                bFormatterTemp.Binder = new SaveBinder();
                 try
                 {
                     GameState gameStateTemp = (GameState)bFormatterTemp.Deserialize(fStreamTemp);
@@ -295,6 +297,7 @@ public class GameState
         //get the saved file
         string savePath = Path.Combine(Application.persistentDataPath, "SaveGame.cat");
         BinaryFormatter bFormatter = new BinaryFormatter();
+        bFormatter.Binder = new SaveBinder();
         using (FileStream fStreamTemp = new FileStream(savePath,
                    FileMode.Open))
         {
@@ -312,7 +315,7 @@ public class GameState
         CurrentGameState.catSpecs = gameState.CatSpecs;
         CurrentGameState.mode = gameState.Mode;
         CurrentGameState.shinies = gameState.shinies;
-        CurrentGameState.Preferences = gameState.Preferences;
+        CurrentGameState.Preferences = gameState.Preferences ?? CurrentGameState.Preferences;
         CurrentGameState.GeneralChanges = gameState.GeneralChanges;
         CurrentGameState.Shops = gameState.shops;
         CurrentGameState.Restock = gameState.restock;
@@ -371,4 +374,24 @@ public class GameState
     void Update () {
 		
 	}
+}
+
+/// <summary>
+/// Reads back only the types a save is made of: the game's own, and the values and collections that hold them.
+/// </summary>
+public class SaveBinder : SerializationBinder
+{
+    public override Type BindToType(string assemblyName, string typeName)
+    {
+        Type type = Type.GetType(typeName + ", " + assemblyName);
+        if (type == null || !Allowed(type)) throw new SerializationException("A save does not hold " + typeName);
+        return type;
+    }
+
+    static bool Allowed(Type type)
+    {
+        if (type.IsArray) return Allowed(type.GetElementType());
+        if (type.IsConstructedGenericType) return Allowed(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), Allowed);
+        return type.Assembly == typeof(GameState).Assembly || type.IsPrimitive || type == typeof(string) || type.Namespace == "System.Collections.Generic";
+    }
 }

@@ -1,5 +1,6 @@
 // Stand-in for FMOD Studio and FMODUnity (the audio engine, a device): event instances keep whether they play and
-// the parameters set on them, and make no sound. RuntimeManager lists what plays, for the host's `state`.
+// the parameters set on them, live until released, and make no sound. RuntimeManager lists what plays, for the
+// host's `state`.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,6 +32,7 @@ namespace FMOD.Studio
         internal EventState state;
         public RESULT start() { state.playing = true; FMODUnity.RuntimeManager.Started(state); return RESULT.OK; }
         public RESULT stop(STOP_MODE mode) { if (state != null) state.playing = false; return RESULT.OK; }
+        public RESULT release() { FMODUnity.RuntimeManager.Released(state); return RESULT.OK; }
         public RESULT setParameterValue(string name, float value) { state.parameters[name] = value; return RESULT.OK; }
         public RESULT getParameterValue(string name, out float value, out float finalvalue)
         {
@@ -55,6 +57,10 @@ namespace FMODUnity
     public static class RuntimeManager
     {
         static readonly List<FMOD.Studio.EventState> started = new List<FMOD.Studio.EventState>();
+        static readonly HashSet<FMOD.Studio.EventState> instances = new HashSet<FMOD.Studio.EventState>();
+        internal static void Released(FMOD.Studio.EventState s) { instances.Remove(s); }
+        /// <summary>The instances created and not yet released.</summary>
+        public static int Instances { get { return instances.Count; } }
         internal static void Started(FMOD.Studio.EventState s) { started.Remove(s); started.Add(s); if (started.Count > 64) started.RemoveAt(0); }
         /// <summary>The events that play now, oldest first.</summary>
         public static List<string> Playing { get { started.RemoveAll(s => !s.playing); return started.Select(s => s.path).ToList(); } }
@@ -64,7 +70,9 @@ namespace FMODUnity
         public static FMOD.Studio.EventInstance CreateInstance(string path)
         {
             History.Add(path);
-            return new FMOD.Studio.EventInstance { state = new FMOD.Studio.EventState { path = path } };
+            FMOD.Studio.EventState state = new FMOD.Studio.EventState { path = path };
+            instances.Add(state);
+            return new FMOD.Studio.EventInstance { state = state };
         }
         public static void PlayOneShotAttached(string path, GameObject gameObject) { History.Add(path); }
     }

@@ -87,6 +87,12 @@ public class NewGameTests : Game
         Assert.Equal("catline-body-1-0", GameObject.Find("body").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(new Color(0.95f, 0.55f, 0.2f), GameObject.Find("bodyBackground").GetComponent<SpriteRenderer>().color);
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), GameObject.Find("bodyPattern").GetComponent<SpriteRenderer>().color);
+
+        // a FatCat moves its legs once, as the fat body does
+        GameObject fat = (GameObject)Object.Instantiate(Resources.Load("Player"));
+        fat.GetComponentInChildren<PlayerSpritePicker>().FatCat = true;
+        Run("frames 1");
+        Assert.Equal(-.15f, fat.transform.Find("catContainer/cat-full/legs1").localPosition.x, 3);
     }
 
     [Fact]

@@ -31,9 +31,11 @@ public class OverworldTests : Game
         Run("send catContainer PlaySound footstep1");
         Assert.StartsWith("Short Walk Grass ", leg.clip.name);
         Assert.True(leg.isPlaying);
+        int instances = FMODUnity.RuntimeManager.Instances;
         Run("send catContainer PlaySound run\nsend Player/catContainer/cat-full CatStep legs1");
         Assert.StartsWith("Long Walk Grass ", leg.clip.name);
         Assert.Equal("event:/SFX/Footsteps", FMODUnity.RuntimeManager.History.Last());
+        Assert.Equal(instances, FMODUnity.RuntimeManager.Instances); // the step's sound is released
 
         Run("mouse up\nframes 60");
         Vector3 stopped = player.transform.position;
@@ -63,6 +65,17 @@ public class OverworldTests : Game
         Run("frames 30");
         Assert.Equal("ToPlayer", gardener.GetComponent<PlayerMobility>().mode);
         Assert.True(gardener.GetComponent<Rigidbody2D>().velocity.x > 0);
+
+        // one without a tether, far from the world's origin, comes too
+        Run("send Truffle CreateObject cat prefabs/NormalCat");
+        GameObject stray = GameObject.Find("NormalCat(Clone)");
+        stray.GetComponent<PlayerMobility>().tetherRadius = 0;
+        stray.GetComponent<PlayerMobility>().mode = "random";
+        stray.AddComponent<CircleCollider2D>().radius = 3;
+        stray.transform.position = new Vector3(10, 10, 0);
+        GameObject.Find("Player").transform.position = new Vector3(12, 10, 0);
+        Run("frames 30");
+        Assert.Equal("ToPlayer", stray.GetComponent<PlayerMobility>().mode);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
@@ -25,7 +26,7 @@ public class PickupTests : Game
         Assert.Equal(2, Count("Tasty Fish"));
         Assert.True(CurrentGameState.GeneralChanges["item-fp-3"]);
         Assert.Null(GameObject.Find("Basket"));
-        Assert.Contains("Tasty Fish x2", Run("show NotificationCanvas"));
+        Assert.Contains("Tasty Fish x2", Run("show NotificationCanvas # what the basket gave"));
 
         Run("touch FPtoWW Player\nframes 2\nsend Fader ChangeScene\nframes 2\nsend Fader Destroy\ntouch WWtoFP Player\nframes 2\nsend Fader ChangeScene\nframes 2");
         Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
@@ -109,8 +110,19 @@ public class PickupTests : Game
 
         Run("send Truffle PlaceCharacterRelativeToPlayer Gardener#1#2#0\nsend Truffle PlaceCharacterRelativeToSelf Gardener#1#0#0");
         Assert.Equal(player + new Vector3(2, 2, 0), GameObject.Find("Gardener").transform.position);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma: the sequencer's numbers keep their point
+        try { Run("send Truffle PlaceCharacterRelativeToSelf Gardener#0.5#0#0"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(player.x + 2.5f, GameObject.Find("Gardener").transform.position.x);
         Run("send Truffle FlipCharacter Gardener#1\nframes 1");
         Assert.True(GameObject.Find("Gardener/catContainer").transform.localScale.x < 0);
+        // a cat without a head, and one with a head pattern, flip too
+        Run("send Truffle FlipCharacter sidekick#1");
+        Assert.True(GameObject.Find("sidekick/cat").transform.localScale.x < 0);
+        new GameObject("headPattern").AddComponent<SpriteRenderer>().transform.SetParent(GameObject.Find("Gardener/catContainer/cat-full").transform, false);
+        Run("send Truffle FlipCharacter Gardener#0");
+        Assert.True(GameObject.Find("Gardener/catContainer").transform.localScale.x > 0);
 
         Run("send Truffle CreateObject cat prefabs/NormalCat\nsend Truffle DestroyObject Strawberry#Stick\nsend Truffle KillBoxColliderOn Basket\nsend Truffle PlayASpecificSound event:/SFX/Meow");
         Assert.NotNull(GameObject.Find("NormalCat(Clone)"));
@@ -121,6 +133,12 @@ public class PickupTests : Game
 
         Run("send Truffle ActivateChildOfObject Ambush\nsend Truffle StartSpecificBattleInChild CombatArea");
         Assert.True(GameObject.Find("Ambush/CombatArea").activeSelf);
+        CombatStarter ambush = GameObject.Find("Ambush/CombatArea").GetComponent<CombatStarter>();
+        Run("send Ambush ScaleDown Ambush\nsend Ambush ScaleDown Ambush\nsend Ambush CombatInactive Ambush");
+        Assert.False(ambush.gameObject.activeSelf);
+        Assert.False(ambush.enabled);
+        Run("send Ambush CombatActive Ambush");
+        Assert.True(ambush.enabled);
 
         Run("send Truffle DisablePlayerMobility");
         Assert.False(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);

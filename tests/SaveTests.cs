@@ -34,7 +34,10 @@ public class SaveTests : Game
         Run("send SaveGraphic SaveGame\nsend SaveGraphic Saved\nclick Button-ResetGame\nframes 1");
         Assert.Empty(CurrentGameState.combatants);
         DialogueLua.SetVariable("MetPromo", false);
+        UserPreferences preferences = new GameObject("Options").AddComponent<UserPreferences>();
+        CurrentGameState.Preferences = preferences;
         Run("click Button-Load\nframes 2");
+        Assert.Same(preferences, CurrentGameState.Preferences); // not in the save: the current ones stay
 
         Assert.Equal("Fort Pawprint", SceneManager.GetActiveScene().name);
         Assert.Equal(place, GameObject.Find("Player").transform.position);

@@ -87,6 +87,7 @@ public class MusicSingleton : MonoBehaviour
     void OnDestroy()
     {
         Music.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        Music.release();
     }
     
     void Start()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using system = System.Object;
 
@@ -27,7 +28,9 @@ public class GeneralFunctions : MonoBehaviour {
 
 	public void PlaySound(string sound, GameObject target) {
 		target.GetComponent<FMODUnity.StudioEventEmitter>().Event = "event:/" + sound;
-		FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event).start();
+		FMOD.Studio.EventInstance soundInstance = FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event);
+		soundInstance.start();
+		soundInstance.release();
     }
 
 	public static string[] ParametersFunction(string referenceString){
@@ -191,14 +194,14 @@ public class GeneralFunctions : MonoBehaviour {
 		string[] ParameterArray = ParametersFunction(parameters);
 		Vector3 PlayerPosition = GameObject.Find("Player").transform.position;
 		GameObject.Find(  ParameterArray[0]  ).transform.position = 
-			new Vector3(float.Parse( ParameterArray[1] ) + PlayerPosition.x, float.Parse( ParameterArray[2] ) + PlayerPosition.y , float.Parse( ParameterArray[3] ) + PlayerPosition.z  );
+			new Vector3(float.Parse( ParameterArray[1], CultureInfo.InvariantCulture ) + PlayerPosition.x, float.Parse( ParameterArray[2], CultureInfo.InvariantCulture ) + PlayerPosition.y , float.Parse( ParameterArray[3], CultureInfo.InvariantCulture ) + PlayerPosition.z  );
 	}
 
 	public void PlaceCharacterRelativeToSelf( string parameters) {
 		string[] ParameterArray = ParametersFunction(parameters);
 		Vector3 SelfPosition = GameObject.Find( ParameterArray[0]  ).transform.position;
 		GameObject.Find(  ParameterArray[0]  ).transform.position = 
-			new Vector3(float.Parse( ParameterArray[1]) + SelfPosition.x, float.Parse(ParameterArray[2])  + SelfPosition.y , float.Parse(ParameterArray[3])  + SelfPosition.z  );
+			new Vector3(float.Parse( ParameterArray[1], CultureInfo.InvariantCulture) + SelfPosition.x, float.Parse(ParameterArray[2], CultureInfo.InvariantCulture)  + SelfPosition.y , float.Parse(ParameterArray[3], CultureInfo.InvariantCulture)  + SelfPosition.z  );
 	}
 
 	public static void PlayerCatMove(bool canMove) {

@@ -134,7 +134,7 @@ using UnityEngine.UI;
                     break;
                 }
             }
-            return inventory[theItem];
+            return theItem != null ? inventory[theItem] : 0;
         }
         public static void LoseItem(string name)
         {

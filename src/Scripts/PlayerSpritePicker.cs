@@ -75,7 +75,7 @@ public class PlayerSpritePicker : MonoBehaviour
 				spriteChanger(patternType[makerCycle[i]] + "-" + makerCycle[i] + "-" + partType[makerCycle[i]] + "-" + direction, part, spriteList);
 			}
 		}
-        if ((i == 1 && partType[makerCycle[i]] == 1) || FatCat)
+        if (i == 1 && (partType[makerCycle[i]] == 1 || FatCat))
         {
             int flipScale = 1;
             Transform[] BigerList = gameObject.GetComponentsInChildren<Transform>();
@@ -195,13 +195,13 @@ public class PlayerSpritePicker : MonoBehaviour
         gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * flipZ, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
         if (transform.localScale.x > 0)
         {
-            if (!isPlayer)
+            if (!isPlayer && Head != null)
             {
                 Head.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Cats/" + Name + "/" + Name + "-head-0");
             }
             if (Head != null)
                 Head.transform.localScale = new Vector3(1, 1, 1);
-            if (hPattern != null)
+            if (hPattern != null && PlayerCat != null)
             {
                 hPattern.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Cats/Nugget/" + PlayerCat.PatternType["head"] + "-head-" + PlayerCat.PartType["head"] + "-" + 0);
             }
@@ -218,13 +218,13 @@ public class PlayerSpritePicker : MonoBehaviour
         }
         else if (transform.localScale.x < 0)
         {
-            if (!isPlayer)
+            if (!isPlayer && Head != null)
             {
                 Head.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Cats/" + Name + "/" + Name + "-head-1");
             }
             if (Head != null)
                 Head.transform.localScale = new Vector3(-1f, 1f, 1f);
-            if (hPattern != null)
+            if (hPattern != null && PlayerCat != null)
             {
                 hPattern.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Cats/Nugget/" + PlayerCat.PatternType["head"] + "-head-" + PlayerCat.PartType["head"] + "-" + 1);
             }

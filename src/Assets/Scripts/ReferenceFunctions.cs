@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 public class ReferenceFunctions : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class ReferenceFunctions : MonoBehaviour
     {
 
         Vector3 positionAdd = GameObject.Find("Player").transform.position;
-        GameObject.Find(parameters[0]).transform.position = new Vector3(float.Parse(parameters[1]) + positionAdd.x, float.Parse(parameters[2]) + positionAdd.y, float.Parse(parameters[3]) + positionAdd.z);
+        GameObject.Find(parameters[0]).transform.position = new Vector3(float.Parse(parameters[1], CultureInfo.InvariantCulture) + positionAdd.x, float.Parse(parameters[2], CultureInfo.InvariantCulture) + positionAdd.y, float.Parse(parameters[3], CultureInfo.InvariantCulture) + positionAdd.z);
     }
     public void FlipCharacter(string[] parameters)
     {

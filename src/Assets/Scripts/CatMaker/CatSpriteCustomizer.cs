@@ -376,7 +376,9 @@ public class CatSpriteCustomizer : MonoBehaviour
 
     public void partSelector(int part)
     {
-        FMODUnity.RuntimeManager.CreateInstance(GameObject.Find("EditCanvas").GetComponent<FMODUnity.StudioEventEmitter>().Event).start();
+        FMOD.Studio.EventInstance click = FMODUnity.RuntimeManager.CreateInstance(GameObject.Find("EditCanvas").GetComponent<FMODUnity.StudioEventEmitter>().Event);
+        click.start();
+        click.release();
         
         tempPart = part;
 

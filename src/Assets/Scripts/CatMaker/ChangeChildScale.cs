@@ -10,7 +10,7 @@ public class ChangeChildScale : MonoBehaviour
     public void ScaleDown(string name)
     {
         Transform Combat = null;
-        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>())
+        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>(true))
         {
             if (child.name == "CombatArea")
             {
@@ -24,7 +24,7 @@ public class ChangeChildScale : MonoBehaviour
     public void CombatInactive(string name)
     {
         Transform Combat = null;
-        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>())
+        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>(true))
         {
             if (child.name == "CombatArea")
             {
@@ -38,7 +38,7 @@ public class ChangeChildScale : MonoBehaviour
     public void CombatActive(string name)
     {
         Transform Combat = null;
-        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>())
+        foreach(Transform child in GameObject.Find(name).GetComponentsInChildren<Transform>(true))
         {
             if (child.name == "CombatArea")
             {

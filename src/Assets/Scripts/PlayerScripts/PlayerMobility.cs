@@ -287,7 +287,7 @@ public class PlayerMobility : MonoBehaviour
                     tempSpeed = originalSpeed;
                 }
                 // in case they've moved off too far
-                if (distanceToOrigin.magnitude > AttackPlayer)
+                if (tetherRadius != 0 && distanceToOrigin.magnitude > AttackPlayer)
                 {
                     mode = originalMode;
                     tempSpeed = originalSpeed;

@@ -8,6 +8,7 @@ public class PlaySoundOnClick : MonoBehaviour
     {
         FMOD.Studio.EventInstance beep = FMODUnity.RuntimeManager.CreateInstance(GetComponent<FMODUnity.StudioEventEmitter>().Event);
         beep.start();
+        beep.release();
     }
     // Use this for initialization
     void Start()

@@ -67,6 +67,7 @@ public class PlaySoundOnStep : MonoBehaviour
         FMOD.Studio.EventInstance Step = FMODUnity.RuntimeManager.CreateInstance(GetComponent<FMODUnity.StudioEventEmitter>().Event);
         Step.setParameterValue(surface, 1);
         Step.start();
+        Step.release();
     }
     // Use this for initialization
     void Start()
