@@ -137,6 +137,26 @@ public class CombatTests : Game
         Assert.All(new[] { "Dodge", "Guard", "Parry" }, d => Assert.True(GameObject.Find(Menu + d).GetComponent<UnityEngine.UI.Button>().interactable));
     }
 
+    // the same battle against another of the game's enemies, put in the dog's place
+    static void StartBattleAgainst(string enemy)
+    {
+        Run(NewGame);
+        GameObject.Find("DogCombatArea/EnemyField/Noisy Dog").name = enemy;
+        Run(StartBattle.Substring(NewGame.Length).Replace("Noisy Dog", enemy));
+    }
+
+    [Fact]
+    public void AnEnemyWithOnlyMewgicAndNoEffortLeftDoesNothingAndHandsTheTurnOn()
+    {
+        StartBattleAgainst("Barkplug"); // Spark alone, and faster than the cats
+        Dog.ReduceEffort(Dog.MaxEffort);
+        Run("send TurnCycle NextCombatant\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay"); // no effort makes it Lazy, shown before its turn
+        Assert.True(CombatManager.enemyAttack.Attack is Ability.Nothing);
+        int handedOn = TurnCycle.triggers.Count;
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Equal(new[] { "Next" }, TurnCycle.triggers.Skip(handedOn));
+    }
+
     [Fact]
     public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
     {

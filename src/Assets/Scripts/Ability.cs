@@ -1946,6 +1946,7 @@ public class Ability
             this.abilityAnimation = "MewgicGeneric";
             this.targetAnimation = string.Empty;
             this.type = abilityType.None;
+            this.targets = targets.Self;
             CanMiss = false;
         }
     }

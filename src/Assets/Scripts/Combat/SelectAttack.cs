@@ -184,16 +184,16 @@ public class selectAttack
                 
                 if (ability is Ability.mewgic && !canMewgic)
                 {
-                    ChosenAbility = RandomAttack(Enemy);
+                    if (Enemy.abilities.Any(a => !(a is Ability.mewgic))) ChosenAbility = RandomAttack(Enemy); // with no other kind of ability, it does nothing
                 }
                 else if (ability is Ability.mewgic && Enemy.Effort < 1)
                 {
-                    ChosenAbility = RandomAttack(Enemy);
+                    if (Enemy.abilities.Any(a => !(a is Ability.mewgic))) ChosenAbility = RandomAttack(Enemy);
                 } 
                 else if (ability is Ability.meleeAttack && !canMelee)
                 {
                     // prevent charge spam
-                    if(Enemy.Effort > 0) {
+                    if(Enemy.Effort > 0 && Enemy.abilities.Any(a => !(a is Ability.meleeAttack))) {
                         ChosenAbility = RandomAttack(Enemy);
                     } else
                     {
