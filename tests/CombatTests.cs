@@ -158,6 +158,20 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void AnAttackOnAllTheCatsThatMissesTheOneStandingHandsTheTurnOn()
+    {
+        StartBattleAgainst("Hungry Raccoon");
+        Cat("Sausage").ReduceHealth(120);
+        Run(NextTurn + "\n" + Scratch("CombatPlayer") + "\nsend TurnCycle NextCombatant\nsend TurnCycle NextCombatant"); // Sausage, down, is passed over
+        Random.InitState(6); // the raccoon's Roadkiller, on both cats, misses Nugget
+        Run("send TurnCycle StatusDisplay");
+        int handedOn = TurnCycle.triggers.Count;
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Contains("Hungry Raccoon attacks Nugget with Roadkiller but misses!", Output);
+        Assert.Equal(new[] { "Next" }, TurnCycle.triggers.Skip(handedOn));
+    }
+
+    [Fact]
     public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
     {
         Run(StartBattle);

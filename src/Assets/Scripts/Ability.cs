@@ -385,7 +385,7 @@ public class Ability
                                 CombatManager.UpdateOutputs(me.Name + " attacks " + target.Name + " with " + name + " but misses!");
                                 PlaySound("Battle/Attack/Miss", target.gameObject);
 
-                                if(!HoldTurn && missCheck == targets.Count)
+                                if(!HoldTurn && missCheck == targets.Count(t => t.StatusEffects.SingleOrDefault(r => r is StatusEffect.Down) == null)) // targets already down are skipped
                                 {
                                     CombatManager.TurnCycle.GetComponent<Animator>().SetTrigger("Next");
                                     HoldTurn = true;
