@@ -172,6 +172,18 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void FabradorsRazorScarfHurtsTheCatItCuts()
+    {
+        StartBattleAgainst("Fabrador"); // faster than the cats
+        Run("send TurnCycle NextCombatant");
+        Random.InitState(3); // it picks Razor Scarf, and hits
+        Run("send TurnCycle StatusDisplay");
+        Assert.Equal("Razor Scarf", CombatManager.enemyAttack.Attack.name);
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Contains(CombatManager.party, c => c.Health < c.MaxHealth);
+    }
+
+    [Fact]
     public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
     {
         Run(StartBattle);

@@ -1721,7 +1721,7 @@ public class Ability
             this.power = 70;
             this.effortCost = 6;
             this.accuracy = 95;
-            this.type = abilityType.Status;
+            this.type = abilityType.Damage;
             this.abilityOrbCost = 50;
             this.targets = targets.OneEnemy;
             this.addedEffectChance = 50;
