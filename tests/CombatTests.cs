@@ -183,6 +183,22 @@ public class CombatTests : Game
         Assert.Contains(CombatManager.party, c => c.Health < c.MaxHealth);
     }
 
+    // the donuts' mewgic: a hit lowers the stats that each names
+    [Theory]
+    [InlineData("Chocolate Donut", "Swat", "Charm Down")]
+    [InlineData("Chocolate Donut", "Bat", "Strength Down")]
+    [InlineData("Strawberry Donut", "Notwithstanding Claws", "Defense Down,Courage Down")]
+    public void AHitOfSwatBatOrNotwithstandingClawsLowersTheDogsStats(string body, string ability, string effects)
+    {
+        Run(NewGame);
+        CurrentGameState.combatants[0].EquippedBody = Item.GetItemByName(body) as Item.item.Body;
+        Run(StartBattle.Substring(NewGame.Length) + "\n" + NextTurn);
+        Random.InitState(3);
+        Run("click " + Menu + "Mewgic\nclick " + Menu + "ItemMewgic/MewgicMenu/Content-BattleAbilities/" + ability + "\nclick " + DogTarget + "\nsend CombatPlayer ApplyDamage\nframes 1");
+        Assert.Contains("Nugget uses " + ability + " on Noisy Dog!", Output);
+        Assert.Equal(effects.Split(','), Dog.StatusEffects.Select(e => e.Name));
+    }
+
     [Fact]
     public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
     {

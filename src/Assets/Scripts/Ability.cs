@@ -1477,7 +1477,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 60;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.CharmDown(50));
             this.targets = targets.OneEnemy;
             this.stat = governingStat.Charm;
@@ -1496,7 +1496,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 45;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.StrengthDown(50));
             this.targets = targets.OneEnemy;
             this.stat = governingStat.Charm;
@@ -1515,7 +1515,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 100;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.DefenseDown(50));
             this.AddedEffects.Add(new StatusEffect.CourageDown(50));
             this.targets = targets.OneEnemy;
