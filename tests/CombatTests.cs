@@ -322,6 +322,16 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void TheRunMarksOnlyTheCatWhoseTurnItIs()
+    {
+        Run(StartBattle + "\n" + NextTurn + "\nclick " + Menu + "Run");
+        Assert.True(GameObject.Find("DogCombatArea/PlayerPosition/CombatPlayer/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(GameObject.Find("DogCombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target").GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
     public void ARunRolledBelowTheDogsSpeedFailsAndHandsTheTurnOn()
     {
         Run(StartBattle + "\n" + NextTurn);

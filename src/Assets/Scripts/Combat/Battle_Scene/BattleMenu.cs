@@ -483,7 +483,7 @@ public class BattleMenu: MonoBehaviour
                                 continue;
                             }
                         }
-                        else if(pendingAttack.targets == targets.Self)
+                        else if(pendingAttack.targets == targets.Self && script == CurrentPlayer)
                         {
                             if (target.name == "ArrowUp")
                             {
