@@ -245,6 +245,19 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void ALemonWedgeBringsADownedCatBackAndSaysWhatItCured()
+    {
+        Run(StartBattle);
+        Cat("Sausage").ReduceHealth(120);
+        Run(NextTurn + "\nclick " + Menu + "Item\nclick " + Menu + "ItemMewgic/ItemMenu/Content-BattleItems/Lemon Wedge"
+            + "\nclick DogCombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1");
+
+        Assert.Equal(25, Cat("Sausage").Health);
+        Assert.Contains(Object.FindObjectsOfType<DamageText>(), t => t.GetComponent<UnityEngine.UI.Text>().text == "Down cured!");
+        Assert.DoesNotContain(CombatManager.BattleOutputs, o => o.EndsWith("is exposed!"));
+    }
+
+    [Fact]
     public void WinningGivesExperienceShiniesAndTheDropLevelsTheCatsUpAndReturnsToTheOverworld()
     {
         Run(NewGame);

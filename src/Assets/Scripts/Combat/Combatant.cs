@@ -778,8 +778,9 @@ public class Combatant : MonoBehaviour
         GameObject newDamageText = (GameObject)Instantiate((GameObject)Resources.Load("UI Prefabs/DamageText-Word"));
 
         GameObject DamageCanvas = (GameObject)Instantiate((GameObject)Resources.Load("UI Prefabs/DamageCanvas"));
+        newDamageText.GetComponent<Text>().text = word;
         newDamageText.transform.SetParent(DamageCanvas.transform);
-        CombatManager.BattleOutputs.Add(target.name + " is exposed!");
+        CombatManager.BattleOutputs.Add(target.name + ": " + word);
 
         if (DefendingCorrectly)
         {
