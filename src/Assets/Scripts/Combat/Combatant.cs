@@ -908,9 +908,17 @@ public class Combatant : MonoBehaviour
                 StatusEffects.Remove(hascondition);
                 if (faction == _faction.Enemy)
                 {
+                    gameObject.transform.GetComponentInChildren<Animator>().SetBool("IsDefeated", false);
                     foreach (Transform child in gameObject.transform)
                     {
                         child.gameObject.SetActive(true);
+                        foreach (Transform c in child)
+                        {
+                            if (c.name == "TargetCanvas" || c.name == "HealthCanvas")
+                            {
+                                c.gameObject.SetActive(true);
+                            }
+                        }
                     }
                 }
                 else
