@@ -792,6 +792,7 @@ public class CombatManager : MonoBehaviour
         Buttons.Add(GameObject.Find("Scratch"));
         Buttons.Add(GameObject.Find("Bite"));
         Buttons.Add(GameObject.Find("Pounce"));
+        Buttons.Add(GameObject.Find("Mewgic"));
 
         Buttons.Add(GameObject.Find("Dodge"));
         Buttons.Add(GameObject.Find("Guard"));
