@@ -880,7 +880,7 @@ public class CombatManager : MonoBehaviour
                     abilityTotal++;
                     buttons++;
                 }
-                if (!status.CanParry)
+                if (!status.CanPounce)
                 {
                     DisableButton("Pounce");
                     abilityTotal++;
