@@ -234,6 +234,7 @@ public class selectAttack
                 }
                 
             }
+            if (allTargets.Any(c => !ForbiddenTargets.Contains(c))) allTargets.RemoveAll(c => ForbiddenTargets.Contains(c)); // a status's forbidden target, while another stands
 
             int i = UnityEngine.Random.Range(0, allTargets.Count);
             int g = 0;
