@@ -551,6 +551,12 @@ public class CombatantFull
             Health = cat.Health;
             Effort = cat.Effort;
             Level = cat.Level;
+            MaxLevel = cat.MaxLevel;
+            HealthBase = cat.HealthBase;
+            HealthConstant = cat.HealthConstant;
+            EffortBase = cat.EffortBase;
+            EffortConstant = cat.EffortConstant;
+            StatIncreaseConstant = cat.StatIncreaseConstant;
             Weaknesses = null;
             Dodge = cat.Dodge;
             Guard = cat.Guard;
