@@ -563,6 +563,8 @@ public class CombatantFull
             Parry = cat.Parry;
             faction = _faction.Friendly;
             abilities = cat.abilities;
+            baseAbilities = cat.baseAbilities;
+            RefreshAbilities();
             player = true;
             StatsEquipBoost = cat.StatsEquipBoost;
         }
