@@ -692,6 +692,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 150;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Tasty Fish", 100);
@@ -723,6 +725,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 90;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 4;
             Experience = 25;
             Rewards.Add("Tasty Fish", 100);
@@ -754,6 +758,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 90;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 6;
             Experience = 25;
             Rewards.Add("Tasty Fish", 100);
@@ -786,6 +792,8 @@ public class CombatantFull
             Sturdiness = 2;
             MaxHealth = 125;
             MaxEffort = 400;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 25;
             Rewards.Add("Shark Treat", 100);
@@ -821,6 +829,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 95;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 3;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -854,6 +864,8 @@ public class CombatantFull
             Sturdiness = 2;
             MaxHealth = 125;
             MaxEffort = 400;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 6;
             Experience = 25;
             Rewards.Add("Shark Treat", 100);
@@ -889,6 +901,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 95;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 7;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -924,6 +938,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 500;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 10;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -954,6 +970,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 100;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -985,6 +1003,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 50;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -1017,6 +1037,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 50;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -1049,6 +1071,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 125;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Old Fish", 100);
