@@ -143,7 +143,7 @@ public class CombatantFull
 
         public void PurchaseAbility(Ability.ability ability)
         {
-            if (AbilityOrbs > ability.abilityOrbCost)
+            if (AbilityOrbs >= ability.abilityOrbCost)
             {
                 AbilityOrbs -= ability.abilityOrbCost;
                 foreach (Ability.ability currAbility in canLearn)
@@ -445,7 +445,7 @@ public class CombatantFull
 
         public List<Ability.ability> Abilities {
             get { RefreshAbilities(); return abilities; }
-            set { value = abilities; }
+            set { abilities = value; }
         }
 
         protected combatantFull() { }
@@ -670,6 +670,7 @@ public class CombatantFull
             Rewards.Add("Tasty Fish", 100);
             shinies = 10;
             OutputName = "Harambe";
+            Stances.Clear(); // the dog's own stances give way to Harambe's
             Stances.Add(stance.Reckless);
             Stances.Add(stance.Cautious);
             PreferredStance = stance.Reckless;
@@ -996,7 +997,7 @@ public class CombatantFull
     {
         public ScavengingPigeon()
         {
-            Name = "Scavenging Magpie";
+            Name = "Scavenging Pigeon";
             StatsBase = new int[] { 6, 7, 8, 3, 10, 10 };
             StatsCurrent = StatsBase;
             Exposure = 0;
