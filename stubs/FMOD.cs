@@ -31,6 +31,7 @@ namespace FMOD.Studio
         internal EventState state;
         public RESULT start() { state.playing = true; FMODUnity.RuntimeManager.Started(state); return RESULT.OK; }
         public RESULT stop(STOP_MODE mode) { if (state != null) state.playing = false; return RESULT.OK; }
+        public RESULT release() { return RESULT.OK; }
         public RESULT setParameterValue(string name, float value) { state.parameters[name] = value; return RESULT.OK; }
         public RESULT getParameterValue(string name, out float value, out float finalvalue)
         {

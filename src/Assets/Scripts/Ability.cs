@@ -355,7 +355,9 @@ public class Ability
             target.GetComponent<FMODUnity.StudioEventEmitter>().Event = "event:/" + sound;
             if (target.GetComponent<FMODUnity.StudioEventEmitter>().Event != "event:/")
             {
-                FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event).start();
+                FMOD.Studio.EventInstance instance = FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event);
+                instance.start();
+                instance.release();
             }
         }
 
@@ -1667,7 +1669,7 @@ public class Ability
             this.power = 0;
             this.effortCost = 1;
             this.accuracy = 100;
-            this.type = abilityType.Piercing;
+            this.type = abilityType.Status;
             this.targets = targets.Self;
             this.AddedEffects.Add(new StatusEffect.FinesseUp(10));
             this.addedEffectChance = 100;

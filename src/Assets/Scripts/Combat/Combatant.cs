@@ -555,7 +555,7 @@ public class Combatant : MonoBehaviour
             }
             else
             {
-                break;
+                continue;
             }
         }
 
@@ -847,7 +847,9 @@ public class Combatant : MonoBehaviour
     public void PlaySound(string sound, GameObject target)
     {
         target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
-        FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event).start();
+        FMOD.Studio.EventInstance instance = FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
+        instance.start();
+        instance.release();
     }
 
     public void CheckForDown()
