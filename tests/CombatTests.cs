@@ -1,4 +1,4 @@
-// Battles in Fort Pawprint's combat area (Nugget and Sausage against a Noisy Dog): the start from a touch, the
+// Battles in Fort Pawprint's combat area (Nugget and Sausage against a Noisy Dog, or another enemy in its place): the start from a touch, the
 // turns, hits, statuses and healing, and the endings (victory, defeat, running away) back to the overworld.
 using System.IO;
 using System.Linq;
