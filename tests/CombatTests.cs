@@ -1,5 +1,6 @@
-// Battles in Fort Pawprint's combat area (Nugget and Sausage against a Noisy Dog): the start from a touch, the
-// turns, hits, statuses and healing, and the endings (victory, defeat, running away) back to the overworld.
+// Battles in Fort Pawprint's combat area (Nugget and Sausage against a Noisy Dog, or another enemy in its place):
+// the start from a touch, the turns, hits, statuses and healing, and the endings (victory, defeat, running away)
+// back to the overworld.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -137,6 +138,68 @@ public class CombatTests : Game
         Assert.All(new[] { "Dodge", "Guard", "Parry" }, d => Assert.True(GameObject.Find(Menu + d).GetComponent<UnityEngine.UI.Button>().interactable));
     }
 
+    // the same battle against another of the game's enemies, put in the dog's place
+    static void StartBattleAgainst(string enemy)
+    {
+        Run(NewGame);
+        GameObject.Find("DogCombatArea/EnemyField/Noisy Dog").name = enemy;
+        Run(StartBattle.Substring(NewGame.Length).Replace("Noisy Dog", enemy));
+    }
+
+    [Fact]
+    public void AnEnemyWithOnlyMewgicAndNoEffortLeftDoesNothingAndHandsTheTurnOn()
+    {
+        StartBattleAgainst("Barkplug"); // Spark alone, and faster than the cats
+        Dog.ReduceEffort(Dog.MaxEffort);
+        Run("send TurnCycle NextCombatant\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay\nsend TurnCycle StatusDisplay"); // no effort makes it Lazy, shown before its turn
+        Assert.True(CombatManager.enemyAttack.Attack is Ability.Nothing);
+        int handedOn = TurnCycle.triggers.Count;
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Equal(new[] { "Next" }, TurnCycle.triggers.Skip(handedOn));
+    }
+
+    [Fact]
+    public void AnAttackOnAllTheCatsThatMissesTheOneStandingHandsTheTurnOn()
+    {
+        StartBattleAgainst("Hungry Raccoon");
+        Cat("Sausage").ReduceHealth(120);
+        Run(NextTurn + "\n" + Scratch("CombatPlayer") + "\nsend TurnCycle NextCombatant\nsend TurnCycle NextCombatant"); // Sausage, down, is passed over
+        Random.InitState(6); // the raccoon's Roadkiller, on both cats, misses Nugget
+        Run("send TurnCycle StatusDisplay");
+        int handedOn = TurnCycle.triggers.Count;
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Contains("Hungry Raccoon attacks Nugget with Roadkiller but misses!", Output);
+        Assert.Equal(new[] { "Next" }, TurnCycle.triggers.Skip(handedOn));
+    }
+
+    [Fact]
+    public void FabradorsRazorScarfHurtsTheCatItCuts()
+    {
+        StartBattleAgainst("Fabrador"); // faster than the cats
+        Run("send TurnCycle NextCombatant");
+        Random.InitState(3); // it picks Razor Scarf, and hits
+        Run("send TurnCycle StatusDisplay");
+        Assert.Equal("Razor Scarf", CombatManager.enemyAttack.Attack.name);
+        Run("send Enemy1 ApplyDamage\nframes 1");
+        Assert.Contains(CombatManager.party, c => c.Health < c.MaxHealth);
+    }
+
+    // the donuts' mewgic: a hit lowers the stats that each names
+    [Theory]
+    [InlineData("Chocolate Donut", "Swat", "Charm Down")]
+    [InlineData("Chocolate Donut", "Bat", "Strength Down")]
+    [InlineData("Strawberry Donut", "Notwithstanding Claws", "Defense Down,Courage Down")]
+    public void AHitOfSwatBatOrNotwithstandingClawsLowersTheDogsStats(string body, string ability, string effects)
+    {
+        Run(NewGame);
+        CurrentGameState.combatants[0].EquippedBody = Item.GetItemByName(body) as Item.item.Body;
+        Run(StartBattle.Substring(NewGame.Length) + "\n" + NextTurn);
+        Random.InitState(3);
+        Run("click " + Menu + "Mewgic\nclick " + Menu + "ItemMewgic/MewgicMenu/Content-BattleAbilities/" + ability + "\nclick " + DogTarget + "\nsend CombatPlayer ApplyDamage\nframes 1");
+        Assert.Contains("Nugget uses " + ability + " on Noisy Dog!", Output);
+        Assert.Equal(effects.Split(','), Dog.StatusEffects.Select(e => e.Name));
+    }
+
     [Fact]
     public void PoisonHurtsATenthOfMaxHealthAtTheStartOfTheTurn()
     {
@@ -180,6 +243,19 @@ public class CombatTests : Game
         Assert.Equal("Old Fish", Cat("Nugget").LastItemUsed.Name);
         Assert.Equal("80 / 120", GameObject.Find("DogCombatArea/SidekickPosition/CombatSidekick/HealthCanvas/Panel/HP").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("Next", GameObject.Find("TurnCycle").GetComponent<Animator>().triggers.Skip(1));
+    }
+
+    [Fact]
+    public void ALemonWedgeBringsADownedCatBackAndSaysWhatItCured()
+    {
+        Run(StartBattle);
+        Cat("Sausage").ReduceHealth(120);
+        Run(NextTurn + "\nclick " + Menu + "Item\nclick " + Menu + "ItemMewgic/ItemMenu/Content-BattleItems/Lemon Wedge"
+            + "\nclick DogCombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target\nsend CombatPlayer ApplyDamage\nframes 1");
+
+        Assert.Equal(25, Cat("Sausage").Health);
+        Assert.Contains(Object.FindObjectsOfType<DamageText>(), t => t.GetComponent<UnityEngine.UI.Text>().text == "Down cured!");
+        Assert.DoesNotContain(CombatManager.BattleOutputs, o => o.EndsWith("is exposed!"));
     }
 
     [Fact]
@@ -257,6 +333,16 @@ public class CombatTests : Game
         Assert.Equal(97 - 9, CurrentGameState.combatants[0].Health);
         Assert.Empty(CurrentGameState.combatants[0].statusEffects);
         Assert.True(GameObject.Find("Player").GetComponent<PlayerMobility>().enabled);
+    }
+
+    [Fact]
+    public void TheRunMarksOnlyTheCatWhoseTurnItIs()
+    {
+        Run(StartBattle + "\n" + NextTurn + "\nclick " + Menu + "Run");
+        Assert.True(GameObject.Find("DogCombatArea/PlayerPosition/CombatPlayer/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find("DogCombatArea/EnemyPosition1/Enemy1/TargetCanvas/ArrowUp").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(GameObject.Find(DogTarget).GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(GameObject.Find("DogCombatArea/SidekickPosition/CombatSidekick/TargetCanvas/Target").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
     [Fact]

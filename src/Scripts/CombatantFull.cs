@@ -143,7 +143,7 @@ public class CombatantFull
 
         public void PurchaseAbility(Ability.ability ability)
         {
-            if (AbilityOrbs > ability.abilityOrbCost)
+            if (AbilityOrbs >= ability.abilityOrbCost)
             {
                 AbilityOrbs -= ability.abilityOrbCost;
                 foreach (Ability.ability currAbility in canLearn)
@@ -445,7 +445,7 @@ public class CombatantFull
 
         public List<Ability.ability> Abilities {
             get { RefreshAbilities(); return abilities; }
-            set { value = abilities; }
+            set { abilities = value; }
         }
 
         protected combatantFull() { }
@@ -551,12 +551,20 @@ public class CombatantFull
             Health = cat.Health;
             Effort = cat.Effort;
             Level = cat.Level;
+            MaxLevel = cat.MaxLevel;
+            HealthBase = cat.HealthBase;
+            HealthConstant = cat.HealthConstant;
+            EffortBase = cat.EffortBase;
+            EffortConstant = cat.EffortConstant;
+            StatIncreaseConstant = cat.StatIncreaseConstant;
             Weaknesses = null;
             Dodge = cat.Dodge;
             Guard = cat.Guard;
             Parry = cat.Parry;
             faction = _faction.Friendly;
             abilities = cat.abilities;
+            baseAbilities = cat.baseAbilities;
+            RefreshAbilities();
             player = true;
             StatsEquipBoost = cat.StatsEquipBoost;
         }
@@ -662,6 +670,7 @@ public class CombatantFull
             Rewards.Add("Tasty Fish", 100);
             shinies = 10;
             OutputName = "Harambe";
+            Stances.Clear(); // the dog's own stances give way to Harambe's
             Stances.Add(stance.Reckless);
             Stances.Add(stance.Cautious);
             PreferredStance = stance.Reckless;
@@ -684,6 +693,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 150;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Tasty Fish", 100);
@@ -715,6 +726,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 90;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 4;
             Experience = 25;
             Rewards.Add("Tasty Fish", 100);
@@ -746,6 +759,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 90;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 6;
             Experience = 25;
             Rewards.Add("Tasty Fish", 100);
@@ -778,6 +793,8 @@ public class CombatantFull
             Sturdiness = 2;
             MaxHealth = 125;
             MaxEffort = 400;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 25;
             Rewards.Add("Shark Treat", 100);
@@ -813,6 +830,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 95;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 3;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -846,6 +865,8 @@ public class CombatantFull
             Sturdiness = 2;
             MaxHealth = 125;
             MaxEffort = 400;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 6;
             Experience = 25;
             Rewards.Add("Shark Treat", 100);
@@ -881,6 +902,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 95;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 7;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -916,6 +939,8 @@ public class CombatantFull
             Sturdiness = 1.5;
             MaxHealth = 500;
             MaxEffort = 700;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 10;
             Experience = 30;
             Rewards.Add("Tea Pot", 100);
@@ -946,6 +971,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 100;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -970,13 +997,15 @@ public class CombatantFull
     {
         public ScavengingPigeon()
         {
-            Name = "Scavenging Magpie";
+            Name = "Scavenging Pigeon";
             StatsBase = new int[] { 6, 7, 8, 3, 10, 10 };
             StatsCurrent = StatsBase;
             Exposure = 0;
             Sturdiness = 1;
             MaxHealth = 50;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -1009,6 +1038,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 50;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Lemon Wedge", 100);
@@ -1041,6 +1072,8 @@ public class CombatantFull
             Sturdiness = 1;
             MaxHealth = 125;
             MaxEffort = 10;
+            health = MaxHealth;
+            effort = MaxEffort;
             Level = 2;
             Experience = 5;
             Rewards.Add("Old Fish", 100);

@@ -355,7 +355,9 @@ public class Ability
             target.GetComponent<FMODUnity.StudioEventEmitter>().Event = "event:/" + sound;
             if (target.GetComponent<FMODUnity.StudioEventEmitter>().Event != "event:/")
             {
-                FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event).start();
+                FMOD.Studio.EventInstance instance = FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<FMODUnity.StudioEventEmitter>().Event);
+                instance.start();
+                instance.release();
             }
         }
 
@@ -385,7 +387,7 @@ public class Ability
                                 CombatManager.UpdateOutputs(me.Name + " attacks " + target.Name + " with " + name + " but misses!");
                                 PlaySound("Battle/Attack/Miss", target.gameObject);
 
-                                if(!HoldTurn && missCheck == targets.Count)
+                                if(!HoldTurn && missCheck == targets.Count(t => t.StatusEffects.SingleOrDefault(r => r is StatusEffect.Down) == null)) // targets already down are skipped
                                 {
                                     CombatManager.TurnCycle.GetComponent<Animator>().SetTrigger("Next");
                                     HoldTurn = true;
@@ -1477,7 +1479,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 60;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.CharmDown(50));
             this.targets = targets.OneEnemy;
             this.stat = governingStat.Charm;
@@ -1496,7 +1498,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 45;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.StrengthDown(50));
             this.targets = targets.OneEnemy;
             this.stat = governingStat.Charm;
@@ -1515,7 +1517,7 @@ public class Ability
             this.effortCost = 5;
             this.power = 100;
             this.type = abilityType.Damage;
-            this.addedEffectChance = 0;
+            this.addedEffectChance = 100;
             this.AddedEffects.Add(new StatusEffect.DefenseDown(50));
             this.AddedEffects.Add(new StatusEffect.CourageDown(50));
             this.targets = targets.OneEnemy;
@@ -1667,7 +1669,7 @@ public class Ability
             this.power = 0;
             this.effortCost = 1;
             this.accuracy = 100;
-            this.type = abilityType.Piercing;
+            this.type = abilityType.Status;
             this.targets = targets.Self;
             this.AddedEffects.Add(new StatusEffect.FinesseUp(10));
             this.addedEffectChance = 100;
@@ -1721,7 +1723,7 @@ public class Ability
             this.power = 70;
             this.effortCost = 6;
             this.accuracy = 95;
-            this.type = abilityType.Status;
+            this.type = abilityType.Damage;
             this.abilityOrbCost = 50;
             this.targets = targets.OneEnemy;
             this.addedEffectChance = 50;
@@ -1946,6 +1948,7 @@ public class Ability
             this.abilityAnimation = "MewgicGeneric";
             this.targetAnimation = string.Empty;
             this.type = abilityType.None;
+            this.targets = targets.Self;
             CanMiss = false;
         }
     }

@@ -792,6 +792,7 @@ public class CombatManager : MonoBehaviour
         Buttons.Add(GameObject.Find("Scratch"));
         Buttons.Add(GameObject.Find("Bite"));
         Buttons.Add(GameObject.Find("Pounce"));
+        Buttons.Add(GameObject.Find("Mewgic"));
 
         Buttons.Add(GameObject.Find("Dodge"));
         Buttons.Add(GameObject.Find("Guard"));
@@ -879,7 +880,7 @@ public class CombatManager : MonoBehaviour
                     abilityTotal++;
                     buttons++;
                 }
-                if (!status.CanParry)
+                if (!status.CanPounce)
                 {
                     DisableButton("Pounce");
                     abilityTotal++;

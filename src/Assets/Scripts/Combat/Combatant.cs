@@ -555,7 +555,7 @@ public class Combatant : MonoBehaviour
             }
             else
             {
-                break;
+                continue;
             }
         }
 
@@ -778,8 +778,9 @@ public class Combatant : MonoBehaviour
         GameObject newDamageText = (GameObject)Instantiate((GameObject)Resources.Load("UI Prefabs/DamageText-Word"));
 
         GameObject DamageCanvas = (GameObject)Instantiate((GameObject)Resources.Load("UI Prefabs/DamageCanvas"));
+        newDamageText.GetComponent<Text>().text = word;
         newDamageText.transform.SetParent(DamageCanvas.transform);
-        CombatManager.BattleOutputs.Add(target.name + " is exposed!");
+        CombatManager.BattleOutputs.Add(target.name + ": " + word);
 
         if (DefendingCorrectly)
         {
@@ -846,7 +847,9 @@ public class Combatant : MonoBehaviour
     public void PlaySound(string sound, GameObject target)
     {
         target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
-        FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event).start();
+        FMOD.Studio.EventInstance instance = FMODUnity.RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
+        instance.start();
+        instance.release();
     }
 
     public void CheckForDown()
@@ -907,9 +910,17 @@ public class Combatant : MonoBehaviour
                 StatusEffects.Remove(hascondition);
                 if (faction == _faction.Enemy)
                 {
+                    gameObject.transform.GetComponentInChildren<Animator>().SetBool("IsDefeated", false);
                     foreach (Transform child in gameObject.transform)
                     {
                         child.gameObject.SetActive(true);
+                        foreach (Transform c in child)
+                        {
+                            if (c.name == "TargetCanvas" || c.name == "HealthCanvas")
+                            {
+                                c.gameObject.SetActive(true);
+                            }
+                        }
                     }
                 }
                 else
