@@ -27,6 +27,7 @@ public class SaveTests : Game
         nugget.EquippedCollar = (Item.item.Collar)Item.GetItemByName("Nugget's Worn Collar");
         CurrentGameState.TimeOfDay = "Night";
         CurrentGameState.Shops["PromoShop1"][CurrentGameState.Shops["PromoShop1"].Keys.First(i => i.Name == "Stick")] = 7;
+        CurrentGameState.GameStats.ShopsLastRestocked = System.DateTime.Now; // no restock on the clock's next minute
         DialogueLua.SetVariable("MetPromo", true);
         Vector3 place = GameObject.Find("Player").transform.position;
         string saved = Host.State();
