@@ -52,6 +52,14 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void AMenuOpenedUnderALabelIsFoundAgainAndNotOpenedTwice()
+    {
+        GameObject.Find("Button-Debug").GetComponent<OpenMenu>().AddLabel = "-Cheats";
+        Run("click Button-Debug\nframes 1\nclick Button-Debug\nframes 1");
+        Assert.Single(Object.FindObjectsOfType<DebugMenu>());
+    }
+
+    [Fact]
     public void InventoryListsTheUsableItemsAndAFishHealsWhileATreatBoostsForGood()
     {
         Cat("Nugget").Health = 50;

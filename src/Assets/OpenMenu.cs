@@ -115,7 +115,7 @@ public class OpenMenu : MonoBehaviour
             }
             else
             {
-                if (GameObject.Find(this.MenuToOpen) == null)
+                if (GameObject.Find(this.MenuToOpen + AddLabel) == null)
                 {
                     if (KeepParent == false)
                     {
