@@ -84,6 +84,13 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void TheCatsnapTabListsOnlyCatsnaps()
+    {
+        Run("click Button-Inventory\nframes 1\nclick Button-Catsnap\nframes 1");
+        Assert.DoesNotContain("Old Fish", Host.Show("InvCanvas/BackgroundPanel/Content-Items"));
+    }
+
+    [Fact]
     public void CharacterScreenShowsTheStatsAndSwitchesToTheSidekickWithHisAbilities()
     {
         Run("click Button-Character\nframes 1");

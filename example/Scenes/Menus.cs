@@ -19,7 +19,7 @@ public static partial class World
         CloseOnTapAway tapAway = inv.With<CloseOnTapAway>(c => c.transformsToClose.AddRange(new[] { "BackgroundPanel", "ShiniesContainer", "ItemInfoContainer", "InvBackButton" }));
         GameObject background = Panel("BackgroundPanel", inv, -3, 0, 400, 600);
         ToggleGroup group = background.With<ToggleGroup>();
-        foreach (string tab in new[] { "Button-Usable", "Button-Accessories", "Button-Key" })
+        foreach (string tab in new[] { "Button-Usable", "Button-Accessories", "Button-Key", "Button-Catsnap" })
             Obj(tab, background).With<Toggle>(t => t.group = group);
         Obj("Content-Items", background).With<RectTransform>();
         GameObject shinies = Obj("ShiniesContainer", inv);

@@ -199,7 +199,7 @@ public class InventoryMenu : MonoBehaviour
                 child.gameObject.GetComponent<Toggle>().onValueChanged.AddListener(
                                                 delegate (bool on) { OnChange(on, child.gameObject); });
             }
-            if (child.name == "Button-Key")
+            if (child.name == "Button-Key" || child.name == "Button-Catsnap")
             {
                 child.gameObject.GetComponent<Toggle>().onValueChanged.AddListener(
                                                 delegate (bool on) { OnChange(on, child.gameObject); });
