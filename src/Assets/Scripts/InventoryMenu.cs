@@ -99,6 +99,11 @@ public class InventoryMenu : MonoBehaviour
                 }
             }
         }
+        if (i == 0)
+        {
+            selectedItem = null;
+            ItemChanger();
+        }
         RectTransform rt = Content.GetComponent<RectTransform>();
         rt.sizeDelta = new Vector2(0, i);
     }
