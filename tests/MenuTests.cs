@@ -112,6 +112,14 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void TheStatsCountTheEquipmentTheCatWearsAlready()
+    {
+        Cat("Sausage").EquippedCollar = (Item.item.Collar)Item.GetItemByName("Nugget's God Collar");
+        Run("click Button-Character\nframes 1\nclick ChangeChar\nsend ChangeChar SwitchCharacter\nframes 1");
+        Assert.Equal("30 + 5", Text("Text-StrengthS"));
+    }
+
+    [Fact]
     public void AnAbilityTheCatCanLearnIsBoughtWithItsOrbs()
     {
         CombatantFull.CatSave nugget = Cat("Nugget");
