@@ -168,6 +168,17 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void AStatusListedBeforeDownLeavesTheStatusPanelHiddenWithNothingToCycle()
+    {
+        Run(StartBattle + "\n" + NextTurn);
+        Cat("Sausage").Health = 0;
+        Cat("Sausage").StatusEffects.AddRange(new StatusEffect.statusEffect[] { new StatusEffect.Poison(), new StatusEffect.Down() });
+        Random.InitState(3);
+        Run(Scratch("CombatPlayer") + "\nframes 150");
+        Assert.Empty(Cat("Sausage").GetComponentInChildren<StatusDisplay>().statusEffects);
+    }
+
+    [Fact]
     public void AnOldFishHealsAHurtCatByItsSizeAndIsUsedUp()
     {
         Run(StartBattle);

@@ -23,6 +23,7 @@ public class StatusDisplay : MonoBehaviour
 
         if (statusEffects.Count == 0 || DontDisapear == true)
         {
+            statusEffects.Clear();
             Panel.SetActive(false);
         } else {
             if (!Panel.activeSelf) {
