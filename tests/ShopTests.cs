@@ -47,6 +47,14 @@ public class ShopTests : Game
     }
 
     [Fact]
+    public void TheListIsAsTallAsItsItems()
+    {
+        Run("click Button-ShopBuy\nframes 1");
+        Transform content = GameObject.Find("ShopMenu/Content-Items").transform;
+        Assert.Equal(40 * content.Cast<Transform>().Count(), content.GetComponent<RectTransform>().sizeDelta.y);
+    }
+
+    [Fact]
     public void APurchaseThatTheShiniesDoNotReachIsRefused()
     {
         CurrentGameState.shinies = 15;

@@ -68,7 +68,7 @@ public class ShopBuyMenu : MonoBehaviour
             }
         }
     }
-    public void stockInventory(List<Triple<Item.item, int, bool>> inventory, Item.item ItemType, int i)
+    public void stockInventory(List<Triple<Item.item, int, bool>> inventory, Item.item ItemType, ref int i)
     {
         foreach (var entry in inventory)
         {
@@ -136,7 +136,7 @@ public class ShopBuyMenu : MonoBehaviour
         }
 
         int i = 0;
-        stockInventory(InventoryTemp, ItemType, i);
+        stockInventory(InventoryTemp, ItemType, ref i);
         ScrollContent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, i);
         Shinies.GetComponent<Text>().text = CurrentGameState.shinies.ToString();
     }
