@@ -190,6 +190,15 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void UnequippingACharmSlotThatTheCollarLacksChangesNothing()
+    {
+        Run("click Button-Character\nframes 1\nclick Button-UnequipSlot1");
+        Run("click Button-Collar\nframes 1\nclick " + E + "Nugget's Worn Collar\nframes 1\nclick Button-UnequipSlot2");
+        Assert.Equal("Nugget's Worn Collar", Cat("Nugget").EquippedCollar.Name);
+        Assert.Equal("None", Text("Text-Slot2E"));
+    }
+
+    [Fact]
     public void TheSidekicksOutfitGoesOnHisOwnRig()
     {
         CurrentGameState.inventory[Item.GetItemByName("Red Bow")] = 1;

@@ -11,11 +11,11 @@ public class Unequip : MonoBehaviour
         Item.item removedItem = null;
         if (transform.parent.name == "Text-CollarE")
         { removedItem = currentPlayer.EquippedCollar; currentPlayer.EquippedCollar = null; }
-        else if (transform.parent.name == "Text-Slot1E")
+        else if (transform.parent.name == "Text-Slot1E" && currentPlayer.EquippedCollar != null)
         { removedItem = currentPlayer.EquippedCollar.Slot1; currentPlayer.EquippedCollar.Slot1 = null; }
-        else if (transform.parent.name == "Text-Slot2E")
+        else if (transform.parent.name == "Text-Slot2E" && currentPlayer.EquippedCollar != null && currentPlayer.EquippedCollar.charm.Length > 1)
         { removedItem = currentPlayer.EquippedCollar.Slot2; currentPlayer.EquippedCollar.Slot2 = null; }
-        else if (transform.parent.name == "Text-Slot3E")
+        else if (transform.parent.name == "Text-Slot3E" && currentPlayer.EquippedCollar != null && currentPlayer.EquippedCollar.charm.Length > 2)
         { removedItem = currentPlayer.EquippedCollar.Slot3; currentPlayer.EquippedCollar.Slot3 = null; }
         else if (transform.parent.name == "Text-HeadwearE")
         { removedItem = currentPlayer.EquippedHeadwear; currentPlayer.SetHeadwear = null; }
