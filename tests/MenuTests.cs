@@ -120,6 +120,15 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void ASlotButtonRightBelowItsRootStillOpensItsPanel()
+    {
+        Run("click Button-Character\nframes 1");
+        GameObject.Find("Button-Ability").transform.SetParent(GameObject.Find("CharacterMenu").transform);
+        Run("click Button-Ability");
+        Assert.Contains("up", Anim("AbilityPanel").triggers);
+    }
+
+    [Fact]
     public void AnAbilityTheCatCanLearnIsBoughtWithItsOrbs()
     {
         CombatantFull.CatSave nugget = Cat("Nugget");

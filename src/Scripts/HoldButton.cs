@@ -38,7 +38,7 @@ public class HoldButton : Button {
 
 	public override void OnPointerDown(PointerEventData eventData) {
 		base.OnPointerDown(eventData);
-		if (transform.parent.transform.parent.transform.parent != null){
+		if (transform.parent != null && transform.parent.transform.parent != null && transform.parent.transform.parent.transform.parent != null){
 			if (transform.parent.transform.parent.transform.parent.GetComponent<ScrollRect>() != null){
 				transform.parent.transform.parent.transform.parent.GetComponent<ScrollRect>().vertical = false;
 			}
@@ -58,7 +58,7 @@ public class HoldButton : Button {
 	public override void OnPointerUp(PointerEventData eventData) {
 		
 		base.OnPointerUp(eventData);
-		if (transform.parent.transform.parent.transform.parent != null){
+		if (transform.parent != null && transform.parent.transform.parent != null && transform.parent.transform.parent.transform.parent != null){
 			if (transform.parent.transform.parent.transform.parent.GetComponent<ScrollRect>() != null){
 				transform.parent.transform.parent.transform.parent.GetComponent<ScrollRect>().vertical = true;
 			}
