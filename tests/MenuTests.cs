@@ -52,6 +52,14 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void AMenuOpenedUnderALabelIsFoundAgainAndNotOpenedTwice()
+    {
+        GameObject.Find("Button-Debug").GetComponent<OpenMenu>().AddLabel = "-Cheats";
+        Run("click Button-Debug\nframes 1\nclick Button-Debug\nframes 1");
+        Assert.Single(Object.FindObjectsOfType<DebugMenu>());
+    }
+
+    [Fact]
     public void InventoryListsTheUsableItemsAndAFishHealsWhileATreatBoostsForGood()
     {
         Cat("Nugget").Health = 50;
@@ -76,6 +84,13 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void TheCatsnapTabListsOnlyCatsnaps()
+    {
+        Run("click Button-Inventory\nframes 1\nclick Button-Catsnap\nframes 1");
+        Assert.DoesNotContain("Old Fish", Host.Show("InvCanvas/BackgroundPanel/Content-Items"));
+    }
+
+    [Fact]
     public void CharacterScreenShowsTheStatsAndSwitchesToTheSidekickWithHisAbilities()
     {
         Run("click Button-Character\nframes 1");
@@ -94,6 +109,23 @@ public class MenuTests : Game
         Run("click CharacterMenu/CharCanvas/AbilityPanel/Content-Abilities/Scratch/Button-Info\nsend AbilityInfoPanel UpdateAbility");
         Assert.Equal("Scratch", Text("Info-Title"));
         Assert.Equal(new Ability.Scratch(null).description, Text("Info-Description"));
+    }
+
+    [Fact]
+    public void TheStatsCountTheEquipmentTheCatWearsAlready()
+    {
+        Cat("Sausage").EquippedCollar = (Item.item.Collar)Item.GetItemByName("Nugget's God Collar");
+        Run("click Button-Character\nframes 1\nclick ChangeChar\nsend ChangeChar SwitchCharacter\nframes 1");
+        Assert.Equal("30 + 5", Text("Text-StrengthS"));
+    }
+
+    [Fact]
+    public void ASlotButtonRightBelowItsRootStillOpensItsPanel()
+    {
+        Run("click Button-Character\nframes 1");
+        GameObject.Find("Button-Ability").transform.SetParent(GameObject.Find("CharacterMenu").transform);
+        Run("click Button-Ability");
+        Assert.Contains("up", Anim("AbilityPanel").triggers);
     }
 
     [Fact]
@@ -164,6 +196,15 @@ public class MenuTests : Game
         Assert.Null(Cat("Nugget").EquippedCollar);
         Assert.Equal(1, Count("Nugget's Worn Collar"));
         Assert.Equal(1, Count("Shark Charm"));
+    }
+
+    [Fact]
+    public void UnequippingACharmSlotThatTheCollarLacksChangesNothing()
+    {
+        Run("click Button-Character\nframes 1\nclick Button-UnequipSlot1");
+        Run("click Button-Collar\nframes 1\nclick " + E + "Nugget's Worn Collar\nframes 1\nclick Button-UnequipSlot2");
+        Assert.Equal("Nugget's Worn Collar", Cat("Nugget").EquippedCollar.Name);
+        Assert.Equal("None", Text("Text-Slot2E"));
     }
 
     [Fact]

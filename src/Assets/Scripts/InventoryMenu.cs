@@ -99,6 +99,11 @@ public class InventoryMenu : MonoBehaviour
                 }
             }
         }
+        if (i == 0)
+        {
+            selectedItem = null;
+            ItemChanger();
+        }
         RectTransform rt = Content.GetComponent<RectTransform>();
         rt.sizeDelta = new Vector2(0, i);
     }
@@ -199,7 +204,7 @@ public class InventoryMenu : MonoBehaviour
                 child.gameObject.GetComponent<Toggle>().onValueChanged.AddListener(
                                                 delegate (bool on) { OnChange(on, child.gameObject); });
             }
-            if (child.name == "Button-Key")
+            if (child.name == "Button-Key" || child.name == "Button-Catsnap")
             {
                 child.gameObject.GetComponent<Toggle>().onValueChanged.AddListener(
                                                 delegate (bool on) { OnChange(on, child.gameObject); });
