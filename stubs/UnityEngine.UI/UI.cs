@@ -96,7 +96,9 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string shown = "";
+        /// <summary>As in Unity, a null text is kept as empty.</summary>
+        public string text { get { return shown; } set { shown = value ?? ""; } }
     }
 
     public class Outline : UIBehaviour
