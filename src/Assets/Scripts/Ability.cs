@@ -1997,17 +1997,17 @@ public class Ability
 
             Combatant currentTarget = target; //needed for parry
 
-            string action1 = GameObject.Find("Battle Menu").GetComponent<BattleMenu>().PendingDefense;
+            string pendingDefense = GameObject.Find("Battle Menu").GetComponent<BattleMenu>().PendingDefense;
 
-            if (action1 == "Dodge")
+            if (pendingDefense == "Dodge")
             {
                 dodged = action.checkDodge(target);
             }
-            else if (action1 == "Guard")
+            else if (pendingDefense == "Guard")
             {
                 damage = action.checkGuard(target, damage);
             }
-            else if (action1 == "Parry")
+            else if (pendingDefense == "Parry")
             {
                 parried = action.checkParry(target);
             }
