@@ -540,10 +540,10 @@ public class Combatant : MonoBehaviour
         foreach (StatusEffect.statusEffect effect in effectsToAdd)
         {
             bool one = false;
-            foreach (StatusEffect.statusEffect JKL in StatusEffects)
+            foreach (StatusEffect.statusEffect existing in StatusEffects)
             {
 
-                if (JKL == effect)
+                if (existing == effect)
                 {
                     one = true;
                     break;
@@ -801,12 +801,12 @@ public class Combatant : MonoBehaviour
     public void RemoveStatus(StatusEffect.statusEffect EffectToCheck) //remove specific status effect
     {
         StatusEffect.statusEffect ObjectToRemove = null;
-        foreach (StatusEffect.statusEffect JKL in StatusEffects)
+        foreach (StatusEffect.statusEffect status in StatusEffects)
         {
 
-            if (JKL.Name == EffectToCheck.Name)
+            if (status.Name == EffectToCheck.Name)
             {
-                ObjectToRemove = JKL;
+                ObjectToRemove = status;
             }
         }
 
