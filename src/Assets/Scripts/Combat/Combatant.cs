@@ -539,17 +539,17 @@ public class Combatant : MonoBehaviour
 
         foreach (StatusEffect.statusEffect effect in effectsToAdd)
         {
-            bool one = false;
+            bool found = false;
             foreach (StatusEffect.statusEffect existing in StatusEffects)
             {
 
                 if (existing == effect)
                 {
-                    one = true;
+                    found = true;
                     break;
                 }
             }
-            if (one == false)
+            if (found == false)
             {
                 StatusEffects.Add(effect);
             }
