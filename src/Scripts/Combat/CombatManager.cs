@@ -403,7 +403,7 @@ public class CombatManager : MonoBehaviour
 
 
 
-                    List<statusEffect> tmp = new List<statusEffect>();
+                    List<statusEffect> postBattleStatuses = new List<statusEffect>();
 
 
 
@@ -415,7 +415,7 @@ public class CombatManager : MonoBehaviour
 
                         {
 
-                            tmp.Add(status);
+                            postBattleStatuses.Add(status);
 
                         }
 
@@ -423,7 +423,7 @@ public class CombatManager : MonoBehaviour
 
 
 
-                    combatantFull.statusEffects = tmp;
+                    combatantFull.statusEffects = postBattleStatuses;
 
 
 
