@@ -503,17 +503,17 @@ public class CombatManager : MonoBehaviour
 
 
 
-                        string[] temp = QuestEntryOnWin[count].Split(new char[] { '#' });
+                        string[] chunks = QuestEntryOnWin[count].Split(new char[] { '#' });
 
                         string[] holder = new string[3];
 
                         var innercount = 0;
 
-                        foreach (string tempchunk in temp)
+                        foreach (string chunk in chunks)
 
                         {
 
-                            holder[innercount] = tempchunk.Replace("#", string.Empty);
+                            holder[innercount] = chunk.Replace("#", string.Empty);
                             innercount++;
                         }
 
