@@ -552,11 +552,11 @@ public class CombatManager : MonoBehaviour
 
             Destroy(PlayerObject);
             Destroy(SidekickObject);
-            foreach (var objj in enemyObjects)
+            foreach (var enemyObject in enemyObjects)
 
             {
 
-                Destroy(objj);
+                Destroy(enemyObject);
 
             }
             GameState.SaveGame();
