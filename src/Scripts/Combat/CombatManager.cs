@@ -447,17 +447,17 @@ public class CombatManager : MonoBehaviour
 
         bool ready = true;
 
-        foreach (GameObject level in everything)
+        foreach (GameObject thing in everything)
 
         {
 
-            if (level.GetComponent<ExperienceCounter>() != null && level.GetComponent<ExperienceCounter>().StillCounting)
+            if (thing.GetComponent<ExperienceCounter>() != null && thing.GetComponent<ExperienceCounter>().StillCounting)
 
             {
 
                 ready = false;
 
-                level.GetComponent<ExperienceCounter>().EndCount();
+                thing.GetComponent<ExperienceCounter>().EndCount();
 
 
 
