@@ -1080,9 +1080,9 @@ public class CombatManager : MonoBehaviour
             if (child.gameObject.name == "HealthCanvas")
             {
 
-                foreach (Transform hod in child)
+                foreach (Transform panel in child)
                 {
-                    foreach (Transform child3 in hod)
+                    foreach (Transform child3 in panel)
                     {
                         if (child3.name == "Name")
                         {
@@ -1127,9 +1127,9 @@ public class CombatManager : MonoBehaviour
             {
                 if (child.gameObject.name == "HealthCanvas")
                 {
-                    foreach (Transform hod in child)
+                    foreach (Transform panel in child)
                     {
-                        foreach (Transform child3 in hod)
+                        foreach (Transform child3 in panel)
                         {
 
                             if (child3.name == "Name")
