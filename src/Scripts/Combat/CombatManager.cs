@@ -1082,35 +1082,35 @@ public class CombatManager : MonoBehaviour
 
                 foreach (Transform panel in child)
                 {
-                    foreach (Transform child3 in panel)
+                    foreach (Transform element in panel)
                     {
-                        if (child3.name == "Name")
+                        if (element.name == "Name")
                         {
-                            child3.GetComponent<Text>().text = combatant.Name;
+                            element.GetComponent<Text>().text = combatant.Name;
                         }
-                        if (child3.name == "HP")
+                        if (element.name == "HP")
                         {
-                            child3.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
+                            element.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
                         }
-                        if (child3.name == "EP")
+                        if (element.name == "EP")
                         {
-                            child3.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
+                            element.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
                         }
-                        if (child3.name == "Status")
+                        if (element.name == "Status")
                         {
                             if (StatusReset)
                             {
-                                child3.GetComponent<StatusDisplay>().ResetStatuses();
+                                element.GetComponent<StatusDisplay>().ResetStatuses();
                             }
                         }
-                        if (child3.name == "Stance")
+                        if (element.name == "Stance")
                         {
                             string st = string.Empty;
                             if (combatant.CurrentStance == CombatantFull.stance.Balanced) { st = "BAL"; }
                             else if (combatant.CurrentStance == CombatantFull.stance.Cautious) { st = "CAU"; }
                             else if (combatant.CurrentStance == CombatantFull.stance.Reckless) { st = "REK"; }
 
-                            child3.GetComponent<Animator>().SetTrigger(st);
+                            element.GetComponent<Animator>().SetTrigger(st);
                         }
                     }
                 }
@@ -1129,34 +1129,34 @@ public class CombatManager : MonoBehaviour
                 {
                     foreach (Transform panel in child)
                     {
-                        foreach (Transform child3 in panel)
+                        foreach (Transform element in panel)
                         {
 
-                            if (child3.name == "Name")
+                            if (element.name == "Name")
                             {
-                                child3.GetComponent<Text>().text = combatant.Name;
+                                element.GetComponent<Text>().text = combatant.Name;
                             }
-                            if (child3.name == "HP")
+                            if (element.name == "HP")
                             {
-                                child3.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
+                                element.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
                             }
-                            if (child3.name == "EP")
+                            if (element.name == "EP")
                             {
-                                child3.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
+                                element.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
                             }
-                            if (child3.name == "Status")
+                            if (element.name == "Status")
                             {
-                                child3.GetComponent<StatusDisplay>().ResetStatuses();
+                                element.GetComponent<StatusDisplay>().ResetStatuses();
                             }
 
-                            if (child3.name == "Stance")
+                            if (element.name == "Stance")
                             {
                                 string st = string.Empty;
                                 if (combatant.CurrentStance == CombatantFull.stance.Balanced) { st = "BAL"; }
                                 else if (combatant.CurrentStance == CombatantFull.stance.Cautious) { st = "CAU"; }
                                 else if (combatant.CurrentStance == CombatantFull.stance.Reckless) { st = "REK"; }
 
-                                child3.GetComponent<Animator>().SetTrigger(st);
+                                element.GetComponent<Animator>().SetTrigger(st);
 
                             }
                         }
@@ -1179,15 +1179,15 @@ public class CombatManager : MonoBehaviour
             {
                 if (child.name == "TargetCanvas")
                 {
-                    foreach (Transform child3 in child.transform)
+                    foreach (Transform element in child.transform)
                     {
-                        if (child3.name == "ArrowUp")
+                        if (element.name == "ArrowUp")
                         {
-                            child3.GetComponent<ArrowTurnOn>().TurnOn(false);
+                            element.GetComponent<ArrowTurnOn>().TurnOn(false);
                         }
-                        else if (child3.name == "Target")
+                        else if (element.name == "Target")
                         {
-                            child3.GetComponent<Button>().interactable = false;
+                            element.GetComponent<Button>().interactable = false;
                         }
                     }
                 }
