@@ -1273,20 +1273,20 @@ public class CombatManager : MonoBehaviour
         if (Combatant.EquippedHeadwear != null)
         {
             AddItemEffects(Combatant, Combatant.EquippedHeadwear);
-            GameObject pp = null;
-            if (Combatant.Name == "Nugget") { pp = PlayerObject; }
-            else if (Combatant.Name == "Sausage") { pp = SidekickObject; }
+            GameObject catObject = null;
+            if (Combatant.Name == "Nugget") { catObject = PlayerObject; }
+            else if (Combatant.Name == "Sausage") { catObject = SidekickObject; }
 
             GameObject headwear = null;
-            foreach (Transform child in pp.GetComponentsInChildren<Transform>())
+            foreach (Transform child in catObject.GetComponentsInChildren<Transform>())
             {
                 if (child.name == "Headwear") { headwear = child.gameObject; break; }
             }
-            if (pp.transform.localScale.x == 1)
+            if (catObject.transform.localScale.x == 1)
             {
                 headwear.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Headwear/" + Combatant.EquippedHeadwear.Name + "-0");
             }
-            else if (pp.transform.localScale.x == -1)
+            else if (catObject.transform.localScale.x == -1)
             {
                 headwear.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Headwear/" + Combatant.EquippedHeadwear.Name + "-1");
             }
