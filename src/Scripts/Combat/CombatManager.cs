@@ -1022,7 +1022,7 @@ public class CombatManager : MonoBehaviour
         int gold = 0;
         List<string> items = new List<string>();
 
-        bool miss = false;
+        bool victory = false;
 
         foreach (Combatant enemy in enemies)
         {
@@ -1038,7 +1038,7 @@ public class CombatManager : MonoBehaviour
                 }
             }
         }
-        battleReward = new BattleReward(miss, exp, gold, items);
+        battleReward = new BattleReward(victory, exp, gold, items);
     }
 
     private static BattleState checkBattleState()
