@@ -170,9 +170,9 @@ public class BattleMenu: MonoBehaviour
 
             {
                 bool hasItem = false;
-                foreach (var stat in CurrentGameState.inventory)
+                foreach (var entry in CurrentGameState.inventory)
                 {
-                    if (stat.Value > 0)
+                    if (entry.Value > 0)
                     {
                         hasItem = true;
                         break;
@@ -295,9 +295,9 @@ public class BattleMenu: MonoBehaviour
     public void PopulateItems()
     {
         bool hasItem = false;
-        foreach (var stat in CurrentGameState.inventory)
+        foreach (var entry in CurrentGameState.inventory)
         {
-            if (stat.Value > 0)
+            if (entry.Value > 0)
             {
                 hasItem = true;
                 break;
@@ -307,26 +307,26 @@ public class BattleMenu: MonoBehaviour
         if (hasItem)
         {
 
-            foreach (var stat in CurrentGameState.inventory)
+            foreach (var entry in CurrentGameState.inventory)
             {
-                if (stat.Key is Item.item.Usable & stat.Value > 0)
+                if (entry.Key is Item.item.Usable & entry.Value > 0)
                 {
-                    if (stat.Key.Ability != null)
+                    if (entry.Key.Ability != null)
                     {
                         GameObject button = (GameObject)Instantiate(Resources.Load("UI Prefabs/Button-ItemInScrollBattle"));
-                        button.GetComponent<AbilityButton>().ability = stat.Key.Ability;
+                        button.GetComponent<AbilityButton>().ability = entry.Key.Ability;
 
                         button.transform.SetParent(GameObject.Find("Content-BattleItems").transform, false);
-                        button.name = stat.Key.Name;
+                        button.name = entry.Key.Name;
                         foreach (Transform child in button.transform)
                         {
                             if (child.name == "ItemName")
                             {
-                                child.GetComponent<Text>().text = "  " + stat.Key.Name;
+                                child.GetComponent<Text>().text = "  " + entry.Key.Name;
                             }
                             else if (child.name == "ItemCost")
                             {
-                                child.GetComponent<Text>().text = "x" + stat.Value.ToString();
+                                child.GetComponent<Text>().text = "x" + entry.Value.ToString();
                             }
                         }
 
@@ -594,11 +594,11 @@ public class BattleMenu: MonoBehaviour
         
         if (pendingAttack is Ability.item)
         {
-            foreach (var stat in CurrentGameState.inventory)
+            foreach (var entry in CurrentGameState.inventory)
             {
-                if (stat.Key.Name == pendingAttack.name)
+                if (entry.Key.Name == pendingAttack.name)
                 {
-                    pendingItem = stat.Key;
+                    pendingItem = entry.Key;
                 }
             }
         }
