@@ -258,7 +258,7 @@ public class selectAttack
 
     public void StanceChange()
     {
-        List<CombatantFull.animalType> nonCurrentStance = new List<CombatantFull.animalType>();
+        List<CombatantFull.animalType> animalTypes = new List<CombatantFull.animalType>();
 
         foreach (Combatant c in CombatManager.enemies)
         {
@@ -266,7 +266,7 @@ public class selectAttack
             {
                 bool addAnimalCandidate = true;
 
-                foreach (CombatantFull.animalType a in nonCurrentStance)
+                foreach (CombatantFull.animalType a in animalTypes)
                 {
                     if (a == c.Type)
                     {
@@ -275,22 +275,22 @@ public class selectAttack
                 }
                 if (addAnimalCandidate)
                 {
-                    nonCurrentStance.Add(c.Type);
+                    animalTypes.Add(c.Type);
                 }
             }
                 
         }
 
-        foreach(CombatantFull.animalType t in nonCurrentStance)
+        foreach(CombatantFull.animalType t in animalTypes)
         {
             Debug.Log(t);
         }
 
-        if (nonCurrentStance.Count > 1)
+        if (animalTypes.Count > 1)
         {
             Debug.Log("There is more than one animal type");
         }
-        else if (nonCurrentStance.Count == 1)
+        else if (animalTypes.Count == 1)
         {
             
             Debug.Log("There is only one animal type");
@@ -311,7 +311,7 @@ public class selectAttack
             }
         }
 
-        nonCurrentStance.Clear();
+        animalTypes.Clear();
 
     }
 
