@@ -503,7 +503,7 @@ public class Ability
                 {
                     if (weak.Type == type)
                     {
-                        hitChance = (int)((double)(hitChance * weak.Evade));
+                        hitChance = (int)(hitChance * weak.Evade);
                     }
                 }
             }
@@ -1971,12 +1971,12 @@ public class Ability
             //"points of damage" are not directly applying to health
             if (action.stat == governingStat.Strength)
             {
-                damage = ((Math.Pow((double)me.level, 0)) / (double)2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Strength)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Defense)])
+                damage = ((Math.Pow(me.level, 0)) / 2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Strength)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Defense)])
                     * (Math.Pow((float)action.power, 0.5));
             }
             else if (action.stat == governingStat.Charm)
             {
-                damage = ((Math.Pow((double)me.level, 0)) / (double)2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Charm)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Courage)])
+                damage = ((Math.Pow(me.level, 0)) / 2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Charm)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Courage)])
                     * (Math.Pow((float)action.power, 0.5));
             }
             damage = action.checkWeakness(target, damage);
