@@ -579,7 +579,7 @@ public class Ability
             double DodgeChance = 5;
             bool dodged = false;
 
-            if ((int)me.CurrentStance == 0)
+            if (me.CurrentStance == CombatantFull.stance.Cautious)
             {
                 DodgeChance = me.Dodge;
                 target.DefendingCorrectly = true;
