@@ -545,7 +545,7 @@ public class Ability
                                 if (target.Exposure != 1.0)
                                 {
 
-                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[3] * target.StatsCurrent[1]))) * me.ExposureBonus / target.Sturdiness * 32;
+                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[target.getStat(Combatant._stat.Defense)] * target.StatsCurrent[target.getStat(Combatant._stat.Finesse)]))) * me.ExposureBonus / target.Sturdiness * 32;
                                     double change = ((1.0 - wp.Resist) * wp.Evade) * ((1.0 - wp.Resist) * wp.Evade) * exposedChange;
 
                                     target.Exposure += change;
@@ -553,7 +553,7 @@ public class Ability
 
                                 if (this is meleeAttack)
                                 {
-                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[3] * target.StatsCurrent[1]))) * me.ExposureBonus / target.Sturdiness * 32;
+                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[target.getStat(Combatant._stat.Defense)] * target.StatsCurrent[target.getStat(Combatant._stat.Finesse)]))) * me.ExposureBonus / target.Sturdiness * 32;
                                     double change = ((1.0 - wp.Resist) * wp.Evade) * ((1.0 - wp.Resist) * wp.Evade) * exposedChange;
                                     change = me.MaxEffort * change * UnityEngine.Random.Range(0.95f, 1.05f) / 2.0;
                                     if ((int)change < 1)
@@ -2023,7 +2023,7 @@ public class Ability
 
             if ((target.Exposure == 1.0) || (isCritical))
             {
-                damage += ((me.StatsCurrent[1]) * (me.StatsCurrent[1]) * (me.StatsCurrent[1]) * (me.StatsCurrent[1]) * damage) / 4000;
+                damage += ((me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * damage) / 4000;
 
                 isCritical = true;
             }
