@@ -503,7 +503,7 @@ public class Ability
                 {
                     if (weak.Type == type)
                     {
-                        hitChance = (int)((double)(hitChance * weak.Evade));
+                        hitChance = (int)(hitChance * weak.Evade);
                     }
                 }
             }
@@ -545,7 +545,7 @@ public class Ability
                                 if (target.Exposure != 1.0)
                                 {
 
-                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[3] * target.StatsCurrent[1]))) * me.ExposureBonus / target.Sturdiness * 32;
+                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[target.getStat(Combatant._stat.Defense)] * target.StatsCurrent[target.getStat(Combatant._stat.Finesse)]))) * me.ExposureBonus / target.Sturdiness * 32;
                                     double change = ((1.0 - wp.Resist) * wp.Evade) * ((1.0 - wp.Resist) * wp.Evade) * exposedChange;
 
                                     target.Exposure += change;
@@ -553,7 +553,7 @@ public class Ability
 
                                 if (this is meleeAttack)
                                 {
-                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[3] * target.StatsCurrent[1]))) * me.ExposureBonus / target.Sturdiness * 32;
+                                    double exposedChange = (1.0 / (Math.Sqrt(target.level * target.StatsCurrent[target.getStat(Combatant._stat.Defense)] * target.StatsCurrent[target.getStat(Combatant._stat.Finesse)]))) * me.ExposureBonus / target.Sturdiness * 32;
                                     double change = ((1.0 - wp.Resist) * wp.Evade) * ((1.0 - wp.Resist) * wp.Evade) * exposedChange;
                                     change = me.MaxEffort * change * UnityEngine.Random.Range(0.95f, 1.05f) / 2.0;
                                     if ((int)change < 1)
@@ -579,7 +579,7 @@ public class Ability
             double DodgeChance = 5;
             bool dodged = false;
 
-            if ((int)me.CurrentStance == 0)
+            if (me.CurrentStance == CombatantFull.stance.Cautious)
             {
                 DodgeChance = me.Dodge;
                 target.DefendingCorrectly = true;
@@ -1971,12 +1971,12 @@ public class Ability
             //"points of damage" are not directly applying to health
             if (action.stat == governingStat.Strength)
             {
-                damage = ((Math.Pow((double)me.level, 0)) / (double)2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Strength)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Defense)])
+                damage = ((Math.Pow(me.level, 0)) / 2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Strength)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Defense)])
                     * (Math.Pow((float)action.power, 0.5));
             }
             else if (action.stat == governingStat.Charm)
             {
-                damage = ((Math.Pow((double)me.level, 0)) / (double)2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Charm)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Courage)])
+                damage = ((Math.Pow(me.level, 0)) / 2 + 1) * (me.StatsCurrent[me.getStat(Combatant._stat.Charm)] / (double)target.StatsCurrent[target.getStat(Combatant._stat.Courage)])
                     * (Math.Pow((float)action.power, 0.5));
             }
             damage = action.checkWeakness(target, damage);
@@ -1997,17 +1997,17 @@ public class Ability
 
             Combatant currentTarget = target; //needed for parry
 
-            string action1 = GameObject.Find("Battle Menu").GetComponent<BattleMenu>().PendingDefense;
+            string pendingDefense = GameObject.Find("Battle Menu").GetComponent<BattleMenu>().PendingDefense;
 
-            if (action1 == "Dodge")
+            if (pendingDefense == "Dodge")
             {
                 dodged = action.checkDodge(target);
             }
-            else if (action1 == "Guard")
+            else if (pendingDefense == "Guard")
             {
                 damage = action.checkGuard(target, damage);
             }
-            else if (action1 == "Parry")
+            else if (pendingDefense == "Parry")
             {
                 parried = action.checkParry(target);
             }
@@ -2023,7 +2023,7 @@ public class Ability
 
             if ((target.Exposure == 1.0) || (isCritical))
             {
-                damage += ((me.StatsCurrent[1]) * (me.StatsCurrent[1]) * (me.StatsCurrent[1]) * (me.StatsCurrent[1]) * damage) / 4000;
+                damage += ((me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * (me.StatsCurrent[me.getStat(Combatant._stat.Finesse)]) * damage) / 4000;
 
                 isCritical = true;
             }

@@ -403,7 +403,7 @@ public class CombatManager : MonoBehaviour
 
 
 
-                    List<statusEffect> tmp = new List<statusEffect>();
+                    List<statusEffect> postBattleStatuses = new List<statusEffect>();
 
 
 
@@ -415,7 +415,7 @@ public class CombatManager : MonoBehaviour
 
                         {
 
-                            tmp.Add(status);
+                            postBattleStatuses.Add(status);
 
                         }
 
@@ -423,7 +423,7 @@ public class CombatManager : MonoBehaviour
 
 
 
-                    combatantFull.statusEffects = tmp;
+                    combatantFull.statusEffects = postBattleStatuses;
 
 
 
@@ -447,17 +447,17 @@ public class CombatManager : MonoBehaviour
 
         bool ready = true;
 
-        foreach (GameObject level in everything)
+        foreach (GameObject thing in everything)
 
         {
 
-            if (level.GetComponent<ExperienceCounter>() != null && level.GetComponent<ExperienceCounter>().StillCounting)
+            if (thing.GetComponent<ExperienceCounter>() != null && thing.GetComponent<ExperienceCounter>().StillCounting)
 
             {
 
                 ready = false;
 
-                level.GetComponent<ExperienceCounter>().EndCount();
+                thing.GetComponent<ExperienceCounter>().EndCount();
 
 
 
@@ -503,17 +503,17 @@ public class CombatManager : MonoBehaviour
 
 
 
-                        string[] temp = QuestEntryOnWin[count].Split(new char[] { '#' });
+                        string[] chunks = QuestEntryOnWin[count].Split(new char[] { '#' });
 
                         string[] holder = new string[3];
 
                         var innercount = 0;
 
-                        foreach (string tempchunk in temp)
+                        foreach (string chunk in chunks)
 
                         {
 
-                            holder[innercount] = tempchunk.Replace("#", string.Empty);
+                            holder[innercount] = chunk.Replace("#", string.Empty);
                             innercount++;
                         }
 
@@ -552,11 +552,11 @@ public class CombatManager : MonoBehaviour
 
             Destroy(PlayerObject);
             Destroy(SidekickObject);
-            foreach (var objj in enemyObjects)
+            foreach (var enemyObject in enemyObjects)
 
             {
 
-                Destroy(objj);
+                Destroy(enemyObject);
 
             }
             GameState.SaveGame();
@@ -1022,7 +1022,7 @@ public class CombatManager : MonoBehaviour
         int gold = 0;
         List<string> items = new List<string>();
 
-        bool miss = false;
+        bool victory = false;
 
         foreach (Combatant enemy in enemies)
         {
@@ -1038,7 +1038,7 @@ public class CombatManager : MonoBehaviour
                 }
             }
         }
-        battleReward = new BattleReward(miss, exp, gold, items);
+        battleReward = new BattleReward(victory, exp, gold, items);
     }
 
     private static BattleState checkBattleState()
@@ -1080,37 +1080,37 @@ public class CombatManager : MonoBehaviour
             if (child.gameObject.name == "HealthCanvas")
             {
 
-                foreach (Transform hod in child)
+                foreach (Transform panel in child)
                 {
-                    foreach (Transform child3 in hod)
+                    foreach (Transform element in panel)
                     {
-                        if (child3.name == "Name")
+                        if (element.name == "Name")
                         {
-                            child3.GetComponent<Text>().text = combatant.Name;
+                            element.GetComponent<Text>().text = combatant.Name;
                         }
-                        if (child3.name == "HP")
+                        if (element.name == "HP")
                         {
-                            child3.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
+                            element.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
                         }
-                        if (child3.name == "EP")
+                        if (element.name == "EP")
                         {
-                            child3.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
+                            element.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
                         }
-                        if (child3.name == "Status")
+                        if (element.name == "Status")
                         {
                             if (StatusReset)
                             {
-                                child3.GetComponent<StatusDisplay>().ResetStatuses();
+                                element.GetComponent<StatusDisplay>().ResetStatuses();
                             }
                         }
-                        if (child3.name == "Stance")
+                        if (element.name == "Stance")
                         {
                             string st = string.Empty;
                             if (combatant.CurrentStance == CombatantFull.stance.Balanced) { st = "BAL"; }
                             else if (combatant.CurrentStance == CombatantFull.stance.Cautious) { st = "CAU"; }
                             else if (combatant.CurrentStance == CombatantFull.stance.Reckless) { st = "REK"; }
 
-                            child3.GetComponent<Animator>().SetTrigger(st);
+                            element.GetComponent<Animator>().SetTrigger(st);
                         }
                     }
                 }
@@ -1127,36 +1127,36 @@ public class CombatManager : MonoBehaviour
             {
                 if (child.gameObject.name == "HealthCanvas")
                 {
-                    foreach (Transform hod in child)
+                    foreach (Transform panel in child)
                     {
-                        foreach (Transform child3 in hod)
+                        foreach (Transform element in panel)
                         {
 
-                            if (child3.name == "Name")
+                            if (element.name == "Name")
                             {
-                                child3.GetComponent<Text>().text = combatant.Name;
+                                element.GetComponent<Text>().text = combatant.Name;
                             }
-                            if (child3.name == "HP")
+                            if (element.name == "HP")
                             {
-                                child3.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
+                                element.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
                             }
-                            if (child3.name == "EP")
+                            if (element.name == "EP")
                             {
-                                child3.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
+                                element.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
                             }
-                            if (child3.name == "Status")
+                            if (element.name == "Status")
                             {
-                                child3.GetComponent<StatusDisplay>().ResetStatuses();
+                                element.GetComponent<StatusDisplay>().ResetStatuses();
                             }
 
-                            if (child3.name == "Stance")
+                            if (element.name == "Stance")
                             {
                                 string st = string.Empty;
                                 if (combatant.CurrentStance == CombatantFull.stance.Balanced) { st = "BAL"; }
                                 else if (combatant.CurrentStance == CombatantFull.stance.Cautious) { st = "CAU"; }
                                 else if (combatant.CurrentStance == CombatantFull.stance.Reckless) { st = "REK"; }
 
-                                child3.GetComponent<Animator>().SetTrigger(st);
+                                element.GetComponent<Animator>().SetTrigger(st);
 
                             }
                         }
@@ -1179,15 +1179,15 @@ public class CombatManager : MonoBehaviour
             {
                 if (child.name == "TargetCanvas")
                 {
-                    foreach (Transform child3 in child.transform)
+                    foreach (Transform element in child.transform)
                     {
-                        if (child3.name == "ArrowUp")
+                        if (element.name == "ArrowUp")
                         {
-                            child3.GetComponent<ArrowTurnOn>().TurnOn(false);
+                            element.GetComponent<ArrowTurnOn>().TurnOn(false);
                         }
-                        else if (child3.name == "Target")
+                        else if (element.name == "Target")
                         {
-                            child3.GetComponent<Button>().interactable = false;
+                            element.GetComponent<Button>().interactable = false;
                         }
                     }
                 }
@@ -1273,20 +1273,20 @@ public class CombatManager : MonoBehaviour
         if (Combatant.EquippedHeadwear != null)
         {
             AddItemEffects(Combatant, Combatant.EquippedHeadwear);
-            GameObject pp = null;
-            if (Combatant.Name == "Nugget") { pp = PlayerObject; }
-            else if (Combatant.Name == "Sausage") { pp = SidekickObject; }
+            GameObject catObject = null;
+            if (Combatant.Name == "Nugget") { catObject = PlayerObject; }
+            else if (Combatant.Name == "Sausage") { catObject = SidekickObject; }
 
             GameObject headwear = null;
-            foreach (Transform child in pp.GetComponentsInChildren<Transform>())
+            foreach (Transform child in catObject.GetComponentsInChildren<Transform>())
             {
                 if (child.name == "Headwear") { headwear = child.gameObject; break; }
             }
-            if (pp.transform.localScale.x == 1)
+            if (catObject.transform.localScale.x == 1)
             {
                 headwear.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Headwear/" + Combatant.EquippedHeadwear.Name + "-0");
             }
-            else if (pp.transform.localScale.x == -1)
+            else if (catObject.transform.localScale.x == -1)
             {
                 headwear.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Headwear/" + Combatant.EquippedHeadwear.Name + "-1");
             }
