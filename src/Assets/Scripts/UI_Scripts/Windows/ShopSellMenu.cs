@@ -130,14 +130,14 @@ public class ShopSellMenu : MonoBehaviour{
     public void SelectItem(Item.item ItemToUse)
     {
 
-        Item.item Temp = null;
+        Item.item firstItem = null;
         selectedItem = null;
 
         foreach (KeyValuePair<Item.item, int> entry in CurrentGameState.inventory)
         {
             if (entry.Value > 0 && entry.Key is Item.item.Usable)
             {
-                Temp = entry.Key;
+                firstItem = entry.Key;
                 break;
             }
         }
@@ -148,7 +148,7 @@ public class ShopSellMenu : MonoBehaviour{
         }
         else
         {
-            selectedItem = Temp;
+            selectedItem = firstItem;
         }
 
         if (selectedItem != null)
