@@ -47,7 +47,7 @@ public abstract class Shop : IShop
             int iDifference2 = (int)iDifference;
             CurrentGameState.GameStats.UpdateRestockTime(iDifference2);
             Dictionary<string, Dictionary<Item.item, int>> Inventories = CurrentGameState.Shops;
-            Dictionary<string, Dictionary<Item.item, int>> Inventories2 = new Dictionary<string, Dictionary<Item.item, int>>();
+            Dictionary<string, Dictionary<Item.item, int>> NewInventories = new Dictionary<string, Dictionary<Item.item, int>>();
             foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in Inventories)
             {
                 CurrentGameState.ShopsSpecial[Inventory.Key].Clear();
@@ -88,10 +88,10 @@ public abstract class Shop : IShop
                         }
                     }
                 }
-                Inventories2.Add(Inventory.Key, NewInventory);
+                NewInventories.Add(Inventory.Key, NewInventory);
             }
             // Adds the new inventory to the other inventory
-            foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in Inventories2)
+            foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in NewInventories)
             {
                 foreach (KeyValuePair<Item.item, int> Item in Inventory.Value)
                 {
