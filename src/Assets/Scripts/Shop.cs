@@ -44,8 +44,7 @@ public abstract class Shop : IShop
         if (System.DateTime.Now.Subtract(CurrentGameState.GameStats.ShopsLastRestocked) > System.TimeSpan.FromMinutes(CurrentGameState.GameStats.RestockMinutes))
         {
             double iDifference = System.DateTime.Now.Subtract(CurrentGameState.GameStats.ShopsLastRestocked).TotalMinutes / CurrentGameState.GameStats.RestockMinutes;
-            int iDifference2 = (int)iDifference;
-            CurrentGameState.GameStats.UpdateRestockTime(iDifference2);
+            CurrentGameState.GameStats.UpdateRestockTime((int)iDifference);
             Dictionary<string, Dictionary<Item.item, int>> Inventories = CurrentGameState.Shops;
             Dictionary<string, Dictionary<Item.item, int>> NewInventories = new Dictionary<string, Dictionary<Item.item, int>>();
             foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in Inventories)
@@ -72,9 +71,8 @@ public abstract class Shop : IShop
                 CurrentGameState.ShopsSpecial[Inventory.Key].Add(ItemChosen, 1);
 
                 Dictionary<Item.item, int> NewInventory = new Dictionary<Item.item, int>();
-                Dictionary<Item.item, int> Inventory2 = Inventory.Value;
                 Dictionary<Item.item, int> Restock = CurrentGameState.Restock[Inventory.Key];
-                foreach (KeyValuePair<Item.item, int> StockItem in Inventory2)
+                foreach (KeyValuePair<Item.item, int> StockItem in Inventory.Value)
                 {
                     foreach (KeyValuePair<Item.item, int> ItemR in Restock)
                     {
