@@ -12,9 +12,9 @@ public class StartGameTransition : MonoBehaviour
         NewGame.InitializeGame();
 
         GameObject.DontDestroyOnLoad(this.gameObject.transform.parent.transform.parent.gameObject);
-        GameObject BattleSystem = (GameObject)Instantiate(Resources.Load("Player"));
-        BattleSystem.name = "Player";
-        GameObject.DontDestroyOnLoad(BattleSystem);
+        GameObject Player = (GameObject)Instantiate(Resources.Load("Player"));
+        Player.name = "Player";
+        GameObject.DontDestroyOnLoad(Player);
         GameObject Dialogue = (GameObject)Instantiate(Resources.Load("Tools/Dialogue Manager"));
         Dialogue.name = "Dialogue Manager";
         CurrentGameState.PairedExit = "TStoFP";
