@@ -22,11 +22,11 @@ public class UseItem : MonoBehaviour
             Item.item item = Item.GetItemByName(GameObject.Find("Text-ItemName").GetComponent<Text>().text);
             GetComponent<Combatant>().CreatePlayer("Nugget");
             Combatant player = GetComponent<Combatant>();
-            Ability.ability a = Ability.ability.ProduceAbility(item.Ability, player, item);
+            Ability.ability ability = Ability.ability.ProduceAbility(item.Ability, player, item);
             List<Combatant> combatants = new List<Combatant>();
             GetComponent<Combatant>().CreatePlayer(sidekick);
             combatants.Add(GetComponent<Combatant>());
-            player.UseAttack(combatants, a);
+            player.UseAttack(combatants, ability);
             CurrentGameState.inventory[item]--;
             GameObject.Find("InvCanvas").GetComponent<InventoryMenu>().populateItems("Button-Usable");
             GameObject.Find("InvCanvas").GetComponent<InventoryMenu>().SelectItem(item);
