@@ -44,10 +44,9 @@ public abstract class Shop : IShop
         if (System.DateTime.Now.Subtract(CurrentGameState.GameStats.ShopsLastRestocked) > System.TimeSpan.FromMinutes(CurrentGameState.GameStats.RestockMinutes))
         {
             double iDifference = System.DateTime.Now.Subtract(CurrentGameState.GameStats.ShopsLastRestocked).TotalMinutes / CurrentGameState.GameStats.RestockMinutes;
-            int iDifference2 = (int)iDifference;
-            CurrentGameState.GameStats.UpdateRestockTime(iDifference2);
+            CurrentGameState.GameStats.UpdateRestockTime((int)iDifference);
             Dictionary<string, Dictionary<Item.item, int>> Inventories = CurrentGameState.Shops;
-            Dictionary<string, Dictionary<Item.item, int>> Inventories2 = new Dictionary<string, Dictionary<Item.item, int>>();
+            Dictionary<string, Dictionary<Item.item, int>> NewInventories = new Dictionary<string, Dictionary<Item.item, int>>();
             foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in Inventories)
             {
                 CurrentGameState.ShopsSpecial[Inventory.Key].Clear();
@@ -72,9 +71,8 @@ public abstract class Shop : IShop
                 CurrentGameState.ShopsSpecial[Inventory.Key].Add(ItemChosen, 1);
 
                 Dictionary<Item.item, int> NewInventory = new Dictionary<Item.item, int>();
-                Dictionary<Item.item, int> Inventory2 = Inventory.Value;
                 Dictionary<Item.item, int> Restock = CurrentGameState.Restock[Inventory.Key];
-                foreach (KeyValuePair<Item.item, int> StockItem in Inventory2)
+                foreach (KeyValuePair<Item.item, int> StockItem in Inventory.Value)
                 {
                     foreach (KeyValuePair<Item.item, int> ItemR in Restock)
                     {
@@ -88,10 +86,10 @@ public abstract class Shop : IShop
                         }
                     }
                 }
-                Inventories2.Add(Inventory.Key, NewInventory);
+                NewInventories.Add(Inventory.Key, NewInventory);
             }
             // Adds the new inventory to the other inventory
-            foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in Inventories2)
+            foreach (KeyValuePair<string, Dictionary<Item.item, int>> Inventory in NewInventories)
             {
                 foreach (KeyValuePair<Item.item, int> Item in Inventory.Value)
                 {
