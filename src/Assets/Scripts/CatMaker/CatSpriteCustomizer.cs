@@ -60,7 +60,7 @@ public class CatSpriteCustomizer : MonoBehaviour
         partsDisplay[8] = "Ear 2";
 
         int i = 0;
-        foreach (string obj in parts)
+        foreach (string part in parts)
         {
             partsObjects[i] = GameObject.Find(parts[i]);
             i++;
