@@ -8,11 +8,11 @@ public class TitleLevelArt : MonoBehaviour
     public void ChangeArt() {
         int ranNum = Random.Range(0, LevelArt.Count);
         int i = 0;
-        foreach (GameObject obj in LevelArt) {
+        foreach (GameObject art in LevelArt) {
             if (i == ranNum) {
-                obj.SetActive(true);
+                art.SetActive(true);
             } else {
-                obj.SetActive(false);
+                art.SetActive(false);
             }
             i++;
         }
