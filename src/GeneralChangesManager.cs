@@ -63,8 +63,8 @@ public class GeneralChangesManager : Interactable
 
         GameObject.Find("NotesCanvas").GetComponent<Animator>().SetTrigger("up");
         GameObject.Find("Player").GetComponentInChildren<PlayerMobility>().enabled = false;
-        NoteButton[] NoteButtons2 = GameObject.Find("NotesSelectPanel").GetComponentsInChildren<NoteButton>();
-        foreach (NoteButton nobu in NoteButtons2)
+        NoteButton[] NoteButtons = GameObject.Find("NotesSelectPanel").GetComponentsInChildren<NoteButton>();
+        foreach (NoteButton nobu in NoteButtons)
         {
             if (new ConcreteNote().GetNote(nobu.Name).getName() == newNoteToo.getName())
             {
