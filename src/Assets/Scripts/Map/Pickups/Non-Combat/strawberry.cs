@@ -12,10 +12,10 @@ public class strawberry : Interactable
     {
         foreach (CombatantFull.CatSave combatant in CurrentGameState.combatants)
         {
-            int healAmount = (int)((float)combatant.MaxHealth / 50f);
+            int healAmount = (int)(combatant.MaxHealth / 50f);
             combatant.Health += healAmount;
 
-            GameObject notification = GameObject.Instantiate((GameObject)Resources.Load("Tools/NotificationText")) as GameObject;
+            GameObject notification = GameObject.Instantiate((GameObject)Resources.Load("Tools/NotificationText"));
             notification.GetComponent<Text>().text = "+" + healAmount + "HP";
             notification.transform.SetParent(GameObject.Find("NotificationCanvas").transform, false);
         }
