@@ -9,7 +9,7 @@ public class TakeNap : MonoBehaviour
 
     public void PlaySound()
     {
-        GameObject MusicPlayer = (GameObject)Instantiate(Resources.Load("Tools/Nap")) as GameObject;
+        GameObject MusicPlayer = (GameObject)Instantiate(Resources.Load("Tools/Nap"));
         MusicPlayer.name = "MusicPlayer";
     }
 
