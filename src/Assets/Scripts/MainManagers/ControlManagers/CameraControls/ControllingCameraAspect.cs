@@ -13,7 +13,7 @@ public class ControllingCameraAspect : MonoBehaviour
         float targetaspect = 16f / 9f;
 
         // determine the game window's current aspect ratio
-        float windowaspect = (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height;
+        float windowaspect = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
 
 
         // current viewport height should be scaled by this amount
