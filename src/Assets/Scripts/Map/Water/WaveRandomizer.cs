@@ -26,8 +26,7 @@ public class WaveRandomizer : MonoBehaviour
 
             if (this.waveTimer < 0)
             {
-                Animator animator = this.GetComponent<Animator>();
-                animator.SetTrigger("start");
+                this.GetComponent<Animator>().SetTrigger("start");
             }
         }
         if (this.SpriteFlip && this.flipTimer >= 0) {
