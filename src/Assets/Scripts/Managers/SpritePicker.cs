@@ -74,8 +74,7 @@ public class SpritePicker : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Animator animator = this.GetComponentInChildren<Animator>();
-        this.nDirection = animator.GetInteger("direction");
+        this.nDirection = this.GetComponentInChildren<Animator>().GetInteger("direction");
         if (this.iDirection != this.nDirection) {
             this.iDirection = this.nDirection;
             this.directionChanger(this.iDirection, this.spriteList, this.sprites);
