@@ -34,8 +34,7 @@ public class GeneralFunctions : MonoBehaviour {
     }
 
 	public static string[] ParametersFunction(string referenceString){
-		string[] values = referenceString.Split('#');
-		return values;
+		return referenceString.Split('#');
 	}
 
 	public void FullRecovery(string[] parameters){
