@@ -31,8 +31,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Engine.Clone(original, parent, false); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Engine.Clone(original, null, true, position);
-            return clone;
+            return Engine.Clone(original, null, true, position);
         }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
         {
