@@ -1,4 +1,4 @@
-// The host's part: scene and prefab building (World), frames, and the host actions of the design
+// The host's part: scene and prefab building (World), frames, and the host actions
 // (frames, click, hold, send, touch, leave, mouse, key, type, show, state).
 using System;
 using System.Collections.Generic;
